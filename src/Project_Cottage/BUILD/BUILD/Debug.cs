@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Debug1 : MonoBehaviour
+{
+    void OnGUI()
+    {
+
+    }
+
+}

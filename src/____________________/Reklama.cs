@@ -1,0 +1,124 @@
+using UnityEngine;
+using System.Collections;
+
+//====================================================
+// Реклама
+//====================================================
+
+public class Reklama : MonoBehaviour
+{
+
+    //====================================================
+    // Переменные класса
+    //====================================================
+    int n = 1;
+
+    int height = 50;
+    int width = 198;
+    int posY;
+    int p = 1;
+
+    public GUIStyle gsNone;
+    public Texture2D texBannerAutomate;
+    public Texture2D texBannerShkaf;
+    public Texture2D texBannerRobot;
+    public Texture2D texBannerTelefon;
+    //=============================
+
+
+
+
+
+    void Start()
+    {
+        posY = Screen.height - height;
+        StartCoroutine("ChangeBanner");
+    }//Start
+    //..................
+
+
+    void Update()
+    {
+        
+    }//Update
+    //..................
+
+
+
+
+    void OnGUI()
+    {
+
+
+        if (Menu.cntBeginLogo < 0)
+        {
+            //--------------------------------
+            // клик по баннеру
+            if (GUI.Button(new Rect(Menu.menuMasterLeftWidth, posY, 198, 50), " ", gsNone))
+            {
+                Application.OpenURL("http://banner-shop.example/");
+            }
+
+
+            //-------------------------------
+            // виды баннеров
+            switch (n)
+            {
+                case 1: GUI.DrawTexture(new Rect(Menu.menuMasterLeftWidth, posY, width, height), texBannerAutomate); break;
+                case 2: GUI.DrawTexture(new Rect(Menu.menuMasterLeftWidth, posY, width, height), texBannerShkaf); break;
+                case 3: GUI.DrawTexture(new Rect(Menu.menuMasterLeftWidth, posY, width, height), texBannerRobot); break;
+                case 4: GUI.DrawTexture(new Rect(Menu.menuMasterLeftWidth, posY, width, height), texBannerTelefon); break;
+            }
+
+
+            //------------------------------------
+            // обработчик подвижности баннеров
+            if (p > 4 && p < 6)
+            {
+                p = 6;
+                StartCoroutine("posYmove");
+            }
+            else
+                posY = Screen.height - height;
+        }
+    }//OnGUI
+    //.....................
+
+
+
+    //------------------------------------------
+    // смена банеров
+    //------------------------------------------
+    IEnumerator ChangeBanner()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds(2);
+            n = 1;
+            yield return new WaitForSeconds(2);
+            n = 2;
+            yield return new WaitForSeconds(2);
+            n = 3;
+            yield return new WaitForSeconds(2);
+            n = 4;
+            p++;
+        }
+    }//IEnumerator ChangeBanner()
+    //................
+
+
+
+    //------------------------------------------
+    // уход баннера вниз
+    //------------------------------------------
+    IEnumerator posYmove()
+    {
+        while (posY < Screen.height)
+        {
+            posY++;
+            yield return new WaitForFixedUpdate();
+        }
+        Destroy(this);
+    }//posYmove()
+    //................
+}//class
