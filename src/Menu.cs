@@ -1,0 +1,254 @@
+using System;
+using UnityEngine;
+
+//==============================================================
+// Класс Menu - меню мастера и рабочее меню
+//==============================================================
+public class Menu : MonoBehaviour
+{
+    public static string sMenutype = "menuMaster";
+
+    // размеры меню
+    public static int bAddLeft = 250;
+    public static int bCalcLeft = 590;
+    public static int bHeight = 20;
+    public static int menuMasterLeftWidth = 240;
+    public static int menuMasterTopHeight = 51;
+    public static int menuLeftWidth = 150;
+    public static int menuTopHeight = 51;
+
+    // типы стен
+    public static int typeWallBrickBegin = 0;
+    public static int typeWallShlakoblock = 20;
+    public static int typeWallPenobetonBegin = 35;
+    public static int typeWallGazoblock = 40;
+    public static int typeWallKarkas = 60;
+    public static int typeWall = 0;
+    public static int typeWallOnly = 0;
+    public static int typeWallInner = 0;
+    public static int typeWallInnerOnly = 0;
+    public static int typeWallOuter = 1;
+    public static int typeWallOuterOnly = 1;
+    public static int typeWallInsulate = 0;
+    public static string sTypeWall = "";
+
+    public static int typeFundament = 0;
+    public static int typeFundamentKotlovan = 0;
+    public static int typeFundamentGidroizolyatsiya = 1;
+    public static bool typeFundamentGidroizolyatsiyaIs = false;
+    public static bool fBetonManual = false;
+
+    public static int typeMaterialRoof = 0;
+    public static int typeRoof = 0;
+    public static int typeDirect = 0;
+    public static int typeMod = 0;
+
+    public static bool fCalcFundament = false;
+    public static bool fCalcRoof = false;
+    public static bool fProperty = false;
+    public static bool fRotate = false;
+    public static bool fSaveFile = false;
+
+    public static int mWallChoice = 0;
+    public static int mWallBrickChoice = 0;
+    public static int numButEdit = 0;
+    public static float cntBeginLogo = 3;
+
+    // текстуры
+    public static Texture2D[] texWall = new Texture2D[2];
+    public static Texture2D[] texBrick = new Texture2D[Main.numMaterialMax];
+    public static Texture2D[] texBlock = new Texture2D[Main.numMaterialMax];
+    public static Texture2D[] texBrus = new Texture2D[Main.numMaterialMax];
+    public static Texture2D[] texKarkas = new Texture2D[Main.numMaterialMax];
+    public static Texture2D[] texPenobeton = new Texture2D[10];
+    public static Texture2D[] texRoof = new Texture2D[10];
+
+    public GUIStyle gsMaster;
+    public Texture2D texLogo;
+
+    private int bTop;
+    private int bLeft = 5;
+    private int widthName = 120;
+    private int widthTextField = 50;
+    private int bWidth0 = 25;
+
+    void Update()
+    {
+        if (cntBeginLogo > 0)
+            cntBeginLogo -= Time.deltaTime;
+    }
+
+    void OnGUI()
+    {
+        if (cntBeginLogo > 0)
+            GUI.DrawTexture(new Rect((Screen.width + menuMasterLeftWidth) / 2 - 128, (Screen.height + menuMasterTopHeight) / 2 - 128, 256, 256), texLogo);
+        if (sMenutype == "menuMaster")
+            MenuMaster();
+    }
+
+    //---------------------------------------------------------
+    // Меню мастера: дом, фундамент, этажи, крыша
+    //---------------------------------------------------------
+    private void MenuMaster()
+    {
+        // верхнее меню
+        if (GUI.Button(new Rect(bCalcLeft, 5, 100, bHeight), "Расчет"))
+        {
+            Main.operation = "calc";
+            Main.fCalc = true;
+        }
+        if (GUI.Button(new Rect(bCalcLeft + 110, 5, 130, bHeight), "Редактировать"))
+        {
+            sMenutype = "menuWork";
+            numButEdit++;
+        }
+        Main.fProfy = GUI.Toggle(new Rect(bCalcLeft + 250, 5, 80, bHeight), Main.fProfy, "Профи");
+
+        // дом
+        bTop = menuMasterTopHeight;
+        Main.houseLenght = Field("Длина дома, м", Main.houseLenght, 1);
+        Main.houseWidth = Field("Ширина дома, м", Main.houseWidth, 1);
+        Main.numFloorMax = Math.Min(3, Math.Max(1, (int)Field("Этажей", Main.numFloorMax, 1)));
+
+        // выбор фундамент - этаж - крыша
+        bTop = menuMasterTopHeight + 60;
+        if (GUI.Button(new Rect(bLeft, bTop, 150, bHeight), "Фундамент")) Main.numFloor = 0;
+        bTop += bHeight;
+        for (int i = 1; i <= Main.numFloorMax; i++)
+        {
+            if (GUI.Button(new Rect(bLeft, bTop, 150, bHeight), "Этаж " + i)) Main.numFloor = i;
+            bTop += bHeight;
+        }
+        if (GUI.Button(new Rect(bLeft, bTop, 150, bHeight), "Крыша")) Main.numFloor = 10;
+        bTop += bHeight + 10;
+
+        if (Main.numFloor == 0)
+            MenuFundament();
+        else if (Main.numFloor == 10)
+            MenuRoof();
+        else if (Main.numFloor > 0)
+            MenuFloor();
+    }
+
+    private void MenuFundament()
+    {
+        GUI.Label(new Rect(bLeft, bTop, 200, bHeight), "Фундамент", gsMaster); bTop += bHeight;
+        if (GUI.Toggle(new Rect(bLeft, bTop, 110, bHeight), typeFundament == 0, "Ленточный")) typeFundament = 0;
+        if (GUI.Toggle(new Rect(bLeft + 115, bTop, 110, bHeight), typeFundament == 1, "Ростверк")) typeFundament = 1;
+        bTop += bHeight;
+        if (typeFundament == 1)
+            Main.numFundPillarMax = Math.Max(0, (int)Field("Столбов", Main.numFundPillarMax, 1));
+        Main.height[0] = Field("Высота, м", Main.height[0], 0.1f);
+        Main.blockFundWidth = Field("Ширина, м", Main.blockFundWidth, 0.1f);
+        GUI.Label(new Rect(bLeft, bTop, 200, bHeight), "Котлован"); bTop += bHeight;
+        if (GUI.Toggle(new Rect(bLeft, bTop, 110, bHeight), typeFundamentKotlovan == 0, "Вручную")) typeFundamentKotlovan = 0;
+        if (GUI.Toggle(new Rect(bLeft + 115, bTop, 110, bHeight), typeFundamentKotlovan == 1, "Машиной")) typeFundamentKotlovan = 1;
+        bTop += bHeight;
+        GUI.Label(new Rect(bLeft, bTop, 200, bHeight), "Бетон"); bTop += bHeight;
+        if (GUI.Toggle(new Rect(bLeft, bTop, 110, bHeight), !fBetonManual, "Готовый")) fBetonManual = false;
+        if (GUI.Toggle(new Rect(bLeft + 115, bTop, 110, bHeight), fBetonManual, "Замес")) fBetonManual = true;
+        bTop += bHeight;
+        int nBeton = fBetonManual ? Price.nbetonManual : Price.nbetonAuto;
+        string[] sBeton = fBetonManual ? Price.betonManualName : Price.betonAutoName;
+        for (int i = 1; i <= nBeton; i++)
+        {
+            if (GUI.Toggle(new Rect(bLeft, bTop, 225, bHeight), Main.numMaterialBetonCurr == i, sBeton[i])) Main.numMaterialBetonCurr = i;
+            bTop += bHeight;
+        }
+        if (Main.numMaterialBetonCurr > nBeton) Main.numMaterialBetonCurr = 1;
+        typeFundamentGidroizolyatsiyaIs = GUI.Toggle(new Rect(bLeft, bTop, 225, bHeight), typeFundamentGidroizolyatsiyaIs, "Гидроизоляция"); bTop += bHeight;
+        if (typeFundamentGidroizolyatsiyaIs)
+        {
+            if (GUI.Toggle(new Rect(bLeft, bTop, 110, bHeight), typeFundamentGidroizolyatsiya == 1, "Обмазочная")) typeFundamentGidroizolyatsiya = 1;
+            if (GUI.Toggle(new Rect(bLeft + 115, bTop, 110, bHeight), typeFundamentGidroizolyatsiya == 2, "Оклеечная")) typeFundamentGidroizolyatsiya = 2;
+            bTop += bHeight;
+        }
+    }
+
+    private void MenuFloor()
+    {
+        int floor = Main.numFloor;
+        GUI.Label(new Rect(bLeft, bTop, 200, bHeight), "Этаж " + floor + " - материал стен", gsMaster); bTop += bHeight;
+        for (int i = 0; i < Main.numMaterialWall; i++)
+            WallMaterial(i, texBrick[i]);
+        WallMaterial(typeWallShlakoblock, texBlock[Array.FindLastIndex(texBlock, t => t != null) < 0 ? 0 : Array.FindLastIndex(texBlock, t => t != null)]);
+        WallMaterial(30, texBrus[0]);
+        WallMaterial(typeWallPenobetonBegin, texPenobeton[1]);
+        WallMaterial(typeWallGazoblock, texPenobeton[1]);
+
+        Main.height[floor] = Field("Высота стен, м", Main.height[floor], 0.1f);
+        // толщина стены из таблиц Main
+        if (typeWallOnly < typeWallShlakoblock)
+            Main.wallBrickWidthNum = WidthChoice(Main.sWallBrickWidth, Main.wallBrickWidth, Main.wallBrickWidthNum);
+        else if (typeWallOnly == typeWallShlakoblock)
+            Main.wallShlakoblockWidthNum = WidthChoice(Main.sWallShlakoblockWidth, Main.wallShlakoblockWidth, Main.wallShlakoblockWidthNum);
+        else if (typeWallOnly >= typeWallPenobetonBegin && typeWallOnly <= typeWallGazoblock)
+            Main.wallGazoblockWidthNum = WidthChoice(Main.sWallGazoblockWidth, Main.wallGazoblockWidth, Main.wallGazoblockWidthNum);
+        else
+            Main.wallWidth = Field("Толщина, м", Main.wallWidth, 0.05f);
+
+        for (int i = 1; i <= 4; i++)
+            Main.aNumWindow[floor, i] = Math.Max(0, (int)Field("Окна, стена " + i, Main.aNumWindow[floor, i], 1));
+        for (int i = 1; i <= 4; i++)
+            Main.aNumDoor[floor, i] = Math.Max(0, (int)Field("Двери, стена " + i, Main.aNumDoor[floor, i], 1));
+        Main.windowWidth = Field("Окно ширина, мм", Main.windowWidth, 100);
+        Main.windowHeight = Field("Окно высота, мм", Main.windowHeight, 100);
+        Main.doorWidth = Field("Дверь ширина, мм", Main.doorWidth, 100);
+        Main.doorHeight = Field("Дверь высота, мм", Main.doorHeight, 100);
+    }
+
+    private void MenuRoof()
+    {
+        GUI.Label(new Rect(bLeft, bTop, 200, bHeight), "Крыша - покрытие", gsMaster); bTop += bHeight;
+        for (int i = 0; i < Main.numMaterialRoof; i++)
+        {
+            if (GUI.Toggle(new Rect(bLeft, bTop, 225, bHeight), typeMaterialRoof == i, Price.sRoof[i] + " " + Price.roof[i] + "руб")) typeMaterialRoof = i;
+            bTop += bHeight;
+        }
+        Main.aRoofHeight[1] = Field("Высота, м", Main.aRoofHeight[1], 0.1f);
+        Main.aRoofLength[1] = Field("Длина, м", Main.aRoofLength[1], 0.1f);
+        Main.aRoofWidth[1] = Field("Ширина, м", Main.aRoofWidth[1], 0.1f);
+        Main.roofDown = Field("Свес, м", Main.roofDown, 0.1f);
+    }
+
+    // материал стен из прочитанного прайса
+    private void WallMaterial(int type, Texture2D tex)
+    {
+        if (Price.sWall[type] == null) return;
+        if (GUI.Toggle(new Rect(bLeft, bTop, 225, bHeight), typeWallOnly == type, Price.sWall[type] + " " + Price.wall[type] + "руб") && typeWallOnly != type)
+        {
+            typeWall = type;
+            typeWallOnly = type;
+            sTypeWall = Price.sWall[type];
+            texWall[1] = tex;
+            if (type < typeWallShlakoblock) Main.wallWidth = Main.wallBrickWidth[Main.wallBrickWidthNum];
+            if (type == typeWallShlakoblock) Main.wallWidth = Main.wallShlakoblockWidth[Main.wallShlakoblockWidthNum];
+            if (type >= typeWallPenobetonBegin && type <= typeWallGazoblock) Main.wallWidth = Main.wallGazoblockWidth[Main.wallGazoblockWidthNum];
+        }
+        bTop += bHeight;
+    }
+
+    private int WidthChoice(string[] sWidth, float[] width, int num)
+    {
+        GUI.Label(new Rect(bLeft, bTop, widthName, bHeight), "Толщина");
+        for (int i = 0; i < sWidth.Length; i++)
+        {
+            if (GUI.Toggle(new Rect(bLeft + widthName + i * 45, bTop, 45, bHeight), num == i, sWidth[i])) num = i;
+        }
+        Main.wallWidth = width[num];
+        bTop += bHeight;
+        return num;
+    }
+
+    // поле как у Admin: подпись, TextField, -, +
+    private float Field(string name, float value, float step)
+    {
+        GUI.Label(new Rect(bLeft, bTop, widthName, bHeight), name);
+        float parsed;
+        if (Single.TryParse(GUI.TextField(new Rect(bLeft + widthName, bTop, widthTextField, bHeight), Convert.ToString(value)), out parsed)) value = parsed;
+        if (GUI.Button(new Rect(bLeft + widthName + widthTextField, bTop, bWidth0, bHeight), "-")) value = (float)Math.Round(value - step, 3);
+        if (GUI.Button(new Rect(bLeft + widthName + widthTextField + bWidth0, bTop, bWidth0, bHeight), "+")) value = (float)Math.Round(value + step, 3);
+        bTop += bHeight;
+        return value;
+    }
+}
