@@ -84,6 +84,95 @@ public class Menu : MonoBehaviour
             GUI.DrawTexture(new Rect((Screen.width + menuMasterLeftWidth) / 2 - 128, (Screen.height + menuMasterTopHeight) / 2 - 128, 256, 256), texLogo);
         if (sMenutype == "menuMaster")
             MenuMaster();
+        else
+            MenuWork();
+    }
+
+    //---------------------------------------------------------
+    // Рабочее меню: рисование и правка дома
+    //---------------------------------------------------------
+    private void MenuWork()
+    {
+        if (GUI.Button(new Rect(bCalcLeft, 5, 100, bHeight), "Расчет"))
+        {
+            Main.operation = "calc";
+            Main.fCalc = true;
+        }
+        if (GUI.Button(new Rect(bCalcLeft + 110, 5, 130, bHeight), "Мастер")) sMenutype = "menuMaster";
+        if (GUI.Button(new Rect(bAddLeft, 28, 90, bHeight), "Добавить")) Main.operation = "add";
+        if (GUI.Button(new Rect(bAddLeft + 95, 28, 90, bHeight), "Править")) Main.operation = "mod";
+        if (GUI.Button(new Rect(bAddLeft + 190, 28, 90, bHeight), "Удалить")) Main.operation = "del";
+        if (GUI.Button(new Rect(bAddLeft + 285, 28, 90, bHeight), "Общий вид")) Main.operation = "show";
+        if (GUI.Button(new Rect(bAddLeft + 380, 28, 50, bHeight), Main.f3D ? "2D" : "3D")) Main.f3D = !Main.f3D;
+
+        // этаж
+        bTop = menuTopHeight + 5;
+        if (GUI.Toggle(new Rect(bLeft, bTop, 140, bHeight), Main.numFloor == 0, "Фундамент")) Main.numFloor = 0;
+        bTop += bHeight;
+        for (int i = 1; i <= Main.numFloorMax; i++)
+        {
+            if (GUI.Toggle(new Rect(bLeft, bTop, 140, bHeight), Main.numFloor == i, "Этаж " + i)) Main.numFloor = i;
+            bTop += bHeight;
+        }
+        if (GUI.Toggle(new Rect(bLeft, bTop, 140, bHeight), Main.numFloor == 10, "Крыша")) Main.numFloor = 10;
+        bTop += bHeight + 10;
+
+        // элемент
+        if (GUI.Toggle(new Rect(bLeft, bTop, 140, bHeight), typeWall < 100, "Стена: " + Price.sWall[typeWallOnly])) typeWall = typeWallOnly;
+        bTop += bHeight;
+        if (GUI.Toggle(new Rect(bLeft, bTop, 140, bHeight), typeWall >= 100 && typeWall < 200, "Окно")) typeWall = 100;
+        bTop += bHeight;
+        if (GUI.Toggle(new Rect(bLeft, bTop, 140, bHeight), typeWall >= 200 && typeWall < 300, "Дверь")) typeWall = 200;
+        bTop += bHeight;
+        if (GUI.Toggle(new Rect(bLeft, bTop, 140, bHeight), typeWall == 300, "Плита")) typeWall = 300;
+        bTop += bHeight;
+        if (GUI.Toggle(new Rect(bLeft, bTop, 140, bHeight), typeWall >= 400 && typeWall < 450, "Коммуникации")) typeWall = 400;
+        bTop += bHeight + 10;
+
+        if (typeWall >= 100 && typeWall < 300)
+        {
+            if (GUI.Toggle(new Rect(bLeft, bTop, 70, bHeight), typeMod == 0, "Размер")) typeMod = 0;
+            if (GUI.Toggle(new Rect(bLeft + 70, bTop, 70, bHeight), typeMod == 1, "Сдвиг")) typeMod = 1;
+            bTop += bHeight;
+        }
+        if (typeWall == 300)
+        {
+            fRotate = GUI.Toggle(new Rect(bLeft, bTop, 140, bHeight), fRotate, "Поворот 90°");
+            bTop += bHeight;
+        }
+        if (Main.numFloor == 10)
+        {
+            if (GUI.Toggle(new Rect(bLeft, bTop, 70, bHeight), typeDirect == 0, "Вверх")) typeDirect = 0;
+            if (GUI.Toggle(new Rect(bLeft + 70, bTop, 70, bHeight), typeDirect == 1, "Поперек")) typeDirect = 1;
+            bTop += bHeight;
+            if (GUI.Toggle(new Rect(bLeft, bTop, 70, bHeight), typeRoof == 1, "Конек")) typeRoof = 1;
+            if (GUI.Toggle(new Rect(bLeft + 70, bTop, 70, bHeight), typeRoof == 2, "Край")) typeRoof = 2;
+            bTop += bHeight;
+        }
+        if (GUI.Button(new Rect(bLeft, bTop, 140, bHeight), "Фундамент по стенам")) Main.fFundGen = true;
+        bTop += bHeight + 10;
+
+        // проекты на сайте
+        GUI.Label(new Rect(bLeft, bTop, 140, bHeight), "Проект:");
+        bTop += bHeight;
+        Main.fileName = GUI.TextField(new Rect(bLeft, bTop, 140, bHeight), Main.fileName);
+        bTop += bHeight;
+        if (GUI.Button(new Rect(bLeft, bTop, 140, bHeight), "Сохранить на сайт")) SaveLoad.SaveWWWData();
+        bTop += bHeight;
+        if (GUI.Button(new Rect(bLeft, bTop, 140, bHeight), "Мои проекты"))
+        {
+            Main.fLoadFileListComplete = false;
+            Main.fLoadFileList = true;
+        }
+        bTop += bHeight;
+        if (Main.fLoadFileListComplete)
+        {
+            foreach (string name in Main.aFileName)
+            {
+                GUI.Label(new Rect(bLeft + 10, bTop, 130, bHeight), name);
+                bTop += bHeight;
+            }
+        }
     }
 
     //---------------------------------------------------------

@@ -1,11 +1,18 @@
 using System.Diagnostics;
+using System.Globalization;
+using System.Net;
+using System.Net.Sockets;
 
 namespace CalcHome.Tests;
 
-// Runs the program afresh in its own process, commands on standard input, as the README's start does.
-public static class App
+// The program run afresh in its own process, driven by commands on standard input as the README's start
+// does; the program keeps its state in static fields, so each test has its own process.
+public sealed class App : IDisposable
 {
     public static readonly string Root = FindRoot();
+    readonly Process p;
+    readonly Task<string> log;
+    Site owned;
 
     static string FindRoot()
     {
@@ -14,41 +21,124 @@ public static class App
         return dir;
     }
 
-    // The program's build beside this one (Debug or Release).
-    static string Program()
+    // Starts the program at the scene; with a site, the site's stand-in on loopback and the program pointed at it.
+    readonly Site site;
+
+    public App(string scene = "wwww", Site site = null)
     {
+        this.site = site;
         string config = AppContext.BaseDirectory.Contains("Release") ? "Release" : "Debug";
-        return Path.Combine(Root, "src", "bin", config, "net10.0", "CalcHome.dll");
-    }
-
-    public record Output(string Screen, string Log)
-    {
-        // The blocks that `screen` and `world` print, in order.
-        public string[] Blocks => Screen.Split("--\n");
-        public string Last => Blocks[^2];
-    }
-
-    public static Output Run(string commands, string scene = "wwww", Dictionary<string, string> env = null)
-    {
-        var start = new ProcessStartInfo("dotnet", $"\"{Program()}\" {scene}")
+        string program = Path.Combine(Root, "src", "bin", config, "net10.0", "CalcHome.dll");
+        var start = new ProcessStartInfo("dotnet", $"\"{program}\" {scene}")
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
         };
-        foreach (var kv in env ?? new()) start.Environment[kv.Key] = kv.Value;
-        using Process p = Process.Start(start);
-        Task<string> err = p.StandardError.ReadToEndAsync();
-        Task<string> output = p.StandardOutput.ReadToEndAsync();
-        p.StandardInput.Write(commands.Replace("\r", ""));
-        p.StandardInput.Close();
-        if (!p.WaitForExit(120_000)) { p.Kill(true); throw new TimeoutException(commands); }
-        return new Output(output.Result, err.Result);
+        if (site != null) start.Environment["CALCHOME_SITE"] = site.Address;
+        p = Process.Start(start);
+        log = p.StandardError.ReadToEndAsync();
     }
 
-    // Lines of a `world` block whose object name starts with the prefix.
-    public static string[] Objects(string world, string prefix) =>
-        world.Split('\n').Where(l => l.StartsWith(prefix)).ToArray();
+    // A house built from the default site settings, the help closed.
+    public static App House(Site site = null)
+    {
+        var app = new App("wwww", site ?? new Site());
+        if (site == null) app.owned = app.site;
+        app.Do("frames 400");
+        app.Click("Закрыть");
+        return app;
+    }
 
-    // Columns of a `world` line: name, layer, position, scale, angles.
-    public static float[] Vec(string line, int column) =>
-        line.Split('\t')[column].Split(' ').Select(s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+    public App Do(string commands)
+    {
+        p.StandardInput.Write(commands.Trim('\n') + "\n");
+        p.StandardInput.Flush();
+        return this;
+    }
+
+    string[] Block(string command)
+    {
+        Do(command);
+        var lines = new List<string>();
+        string line;
+        while ((line = p.StandardOutput.ReadLine()) != "--")
+        {
+            if (line == null) throw new Exception("the program ended: " + Log);
+            lines.Add(line);
+        }
+        return lines.ToArray();
+    }
+
+    public string[] Screen() => Block("screen");
+    // Waits until the program has run the commands sent so far.
+    public App Wait() { Screen(); return this; }
+    public string[] World() => Block("world");
+    public string ScreenText() => string.Join("\n", Screen());
+
+    // The objects whose names start with the prefix.
+    public string[] Objects(string prefix) => World().Where(l => l.StartsWith(prefix)).ToArray();
+
+    public string Log
+    {
+        get { p.StandardInput.Close(); p.WaitForExit(60_000); return log.Result; }
+    }
+
+    public App Click(string text) => Do("click " + text + "\nframes 2");
+
+    // Clicks the nth control of that kind drawn after the control whose text starts with the label.
+    public App ClickAfter(string label, string kind, int nth = 0)
+    {
+        string[] s = Screen();
+        int i = Array.FindIndex(s, l => l.Split('\t')[2].StartsWith(label));
+        Assert.True(i >= 0, "no control " + label + " in\n" + string.Join("\n", s));
+        string c = s.Skip(i + 1).Where(l => l.StartsWith(kind + "\t")).ElementAt(nth);
+        float[] r = Numbers(c.Split('\t')[1]);
+        return Do($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}\nframes 2");
+    }
+
+    // Types into the text field after the label.
+    public App Type(string label, string text) => ClickAfter(label, "TextField").Do("type " + text + "\nframes 3");
+
+    public static float[] Numbers(string s) =>
+        s.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+
+    // Columns of a `world` line: 2 position, 3 scale, 4 angles.
+    public static float[] Vec(string line, int column) => Numbers(line.Split('\t')[column]);
+
+    public void Dispose()
+    {
+        try { p.StandardInput.Close(); } catch (IOException) { }
+        if (!p.WaitForExit(60_000)) p.Kill(true);
+        p.Dispose();
+        owned?.Dispose();
+    }
+}
+
+// The site's stand-in on a free loopback port with its own folder: the shipped settings, or the parts given.
+public sealed class Site : IDisposable
+{
+    readonly HttpListener listener;
+    public readonly string Folder = Directory.CreateTempSubdirectory("calchome-site").FullName;
+    public readonly string Address;
+
+    public Site(string nositeParts = null)
+    {
+        Directory.CreateDirectory(Path.Combine(Folder, "sites"));
+        string nosite = Path.Combine(Folder, "sites", "nosite.txt");
+        if (nositeParts == null) File.Copy(Path.Combine(App.Root, "stubs", "Site", "data", "sites", "nosite.txt"), nosite);
+        else File.WriteAllText(nosite, nositeParts);
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        listener = global::Site.Start(port, Folder);
+        Address = $"http://127.0.0.1:{port}/";
+    }
+
+    public string File_(params string[] path) => File.ReadAllText(Path.Combine(new[] { Folder }.Concat(path).ToArray()));
+
+    public void Dispose()
+    {
+        listener.Close();
+        Directory.Delete(Folder, true);
+    }
 }

@@ -105,7 +105,7 @@ namespace UnityEngine
             double d = r * 180 / Math.PI % 360;
             if (d < 0) d += 360;
             if (d > 359.9999) d = 0;
-            return (float)Math.Round(d, 4);
+            return (float)Math.Round(d, 4) + 0f;
         }
         internal static Quaternion LookRotation(Vector3 f)
         {
