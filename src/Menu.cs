@@ -245,6 +245,14 @@ public class Menu : MonoBehaviour
             bTop += bHeight;
         }
         if (Main.numMaterialBetonCurr > nBeton) Main.numMaterialBetonCurr = 1;
+        // выбранный бетон - для расчета
+        if (fBetonManual)
+            Price.betonManualNameChoice = Price.betonManualName[Main.numMaterialBetonCurr];
+        else
+        {
+            Price.betonAutoChoice = Price.betonAuto[Main.numMaterialBetonCurr];
+            Price.betonAutoNameChoice = Price.betonAutoName[Main.numMaterialBetonCurr];
+        }
         typeFundamentGidroizolyatsiyaIs = GUI.Toggle(new Rect(bLeft, bTop, 225, bHeight), typeFundamentGidroizolyatsiyaIs, "Гидроизоляция"); bTop += bHeight;
         if (typeFundamentGidroizolyatsiyaIs)
         {

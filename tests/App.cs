@@ -74,8 +74,9 @@ public sealed class App : IDisposable
     public string[] World() => Block("world");
     public string ScreenText() => string.Join("\n", Screen());
 
-    // The objects whose names start with the prefix.
-    public string[] Objects(string prefix) => World().Where(l => l.StartsWith(prefix)).ToArray();
+    // The objects named the prefix and a number.
+    public string[] Objects(string prefix) =>
+        World().Where(l => l.StartsWith(prefix) && l.Split('\t')[0].Substring(prefix.Length).All(char.IsDigit)).ToArray();
 
     public string Log
     {
@@ -83,6 +84,13 @@ public sealed class App : IDisposable
     }
 
     public App Click(string text) => Do("click " + text + "\nframes 2");
+
+    // Clicks the last control drawn with that text.
+    public App ClickLast(string text)
+    {
+        float[] r = Numbers(Screen().Last(l => l.Split('\t')[2] == text).Split('\t')[1]);
+        return Do($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}\nframes 2");
+    }
 
     // Clicks the nth control of that kind drawn after the control whose text starts with the label.
     public App ClickAfter(string label, string kind, int nth = 0)

@@ -1,0 +1,128 @@
+using System.Globalization;
+
+namespace CalcHome.Tests;
+
+public class MasterTests
+{
+    static string[] Layer(App app, string prefix, int layer) => app.Objects(prefix).Where(l => l.Split('\t')[1] == layer.ToString()).ToArray();
+    static string[] Windows(App app) => app.Objects("DoorWin").Where(l => App.Vec(l, 3)[0] == 1.1f).ToArray();
+    static string[] Doors(App app) => app.Objects("DoorWin").Where(l => App.Vec(l, 3)[0] == 0.9f).ToArray();
+
+    [Fact]
+    public void TheDefaultHouseHasItsFoundationWallsWindowsDoorPlatesAndRoof()
+    {
+        using var app = App.House();
+        Assert.Equal(4, Layer(app, "Block", 10).Length);
+        string[] walls = Layer(app, "Block", 11);
+        Assert.Equal(4, walls.Length);
+        Assert.Equal(new[] { 6f, 6f, 10f, 10f }, walls.Select(w => App.Vec(w, 3)[0]).Order());
+        Assert.Equal(5, Windows(app).Length);
+        Assert.Single(Doors(app));
+        Assert.Equal(12, app.Objects("Plate").Length);
+        Assert.Equal(2, app.Objects("aKonek").Length);
+        Assert.Equal(4, app.Objects("aKraj").Length);
+    }
+
+    [Fact]
+    public void ALongerHouseRebuildsItsWallsAndRoof()
+    {
+        using var app = App.House();
+        app.Type("Длина дома", "12").Do("frames 30");
+        string[] walls = Layer(app, "Block", 11);
+        Assert.Equal(new[] { 6f, 6f, 12f, 12f }, walls.Select(w => App.Vec(w, 3)[0]).Order());
+        Assert.Contains(walls, w => App.Vec(w, 2)[2] == 12f);
+        Assert.Contains(app.Objects("Plate"), p => App.Vec(p, 3)[0] == 12f);
+        Assert.Equal(12 + 0.375f + 1, app.Objects("aKraj").Select(k => App.Vec(k, 2)[2]).Max() - app.Objects("aKraj").Select(k => App.Vec(k, 2)[2]).Min(), 2);
+    }
+
+    [Fact]
+    public void ASecondFloorComesAndGoes()
+    {
+        using var app = App.House();
+        app.ClickAfter("Этажей", "Button", 1).Do("frames 200");
+        Assert.Equal(4, Layer(app, "Block", 12).Length);
+        Assert.Equal(10, Windows(app).Length);
+        Assert.Equal(2, Doors(app).Length);
+        Assert.Equal(18, app.Objects("Plate").Length);
+        app.ClickAfter("Этажей", "Button", 0).Do("frames 30");
+        Assert.Empty(Layer(app, "Block", 12));
+        Assert.Equal(5, Windows(app).Length);
+        Assert.Single(Doors(app));
+        Assert.Equal(12, app.Objects("Plate").Length);
+    }
+
+    [Fact]
+    public void MoreWindowsOnAWallAreSpacedAlongIt()
+    {
+        using var app = App.House();
+        app.Type("Окна, стена 1", "3").Do("frames 60");
+        string[] front = Windows(app).Where(w => App.Vec(w, 2)[2] == 0f).ToArray();
+        Assert.Equal(3, front.Length);
+        float[] x = front.Select(w => App.Vec(w, 2)[0]).Order().ToArray();
+        Assert.True(x[0] > 0 && x[2] < 6 && x[1] - x[0] > 1.1f && x[2] - x[1] > 1.1f, string.Join(" ", x));
+        Assert.Equal(7, Windows(app).Length);
+    }
+
+    static float After(string[] screen, string prefix)
+    {
+        string line = screen.Select(l => l.Split('\t')[2]).First(t => t.StartsWith(prefix));
+        string number = new string(line.Substring(prefix.Length).TakeWhile(c => char.IsDigit(c) || c == '.' || c == '-' || c == 'E').ToArray());
+        return float.Parse(number, CultureInfo.InvariantCulture);
+    }
+
+    static string[] Prices(string key) =>
+        File.ReadLines(Path.Combine(App.Root, "src", "Service", "Price.csv")).First(l => l.StartsWith(key + ";")).Split(';');
+
+    [Fact]
+    public void TheCostOfTheFoundationAndTheTotalsComeFromThePriceList()
+    {
+        using var app = App.House();
+        app.Click("Фундамент");
+        app.ClickAfter("Бетон М100", "Toggle").Do("frames 2"); // М150
+        app.Click("Расчет").Do("frames 2");
+        app.ClickLast("Фундамент");
+        string[] ready = app.Screen();
+        Assert.DoesNotContain(ready, l => l.Contains("ВНИМАНИЕ"));
+        float v = 2 * (6 + 10) * 2.1f * 0.4f;
+        Assert.Equal(v, After(ready, "Объем фундамента "), 3);
+        float m150 = float.Parse(Prices("Beton150")[3], CultureInfo.InvariantCulture);
+        float work = float.Parse(Prices("Beton150")[7], CultureInfo.InvariantCulture);
+        Assert.Contains(ready, l => l.EndsWith("Бетон: Бетон М150"));
+        Assert.Equal(v * m150, After(ready, "Материал 1м3: " + m150 + " Стоимость:"), 0);
+        Assert.Equal(v * work, After(ready, "Работа 1м3: " + work + " Стоимость:"), 0);
+        float materialReady = After(ready, "Общая стоимость материалов: ");
+
+        app.Click("Замес").Click("Расчет").Do("frames 2");
+        string[] mixed = app.Screen();
+        string[] c500 = Prices("BetonС500"); // the second grade stays chosen
+        float f(int i) => float.Parse(c500[i], CultureInfo.InvariantCulture);
+        float sand = v * f(9) / 1000 * f(16), gravel = v * f(8) / 1000 * f(15), cement = v / 0.0385f * f(10) / 1000 * f(19);
+        Assert.Equal(sand, After(mixed, "Песок: " + f(16) + "руб/м3 Стоимость:"), 0);
+        Assert.Equal(gravel, After(mixed, "Щебень: " + f(15) + "руб/м3 Стоимость:"), 0);
+        Assert.Equal(cement, After(mixed, "Цемент: " + f(19) + "руб/меш Стоимость:"), 0);
+        Assert.Equal(v * f(7), After(mixed, "Работа: " + f(7) + "руб/м3 Стоимость:"), 0);
+        // the material total holds the whole foundation, its pouring too
+        Assert.Equal(materialReady - v * (m150 + work) + sand + gravel + cement + v * f(7), After(mixed, "Общая стоимость материалов: "), 0);
+
+        app.Click("Закрыть");
+        Assert.DoesNotContain(app.Screen(), l => l.Contains("Общая стоимость"));
+    }
+
+    [Fact]
+    public void HelpPagesGoForwardAndBackAndClose()
+    {
+        using var app = new App("wwww", new Site());
+        app.Do("frames 200");
+        Assert.Contains(app.Screen(), l => l.EndsWith("\t0/10"));
+        app.Click("Далее").Click("Далее");
+        Assert.Contains(app.Screen(), l => l.EndsWith("\t2/10"));
+        app.Click("Назад");
+        Assert.Contains(app.Screen(), l => l.EndsWith("\t1/10"));
+        for (int i = 0; i < 5; i++) app.Click("Далее");
+        Assert.Contains(app.Screen(), l => l.EndsWith("\t6/10"));
+        app.Click("Редактировать");
+        Assert.Contains(app.Screen(), l => l.EndsWith("\t7/10"));
+        app.Click("Закрыть");
+        Assert.DoesNotContain(app.Screen(), l => l.Contains("/10"));
+    }
+}
