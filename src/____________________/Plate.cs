@@ -117,7 +117,10 @@ public class Plate : MonoBehaviour
             if ((gameObject.name == Camera1.nameBlock) || fCreate)
             {
                 if (Main.operation == "del" && Input.GetKeyDown(KeyCode.Mouse0))
+                {
+                    Main.aVecPlateScale[num] = Vector3.zero;
                     Destroy(gameObject);
+                }
 
                 //-------------------------------------------------------
                 if (Main.operation == "mod" && Main.elementOver == 0 && Menu.typeWall == 300 && Input.GetKeyDown(KeyCode.Mouse0))

@@ -140,7 +140,7 @@ public class Roof : MonoBehaviour
                 }
 
                 CalcHeightRoof();
-
+                if (Menu.sMenutype == "menuWork") CreatePoints();
             }
             else
             {
@@ -1095,6 +1095,7 @@ public class Roof : MonoBehaviour
         Vector3 forwardRoof = transform.forward;
         line[numRoof, 1] = GameObject.CreatePrimitive(PrimitiveType.Cylinder);
         line[numRoof, 1].layer = Main.layerRoofLine;
+        line[numRoof, 0] = line[numRoof, 1]; // конек читают как линию 0 (DrawLine, Vertical)
         Vector3 vecDirect = (vecKonek[numRoof, 1] - vecKonek[numRoof, 0]).normalized;
         float directionDot = Vector3.Dot(vecDirect, transform.forward);
         line[numRoof, 1].transform.eulerAngles = new Vector3(90, 0, 0);
