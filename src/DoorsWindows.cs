@@ -242,6 +242,7 @@ public class DoorsWindows : MonoBehaviour
 		if (Main.operation == "del" && Camera1.nameBlock == base.name && Input.GetKeyDown(KeyCode.Mouse0))
 		{
 			print("Del Input.GetKeyDownWin");
+			fDestroy = true;
 			Main.aVecElementScale[num] = Vector3.zero;
 			Main.aElementParent[num] = 0;
 			UnityEngine.Object.Destroy(base.gameObject);

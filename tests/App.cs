@@ -150,3 +150,10 @@ public sealed class Site : IDisposable
         Directory.Delete(Folder, true);
     }
 }
+
+// Coordinates equal to a hundredth.
+public sealed class Near : IEqualityComparer<float>
+{
+    public bool Equals(float a, float b) => MathF.Abs(a - b) < 0.01f;
+    public int GetHashCode(float f) => 0;
+}

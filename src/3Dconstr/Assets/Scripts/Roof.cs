@@ -289,9 +289,9 @@ public class Roof : MonoBehaviour
                     vecKraj[numRoof, numKrajPoint[numRoof]] = Camera1.vecPoint;
                     AddKrajPoint();
                     CalcNear1Point();
+                    numKrajPoint[numRoof]++; // новая точка - в счете до рисования (CalcNear1Point считает ее так)
                     DrawLineKraj();
                     DrawTriangles();
-                    numKrajPoint[numRoof]++;
                 }
             }
             if (Menu.typeRoof == 1)

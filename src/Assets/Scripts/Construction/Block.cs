@@ -782,6 +782,7 @@ public class Block : MonoBehaviour
     private void ToDestroy()  //Remove
     {
         Main.aBlockIs[num] = false;
+        transform.localScale = Vector3.zero; // Update не сохраняет размеры удаленного блока заново
         Destroy(gameObject); //удаление блока
     }
 }
