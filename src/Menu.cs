@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using SimpleFileBrowser;
 using UnityEngine;
 
 //==============================================================
@@ -99,6 +101,8 @@ public class Menu : MonoBehaviour
             Main.fCalc = true;
         }
         if (GUI.Button(new Rect(bCalcLeft + 110, 5, 130, bHeight), "Мастер")) sMenutype = "menuMaster";
+        if (GUI.Button(new Rect(Screen.width - 210, 5, 100, bHeight), "Сохранить")) fSaveFile = true;
+        if (GUI.Button(new Rect(Screen.width - 105, 5, 100, bHeight), "Открыть")) StartCoroutine(OpenFile());
         if (GUI.Button(new Rect(bAddLeft, 28, 90, bHeight), "Добавить")) Main.operation = "add";
         if (GUI.Button(new Rect(bAddLeft + 95, 28, 90, bHeight), "Править")) Main.operation = "mod";
         if (GUI.Button(new Rect(bAddLeft + 190, 28, 90, bHeight), "Удалить")) Main.operation = "del";
@@ -172,6 +176,17 @@ public class Menu : MonoBehaviour
                 GUI.Label(new Rect(bLeft + 10, bTop, 130, bHeight), name);
                 bTop += bHeight;
             }
+        }
+    }
+
+    // открыть файл проекта (.che)
+    IEnumerator OpenFile()
+    {
+        yield return FileBrowser.WaitForLoadDialog(false, false, null, "", "Открыть проект", "Открыть");
+        if (FileBrowser.Success)
+        {
+            SaveLoad.CLHFile = FileBrowser.Result[0];
+            Main.fLoadBegin = true;
         }
     }
 

@@ -92,11 +92,11 @@ public sealed class App : IDisposable
         return Do($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}\nframes 2");
     }
 
-    // Clicks the nth control of that kind drawn after the control whose text starts with the label.
+    // Clicks the nth control of that kind drawn after the last control whose text starts with the label.
     public App ClickAfter(string label, string kind, int nth = 0)
     {
         string[] s = Screen();
-        int i = Array.FindIndex(s, l => l.Split('\t')[2].StartsWith(label));
+        int i = Array.FindLastIndex(s, l => l.Split('\t')[2].StartsWith(label));
         Assert.True(i >= 0, "no control " + label + " in\n" + string.Join("\n", s));
         string c = s.Skip(i + 1).Where(l => l.StartsWith(kind + "\t")).ElementAt(nth);
         float[] r = Numbers(c.Split('\t')[1]);

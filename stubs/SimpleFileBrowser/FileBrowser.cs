@@ -21,7 +21,6 @@ namespace SimpleFileBrowser
 
         public static bool Success { get; private set; }
         public static string[] Result { get; private set; }
-        public static bool IsOpen => dialog != null;
 
         string path;
         string title;

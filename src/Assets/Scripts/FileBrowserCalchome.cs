@@ -13,6 +13,15 @@ public class FileBrowserCalchome : MonoBehaviour
         FileBrowser.AddQuickLink("Users", "C:\\Users", null);
     }
 
+    void Update()
+    {
+        if (Menu.fSaveFile)
+        {
+            Menu.fSaveFile = false;
+            StartCoroutine(ShowLoadDialogCoroutine());
+        }
+    }
+
     IEnumerator ShowLoadDialogCoroutine()
     {
         // Show a save file dialog and wait for a response from user
@@ -22,7 +31,8 @@ public class FileBrowserCalchome : MonoBehaviour
 
         if (FileBrowser.Success)
         {
-            SaveLoad.CLHFile = " ";
+            SaveLoad.CLHFile = FileBrowser.Result[0];
+            SaveLoad.SaveFileLocal();
         }
     }
 }
