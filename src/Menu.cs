@@ -207,6 +207,7 @@ public class Menu : MonoBehaviour
             numButEdit++;
         }
         Main.fProfy = GUI.Toggle(new Rect(bCalcLeft + 250, 5, 80, bHeight), Main.fProfy, "Профи");
+        Main.fAdmin = GUI.Toggle(new Rect(bCalcLeft + 340, 5, 80, bHeight), Main.fAdmin, "Цены");
 
         // дом
         bTop = menuMasterTopHeight;

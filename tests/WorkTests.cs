@@ -75,11 +75,11 @@ public class WorkTests
     public void APlateIsLaidOnTheFirstFloor()
     {
         using var app = Work("Плита");
-        Assert.Equal(9, One(app, "Grid").Split('\t')[1] == "9" ? 9 : 0);
+        Assert.Equal("9", One(app, "Grid").Split('\t')[1]); // the grid shows on the floor, where a click lands
         app.Do("point 3 2.7 5\nframes 2\ndown 0\nframes 2\nup 0\nframes 5");
         string plate = One(app, "Plate13");
         Assert.Equal(new[] { 3f, 5f }, App.Vec(plate, 2).Where((_, i) => i != 1));
-        Assert.Equal(12, app.Objects("Plate").Length - 1);
+        Assert.Equal(13, app.Objects("Plate").Length);
     }
 
     [Fact]

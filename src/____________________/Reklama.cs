@@ -78,7 +78,7 @@ public class Reklama : MonoBehaviour
                 p = 6;
                 StartCoroutine("posYmove");
             }
-            else
+            else if (p < 5) // после 4 циклов баннер уходит вниз (posYmove)
                 posY = Screen.height - height;
         }
     }//OnGUI

@@ -1,0 +1,73 @@
+using System.Globalization;
+
+namespace CalcHome.Tests;
+
+public class OtherTests
+{
+    static float Work(App app)
+    {
+        app.Click("Расчет");
+        string line = app.Screen().Select(l => l.Split('\t')[2]).First(t => t.StartsWith("Общая стоимость работ: "));
+        app.Click("Закрыть");
+        return float.Parse(line["Общая стоимость работ: ".Length..^3], CultureInfo.InvariantCulture);
+    }
+
+    [Fact]
+    public void AWorkPriceChangedInTheEditorChangesTheCostByWhatItShould()
+    {
+        using var app = App.House();
+        float before = Work(app);
+        app.Click("Цены").ClickAfter("Заливка фундамента", "Button", 1).Click("Цены");
+        float foundation = 2 * (6 + 10) * 2.1f * 0.4f;
+        Assert.Equal(before + 100 * foundation, Work(app), 0);
+    }
+
+    [Fact]
+    public void TheBannerChangesItsClickOpensTheShopAndItGoesAway()
+    {
+        using var app = new App("wwww", new Site());
+        app.Do("frames 200");
+        Assert.Contains(app.Screen(), l => l.EndsWith("\t[bannerAutomate]"));
+        app.Do("frames 120");
+        Assert.Contains(app.Screen(), l => l.EndsWith("\t[bannerShkaf]"));
+        app.Do("click 300 770\nframes 1800");
+        Assert.DoesNotContain(app.Screen(), l => l.Contains("[banner"));
+        Assert.Contains("Application.OpenURL: http://banner-shop.example/", app.Log);
+    }
+
+    [Fact]
+    public void TheAnimationLaysBlocksInRowsDroppingIntoPlace()
+    {
+        using var app = new App("anim");
+        app.Do("frames 30");
+        string[] falling = app.World().Where(l => l.StartsWith("ShBlock(Clone)")).ToArray();
+        Assert.Contains(falling, b => App.Vec(b, 2)[1] > 0.21f);
+        app.Do("frames 600");
+        string[] blocks = app.World().Where(l => l.StartsWith("ShBlock(Clone)")).ToArray();
+        float[] rows = blocks.Select(b => App.Vec(b, 2)[1]).Distinct().Order().ToArray();
+        Assert.Equal(new[] { 0.2f, 0.4f, 0.6f, 0.8f, 1f, 1.2f }, rows, new Near());
+        Assert.All(blocks, b => Assert.True(App.Vec(b, 2)[0] is > -0.3f and < 6.3f && App.Vec(b, 2)[2] is > -0.3f and < 8.3f, b));
+        Assert.True(blocks.Length > 300);
+        Assert.Equal(6, app.World().Count(l => l.StartsWith("DoorWindow")));
+    }
+
+    [Fact]
+    public void AClickMakesARoadWhereItWasClicked()
+    {
+        using var app = new App("anim");
+        app.Do("frames 5\npoint 2 0 -3\ndown 0\nup 0\nframes 2");
+        Assert.Equal(new[] { 2f, 0.01f, -3f }, App.Vec(app.World().Single(l => l.StartsWith("Road(Clone)")), 2), new Near());
+    }
+
+    [Fact]
+    public void AClickCyclesTheTextureAndThePageIsAskedForTheSiteName()
+    {
+        using var app = new App("anim");
+        app.Do("frames 5\npoint -3 1 -0.5");
+        Assert.EndsWith("\tsample1", app.World().Single(l => l.StartsWith("exLoadTexture")));
+        app.Do("down 0\nup 0\ndown 0\nup 0\nframes 1");
+        Assert.EndsWith("\tsample2", app.World().Single(l => l.StartsWith("exLoadTexture")));
+        Assert.Contains(app.Screen(), l => l == "Label\t10 10 200 100\t123");
+        Assert.Contains("Application.ExternalCall: siteName(Привет мир)", app.Log);
+    }
+}
