@@ -9,14 +9,10 @@ namespace SimpleFileBrowser
     {
         public class Filter
         {
-            public readonly string name;
-            public readonly string[] extensions;
-            public Filter(string name, params string[] extensions) { this.name = name; this.extensions = extensions; }
+            public Filter(string name, params string[] extensions) { }
         }
 
-        static Filter[] filters = new Filter[0];
         static string defaultFilter = "";
-        static string[] excludedExtensions = new string[0];
         static FileBrowser dialog;
 
         public static bool Success { get; private set; }
@@ -26,9 +22,9 @@ namespace SimpleFileBrowser
         string title;
         string button;
 
-        public static bool SetFilters(bool showAllFilesFilter, params Filter[] filters) { FileBrowser.filters = filters; return true; }
+        public static bool SetFilters(bool showAllFilesFilter, params Filter[] filters) => true;
         public static bool SetDefaultFilter(string defaultFilter) { FileBrowser.defaultFilter = defaultFilter; return true; }
-        public static void SetExcludedExtensions(params string[] excludedExtensions) => FileBrowser.excludedExtensions = excludedExtensions;
+        public static void SetExcludedExtensions(params string[] excludedExtensions) { }
         public static bool AddQuickLink(string name, string path, Sprite icon = null) => true;
 
         public static IEnumerator WaitForSaveDialog(bool folderMode, bool allowMultiSelection, string initialPath, string initialFilename,

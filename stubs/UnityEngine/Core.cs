@@ -26,11 +26,10 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override string ToString() => name;
     }
 
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Sphere, Cylinder, Cube }
 
     public class GameObject : Object
     {
@@ -40,7 +39,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -84,7 +82,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        internal bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour
@@ -133,7 +131,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 60f;
-        public static float time => Player.frame / 60f;
+        internal static float time => Player.frame / 60f;
         public static int renderedFrameCount => Player.frame;
     }
 

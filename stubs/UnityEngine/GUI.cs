@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public class GUIStyle { }
 
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum ScaleMode { ScaleAndCrop }
 
     public static class GUI
     {
@@ -26,15 +26,11 @@ namespace UnityEngine
 
         public static void Box(Rect position, string text) => Draw("Box", position, text);
         public static void Box(Rect position, string text, GUIStyle style) => Draw("Box", position, text);
-        public static void Box(Rect position, Texture image) => Draw("Box", position, Name(image));
         public static void Label(Rect position, string text) => Draw("Label", position, text);
         public static void Label(Rect position, string text, GUIStyle style) => Draw("Label", position, text);
-        public static void Label(Rect position, Texture image) => Draw("Label", position, Name(image));
-        public static void Label(Rect position, Texture image, GUIStyle style) => Draw("Label", position, Name(image));
         public static bool Button(Rect position, string text) => Draw("Button", position, text, null, true);
         public static bool Button(Rect position, string text, GUIStyle style) => Draw("Button", position, text, null, true);
         public static bool Button(Rect position, Texture image) => Draw("Button", position, Name(image), null, true);
-        public static bool Button(Rect position, Texture image, GUIStyle style) => Draw("Button", position, Name(image), null, true);
         public static bool Toggle(Rect position, bool value, string text)
         {
             if (Draw("Toggle", position, text, value, true)) { value = !value; drawn[drawn.Count - 1].on = value; }
@@ -47,7 +43,6 @@ namespace UnityEngine
             return text;
         }
         public static void DrawTexture(Rect position, Texture image) => Draw("Texture", position, Name(image));
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) => Draw("Texture", position, Name(image));
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) => Draw("Texture", position, Name(image));
     }
 

@@ -20,7 +20,7 @@ namespace UnityEngine.Networking
         public string text { get; internal set; } = "";
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly string url;
@@ -51,7 +51,5 @@ namespace UnityEngine.Networking
             }
             return new AsyncOperation();
         }
-
-        public void Dispose() { }
     }
 }

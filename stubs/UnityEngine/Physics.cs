@@ -13,8 +13,8 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point, normal;
-        public float distance;
-        public Collider collider;
+        internal float distance;
+        internal Collider collider;
         public Transform transform => collider?.transform;
     }
 

@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         public Shader shader;
         public Texture mainTexture;
-        public Color color = new Color(1, 1, 1, 1);
+        internal Color color = new Color(1, 1, 1, 1);
         internal readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         internal readonly Dictionary<string, Vector2> textureScales = new Dictionary<string, Vector2>();
         public Material() { }
@@ -38,7 +38,7 @@ namespace UnityEngine
         public virtual int height { get; protected set; }
     }
 
-    public enum TextureFormat { ARGB32, RGB24, DXT1, DXT5 }
+    public enum TextureFormat { DXT1 }
 
     public class Texture2D : Texture
     {
@@ -46,7 +46,6 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height) { }
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
-        internal Color GetPixel(int x, int y) => pixels[y * width + x];
         public void Apply() { }
     }
 
@@ -72,14 +71,12 @@ namespace UnityEngine
     {
         Material m;
         public bool castShadows = true;
-        public bool enabled = true;
         public Material material { get => m ??= new Material(); set => m = value; }
         internal override void CopyTo(Component clone)
         {
             Renderer r = (Renderer)clone;
             r.m = m == null ? null : new Material(m);
             r.castShadows = castShadows;
-            r.enabled = enabled;
         }
     }
 
@@ -96,7 +93,7 @@ namespace UnityEngine
         public Rect rect = new Rect(0, 0, 1, 1);
         public bool orthographic;
         public float orthographicSize = 5;
-        public float fieldOfView = 60;
+        internal float fieldOfView = 60;
 
         public static Camera main
         {
