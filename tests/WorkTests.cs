@@ -44,6 +44,10 @@ public class WorkTests
     public void AWallDrawnOnTheGroundIn2DStandsWhereItWasDrawn()
     {
         using var app = Work("Стена: Кирпич красный", "2D");
+        app.Do("point 5.5 -0.59 5\nframes 3");
+        string pointer = One(app, "Pointer");
+        Assert.Equal(5.8125f, App.Vec(pointer, 2)[0], 3); // snapped to the right wall's face
+        Assert.Equal(90f, App.Vec(pointer, 4)[1]);
         Drag(app, "-3 -0.59 2", "-3 -0.59 7");
         string wall = One(app, "Block8");
         Assert.Equal(new[] { -3f, 1.35f, 4.5f }, App.Vec(wall, 2));
@@ -142,9 +146,11 @@ public class WorkTests
         using var app = Work();
         Assert.Equal(1f, Alpha(One(app, "Block4")));
         Assert.Equal(0.15f, Alpha(One(app, "Block0")));
+        Assert.Equal(-0.59f, App.Vec(One(app, "Fon"), 2)[1]);
         app.Click("Фундамент");
         Assert.Equal(0.15f, Alpha(One(app, "Block4")));
         Assert.Equal(1f, Alpha(One(app, "Block0")));
+        Assert.Equal(-2.1f, App.Vec(One(app, "Fon"), 2)[1]); // the ground follows the floor
         app.Click("Этаж 1").Click("Общий вид");
         Assert.Equal(1f, Alpha(One(app, "Block0")));
         Assert.Equal(1f, Alpha(One(app, "Block4")));
