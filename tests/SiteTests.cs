@@ -24,6 +24,18 @@ public class SiteTests
     }
 
     [Fact]
+    public void WithoutASiteThereIsNoHouse()
+    {
+        var closed = new Site();
+        closed.Dispose();
+        using var app = new App("wwww", closed);
+        app.Do("frames 400");
+        Assert.Empty(app.Objects("Block"));
+        Assert.Contains(app.Screen(), l => l.EndsWith("\tРедактировать"));
+        Assert.Contains("ServerData: ", app.Log);
+    }
+
+    [Fact]
     public void TheStartStatisticReachesTheSite()
     {
         using var site = new Site();
