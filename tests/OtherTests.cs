@@ -35,8 +35,17 @@ public class OtherTests
         Assert.Contains("Application.OpenURL: http://banner-shop.example/", app.Log);
     }
 
+    // Whether a block's middle stands inside an opening, more than half a block from its edges.
+    static bool InOpening(string block, string opening)
+    {
+        float[] p = App.Vec(block, 2), c = App.Vec(opening, 2), s = App.Vec(opening, 3);
+        float a = App.Vec(opening, 4)[1] * MathF.PI / 180, dx = p[0] - c[0], dz = p[2] - c[2];
+        float along = dx * MathF.Cos(a) - dz * MathF.Sin(a), across = dx * MathF.Sin(a) + dz * MathF.Cos(a);
+        return App.Vec(block, 3)[0] > 0.01f && MathF.Abs(along) < s[0] / 2 - 0.2f && MathF.Abs(p[1] - c[1]) < s[1] / 2 && MathF.Abs(across) < 0.3f;
+    }
+
     [Fact]
-    public void TheAnimationLaysBlocksInRowsDroppingIntoPlace()
+    public void TheAnimationLaysBlocksInRowsDroppingIntoPlaceAndLeavesTheOpenings()
     {
         using var app = new App("anim");
         app.Do("frames 30");
@@ -48,7 +57,9 @@ public class OtherTests
         Assert.Equal(new[] { 0.2f, 0.4f, 0.6f, 0.8f, 1f, 1.2f }, rows, new Near());
         Assert.All(blocks, b => Assert.True(App.Vec(b, 2)[0] is > -0.3f and < 6.3f && App.Vec(b, 2)[2] is > -0.3f and < 8.3f, b));
         Assert.True(blocks.Length > 300);
-        Assert.Equal(6, app.World().Count(l => l.StartsWith("DoorWindow")));
+        string[] openings = app.World().Where(l => l.StartsWith("DoorWindow")).ToArray();
+        Assert.Equal(6, openings.Length);
+        Assert.DoesNotContain(blocks, b => openings.Any(o => InOpening(b, o)));
     }
 
     [Fact]

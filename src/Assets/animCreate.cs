@@ -146,42 +146,43 @@ public class AnimCreate : MonoBehaviour
                         deltaAbs = delta * vecShBlock.x;
                         avrg = 0;
                         float xSmall = 0;
+                        float Rpos = Vector3.Distance(veclineBegin[i], veclineEnd[i]) - R + vecShBlock.z / 2; // от начала стены, как проемы и блоки (Begin)
                         for (int j = 1; j < nDoorWindowMax; j++)
                         {
                             if (numWallForDoorWindow[j] == i)
                             {
                                 // если будет блок в дверях/окнах - отмена создания
-                                if (R > vecElementBorder[j].x && R < vecElementBorder[j].y && (y > vecElementBorder[j].w && y < vecElementBorder[j].z))
+                                if (Rpos > vecElementBorder[j].x && Rpos < vecElementBorder[j].y && (y > vecElementBorder[j].w && y < vecElementBorder[j].z))
                                 {
-                                    print("R:" + R + " left:" + vecElementBorder[j].x + " right:" + vecElementBorder[j].y + "-----------------------------------------____----");
+                                    print("R:" + Rpos + " left:" + vecElementBorder[j].x + " right:" + vecElementBorder[j].y + "-----------------------------------------____----");
                                     fCreate = false;
                                 }
                                 float vecAbsDoorWindowMelen = vecElementBorder[j].x - vecShBlock.x / 2;
                                 float vecAbsDoorWindowBolsh = vecElementBorder[j].y + vecShBlock.x / 2;
                                 print("1: " + vecAbsDoorWindowMelen + "2: " + vecAbsDoorWindowBolsh);
-                                if (R + deltaAbs > (vecElementBorder[j].x - vecShBlock.x / 2) && (R + deltaAbs < vecElementBorder[j].y + vecShBlock.x / 2) && (y > vecElementBorder[j].w && y < vecElementBorder[j].z))
+                                if (Rpos + deltaAbs > (vecElementBorder[j].x - vecShBlock.x / 2) && (Rpos + deltaAbs < vecElementBorder[j].y + vecShBlock.x / 2) && (y > vecElementBorder[j].w && y < vecElementBorder[j].z))
                                 {
                                     float BegBlEndWall = vecElementBorder[j].x - vecShBlock.x / 2;  // начало блока -конец стены
                                     float EndBlEndWall = vecElementBorder[j].y + vecShBlock.x / 2;  // конец  блока -конец стены
-                                    print(" AllR:" + R + " -X" + BegBlEndWall + "+Y" + EndBlEndWall + " a shBlockLength:" + shBlockLength);
+                                    print(" AllR:" + Rpos + " -X" + BegBlEndWall + "+Y" + EndBlEndWall + " a shBlockLength:" + shBlockLength);
                                     float qwetY0manY0m = vecElementBorder[j].y - vecShBlock.x / 2;         //откуда начиняется нижний блок
                                     float qwetY0plusY0m = vecElementBorder[j].y + vecShBlock.x/2;
-                                    if (R + delta > vecElementBorder[j].x - vecShBlock.x / 2 && R + delta < vecElementBorder[j].x + vecShBlock.x / 2)
+                                    if (Rpos + delta > vecElementBorder[j].x - vecShBlock.x / 2 && Rpos + delta < vecElementBorder[j].x + vecShBlock.x / 2)
                                     {
                                         xSmall = vecElementBorder[j].x - vecShBlock.x / 2;
-                                        avrg = (xSmall + (R + delta)) / 2;
+                                        avrg = (xSmall + (Rpos + delta)) / 2;
                                         shBlockLength = (vecElementBorder[j].x - avrg) * 2;
                                         shBlockLength = Mathf.Round(shBlockLength * 100f) / 100f;
                                         fCreate = true;
                                     }
-                                    if (R + deltaAbs > vecElementBorder[j].y - vecShBlock.x / 2 && R + deltaAbs < vecElementBorder[j].y + vecShBlock.x / 2)
+                                    if (Rpos + deltaAbs > vecElementBorder[j].y - vecShBlock.x / 2 && Rpos + deltaAbs < vecElementBorder[j].y + vecShBlock.x / 2)
                                     {
                                         xSmall = vecElementBorder[j].y + vecShBlock.x / 2;
-                                        avrg = (xSmall + (R + delta)) / 2;
+                                        avrg = (xSmall + (Rpos + delta)) / 2;
                                         shBlockLength = (avrg - vecElementBorder[j].y)*2;
                                         shBlockLength = Mathf.Round(shBlockLength * 100f) / 100f;
                                         fCreate = true;
-                                        print(R + " YR+d:" + delta + " avrg:" + avrg + " shBlockLength:" + shBlockLength + "--qwetY " + qwetY0manY0m + " ++Y " + qwetY0plusY0m);
+                                        print(Rpos + " YR+d:" + delta + " avrg:" + avrg + " shBlockLength:" + shBlockLength + "--qwetY " + qwetY0manY0m + " ++Y " + qwetY0plusY0m);
                                     }
                                     fSmall = true;
                                 }

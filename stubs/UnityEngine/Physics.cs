@@ -151,6 +151,7 @@ namespace UnityEngine
         {
             a.Box(out Vector3 ca, out Quaternion qa, out Vector3 ha);
             b.Box(out Vector3 cb, out Quaternion qb, out Vector3 hb);
+            if (Vector3.Distance(ca, cb) > ha.magnitude + hb.magnitude) return false;
             Vector3[] ua = { qa * new Vector3(1, 0, 0), qa * new Vector3(0, 1, 0), qa * new Vector3(0, 0, 1) };
             Vector3[] ub = { qb * new Vector3(1, 0, 0), qb * new Vector3(0, 1, 0), qb * new Vector3(0, 0, 1) };
             var axes = new List<Vector3>(ua); axes.AddRange(ub);
