@@ -154,7 +154,7 @@ public class AnimCreate : MonoBehaviour
                                 // если будет блок в дверях/окнах - отмена создания
                                 if (Rpos > vecElementBorder[j].x && Rpos < vecElementBorder[j].y && (y > vecElementBorder[j].w && y < vecElementBorder[j].z))
                                 {
-                                    print("R:" + Rpos + " left:" + vecElementBorder[j].x + " right:" + vecElementBorder[j].y + "-----------------------------------------____----");
+                                    print("R:" + R + " left:" + vecElementBorder[j].x + " right:" + vecElementBorder[j].y + "-----------------------------------------____----");
                                     fCreate = false;
                                 }
                                 float vecAbsDoorWindowMelen = vecElementBorder[j].x - vecShBlock.x / 2;
@@ -164,7 +164,7 @@ public class AnimCreate : MonoBehaviour
                                 {
                                     float BegBlEndWall = vecElementBorder[j].x - vecShBlock.x / 2;  // начало блока -конец стены
                                     float EndBlEndWall = vecElementBorder[j].y + vecShBlock.x / 2;  // конец  блока -конец стены
-                                    print(" AllR:" + Rpos + " -X" + BegBlEndWall + "+Y" + EndBlEndWall + " a shBlockLength:" + shBlockLength);
+                                    print(" AllR:" + R + " -X" + BegBlEndWall + "+Y" + EndBlEndWall + " a shBlockLength:" + shBlockLength);
                                     float qwetY0manY0m = vecElementBorder[j].y - vecShBlock.x / 2;         //откуда начиняется нижний блок
                                     float qwetY0plusY0m = vecElementBorder[j].y + vecShBlock.x/2;
                                     if (Rpos + delta > vecElementBorder[j].x - vecShBlock.x / 2 && Rpos + delta < vecElementBorder[j].x + vecShBlock.x / 2)
@@ -182,7 +182,7 @@ public class AnimCreate : MonoBehaviour
                                         shBlockLength = (avrg - vecElementBorder[j].y)*2;
                                         shBlockLength = Mathf.Round(shBlockLength * 100f) / 100f;
                                         fCreate = true;
-                                        print(Rpos + " YR+d:" + delta + " avrg:" + avrg + " shBlockLength:" + shBlockLength + "--qwetY " + qwetY0manY0m + " ++Y " + qwetY0plusY0m);
+                                        print(R + " YR+d:" + delta + " avrg:" + avrg + " shBlockLength:" + shBlockLength + "--qwetY " + qwetY0manY0m + " ++Y " + qwetY0plusY0m);
                                     }
                                     fSmall = true;
                                 }
