@@ -34,7 +34,7 @@ namespace UnityEngine
         internal override void CopyTo(Component clone) => ((Collider)clone).isTrigger = isTrigger;
     }
 
-    public class BoxCollider : Collider
+    internal class BoxCollider : Collider
     {
         internal override void Box(out Vector3 centre, out Quaternion rotation, out Vector3 half)
         {
