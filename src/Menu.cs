@@ -95,11 +95,7 @@ public class Menu : MonoBehaviour
     //---------------------------------------------------------
     private void MenuWork()
     {
-        if (GUI.Button(new Rect(bCalcLeft, 5, 100, bHeight), "Расчет"))
-        {
-            Main.operation = "calc";
-            Main.fCalc = true;
-        }
+        ButtonCalc();
         if (GUI.Button(new Rect(bCalcLeft + 110, 5, 130, bHeight), "Мастер")) sMenutype = "menuMaster";
         if (GUI.Button(new Rect(Screen.width - 210, 5, 100, bHeight), "Сохранить")) fSaveFile = true;
         if (GUI.Button(new Rect(Screen.width - 105, 5, 100, bHeight), "Открыть")) StartCoroutine(OpenFile());
@@ -179,6 +175,16 @@ public class Menu : MonoBehaviour
         }
     }
 
+    // расчет стоимости (MenuCalc)
+    private void ButtonCalc()
+    {
+        if (GUI.Button(new Rect(bCalcLeft, 5, 100, bHeight), "Расчет"))
+        {
+            Main.operation = "calc";
+            Main.fCalc = true;
+        }
+    }
+
     // открыть файл проекта (.che)
     IEnumerator OpenFile()
     {
@@ -196,11 +202,7 @@ public class Menu : MonoBehaviour
     private void MenuMaster()
     {
         // верхнее меню
-        if (GUI.Button(new Rect(bCalcLeft, 5, 100, bHeight), "Расчет"))
-        {
-            Main.operation = "calc";
-            Main.fCalc = true;
-        }
+        ButtonCalc();
         if (GUI.Button(new Rect(bCalcLeft + 110, 5, 130, bHeight), "Редактировать"))
         {
             sMenutype = "menuWork";
@@ -284,7 +286,7 @@ public class Menu : MonoBehaviour
         GUI.Label(new Rect(bLeft, bTop, 200, bHeight), "Этаж " + floor + " - материал стен", gsMaster); bTop += bHeight;
         for (int i = 0; i < Main.numMaterialWall; i++)
             WallMaterial(i, texBrick[i]);
-        WallMaterial(typeWallShlakoblock, texBlock[Array.FindLastIndex(texBlock, t => t != null) < 0 ? 0 : Array.FindLastIndex(texBlock, t => t != null)]);
+        WallMaterial(typeWallShlakoblock, Array.FindLast(texBlock, t => t != null)); // SaveLoadLocal кладет ее под номер материала
         WallMaterial(30, texBrus[0]);
         WallMaterial(typeWallPenobetonBegin, texPenobeton[1]);
         WallMaterial(typeWallGazoblock, texPenobeton[1]);

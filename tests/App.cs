@@ -106,6 +106,14 @@ public sealed class App : IDisposable
     // Types into the text field after the label.
     public App Type(string label, string text) => ClickAfter(label, "TextField").Do("type " + text + "\nframes 3");
 
+    // The number a label shows after its prefix: the first such label at or after the one starting with `after`.
+    public static float Shown(string[] screen, string prefix, string after = "")
+    {
+        int from = Math.Max(0, Array.FindIndex(screen, l => l.Split('\t')[2].StartsWith(after)));
+        string text = screen.Skip(from).Select(l => l.Split('\t')[2]).First(t => t.StartsWith(prefix)).Substring(prefix.Length);
+        return float.Parse(new string(text.TakeWhile(c => char.IsDigit(c) || c == '.' || c == '-' || c == 'E').ToArray()), CultureInfo.InvariantCulture);
+    }
+
     public static float[] Numbers(string s) =>
         s.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
 

@@ -63,13 +63,6 @@ public class MasterTests
         Assert.Equal(7, Windows(app).Length);
     }
 
-    static float After(string[] screen, string prefix)
-    {
-        string line = screen.Select(l => l.Split('\t')[2]).First(t => t.StartsWith(prefix));
-        string number = new string(line.Substring(prefix.Length).TakeWhile(c => char.IsDigit(c) || c == '.' || c == '-' || c == 'E').ToArray());
-        return float.Parse(number, CultureInfo.InvariantCulture);
-    }
-
     static string[] Prices(string key) =>
         File.ReadLines(Path.Combine(App.Root, "src", "Service", "Price.csv")).First(l => l.StartsWith(key + ";")).Split(';');
 
@@ -84,25 +77,25 @@ public class MasterTests
         string[] ready = app.Screen();
         Assert.DoesNotContain(ready, l => l.Contains("ВНИМАНИЕ"));
         float v = 2 * (6 + 10) * 2.1f * 0.4f;
-        Assert.Equal(v, After(ready, "Объем фундамента "), 3);
+        Assert.Equal(v, App.Shown(ready, "Объем фундамента "), 3);
         float m150 = float.Parse(Prices("Beton150")[3], CultureInfo.InvariantCulture);
         float work = float.Parse(Prices("Beton150")[7], CultureInfo.InvariantCulture);
         Assert.Contains(ready, l => l.EndsWith("Бетон: Бетон М150"));
-        Assert.Equal(v * m150, After(ready, "Материал 1м3: " + m150 + " Стоимость:"), 0);
-        Assert.Equal(v * work, After(ready, "Работа 1м3: " + work + " Стоимость:"), 0);
-        float materialReady = After(ready, "Общая стоимость материалов: ");
+        Assert.Equal(v * m150, App.Shown(ready, "Материал 1м3: " + m150 + " Стоимость:"), 0);
+        Assert.Equal(v * work, App.Shown(ready, "Работа 1м3: " + work + " Стоимость:"), 0);
+        float materialReady = App.Shown(ready, "Общая стоимость материалов: ");
 
         app.Click("Замес").Click("Расчет").Do("frames 2");
         string[] mixed = app.Screen();
         string[] c500 = Prices("BetonС500"); // the second grade stays chosen
         float f(int i) => float.Parse(c500[i], CultureInfo.InvariantCulture);
         float sand = v * f(9) / 1000 * f(16), gravel = v * f(8) / 1000 * f(15), cement = v / 0.0385f * f(10) / 1000 * f(19);
-        Assert.Equal(sand, After(mixed, "Песок: " + f(16) + "руб/м3 Стоимость:"), 0);
-        Assert.Equal(gravel, After(mixed, "Щебень: " + f(15) + "руб/м3 Стоимость:"), 0);
-        Assert.Equal(cement, After(mixed, "Цемент: " + f(19) + "руб/меш Стоимость:"), 0);
-        Assert.Equal(v * f(7), After(mixed, "Работа: " + f(7) + "руб/м3 Стоимость:"), 0);
+        Assert.Equal(sand, App.Shown(mixed, "Песок: " + f(16) + "руб/м3 Стоимость:"), 0);
+        Assert.Equal(gravel, App.Shown(mixed, "Щебень: " + f(15) + "руб/м3 Стоимость:"), 0);
+        Assert.Equal(cement, App.Shown(mixed, "Цемент: " + f(19) + "руб/меш Стоимость:"), 0);
+        Assert.Equal(v * f(7), App.Shown(mixed, "Работа: " + f(7) + "руб/м3 Стоимость:"), 0);
         // the material total holds the whole foundation, its pouring too
-        Assert.Equal(materialReady - v * (m150 + work) + sand + gravel + cement + v * f(7), After(mixed, "Общая стоимость материалов: "), 0);
+        Assert.Equal(materialReady - v * (m150 + work) + sand + gravel + cement + v * f(7), App.Shown(mixed, "Общая стоимость материалов: "), 0);
 
         app.Click("Закрыть");
         Assert.DoesNotContain(app.Screen(), l => l.Contains("Общая стоимость"));

@@ -1,5 +1,3 @@
-using System.Globalization;
-
 namespace CalcHome.Tests;
 
 public class OtherTests
@@ -7,9 +5,9 @@ public class OtherTests
     static float Work(App app)
     {
         app.Click("Расчет");
-        string line = app.Screen().Select(l => l.Split('\t')[2]).First(t => t.StartsWith("Общая стоимость работ: "));
+        float work = App.Shown(app.Screen(), "Общая стоимость работ: ");
         app.Click("Закрыть");
-        return float.Parse(line["Общая стоимость работ: ".Length..^3], CultureInfo.InvariantCulture);
+        return work;
     }
 
     [Fact]

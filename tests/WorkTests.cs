@@ -16,14 +16,6 @@ public class WorkTests
     static string One(App app, string name) => app.World().Single(l => l.StartsWith(name + "\t"));
     static float Alpha(string line) => float.Parse(line.Split('\t')[5], CultureInfo.InvariantCulture);
 
-    // The number a panel label shows after its prefix, the first such label after the one named.
-    static float Shown(string[] screen, string after, string prefix)
-    {
-        int from = Array.FindIndex(screen, l => l.Split('\t')[2].StartsWith(after));
-        string text = screen.Skip(from).Select(l => l.Split('\t')[2]).First(t => t.StartsWith(prefix)).Substring(prefix.Length);
-        return float.Parse(new string(text.TakeWhile(c => char.IsDigit(c) || c == '.').ToArray()), CultureInfo.InvariantCulture);
-    }
-
     static void Drag(App app, string from, string to) =>
         app.Do($"point {from}\nframes 2\ndown 0\nframes 10\npoint {to}\nframes 10\nup 0\nframes 5");
 
@@ -55,13 +47,16 @@ public class WorkTests
         Assert.Equal(90f, App.Vec(wall, 4)[1]);
     }
 
-    static float BrickVolume(App app)
+    // A number of the cost panel's section, read with the section open, then the panel closed.
+    static float Panel(App app, string section, string after, string prefix)
     {
-        app.Click("Расчет").ClickLast("Этаж1");
-        float v = Shown(app.Screen(), "Работы по монтажу кирпича", "объем стен: ");
-        app.ClickLast("Этаж1").Click("Закрыть");
+        app.Click("Расчет").ClickLast(section);
+        float v = App.Shown(app.Screen(), prefix, after);
+        app.ClickLast(section).Click("Закрыть");
         return v;
     }
+
+    static float BrickVolume(App app) => Panel(app, "Этаж1", "Работы по монтажу кирпича", "объем стен: ");
 
     [Fact]
     public void AWindowClickedOntoAWallIsJoinedToItAndTakenOffItsVolume()
@@ -197,13 +192,7 @@ public class WorkTests
         Assert.Empty(app.Objects("Communication"));
     }
 
-    static float RoofArea(App app)
-    {
-        app.Click("Расчет").ClickLast("Крыша");
-        float area = Shown(app.Screen(), "Материал: ", "Количество: ");
-        app.ClickLast("Крыша").Click("Закрыть");
-        return area;
-    }
+    static float RoofArea(App app) => Panel(app, "Крыша", "Материал: ", "Количество: ");
 
     [Fact]
     public void ARidgePointDraggedUpChangesTheRoofArea()
