@@ -63,7 +63,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
-            if (c is MonoBehaviour b) Player.Add(b, true);
+            if (c is MonoBehaviour b) Player.Add(b);
             return c;
         }
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
