@@ -71,6 +71,16 @@ public class WorkTests
     }
 
     [Fact]
+    public void ADoorClickedOntoAWallAtNinetyDegreesLandsWhereClicked()
+    {
+        using var app = Work("Дверь");
+        app.Do("point 6.19 1.35 8.5\nframes 2\ndown 0\nframes 2\nup 0\nframes 5");
+        string door = One(app, "DoorWin7");
+        Assert.Equal(90f, App.Vec(door, 4)[1]);
+        Assert.Equal(8.5f, App.Vec(door, 2)[2], 1);
+    }
+
+    [Fact]
     public void APlateIsLaidOnTheFirstFloor()
     {
         using var app = Work("Плита");
@@ -181,6 +191,16 @@ public class WorkTests
     }
 
     [Fact]
+    public void TheFoundationsVolumeIsThatOfTheBlocksThatStand()
+    {
+        using var app = Work("Фундамент по стенам");
+        app.Do("frames 30").Click("Фундамент по стенам").Do("frames 30");
+        float v = app.World().Where(l => l.StartsWith("Block") && l.Split('\t')[1] == "10")
+            .Sum(l => App.Vec(l, 3).Aggregate((a, b) => a * b));
+        Assert.Equal(v, Panel(app, "Фундамент", "", "Объем фундамента "), 2);
+    }
+
+    [Fact]
     public void APipeIsDrawnAndDeleted()
     {
         using var app = Work("Коммуникации", "2D");
@@ -214,5 +234,26 @@ public class WorkTests
         app.Do("point 8 2.7 4\nframes 2\ndown 0\nframes 1\nup 0\nframes 3");
         Assert.Equal(new[] { 3f, 2.7f, -2f }, App.Vec(One(app, "aKraj1p4"), 2), new Near());
         Assert.Equal(new[] { 8f, 2.7f, 4f }, App.Vec(One(app, "aKraj1p5"), 2), new Near());
+    }
+
+    static float Triangle(float[] a, float[] b, float[] c)
+    {
+        float[] u = { b[0] - a[0], b[1] - a[1], b[2] - a[2] }, v = { c[0] - a[0], c[1] - a[1], c[2] - a[2] };
+        float x = u[1] * v[2] - u[2] * v[1], y = u[2] * v[0] - u[0] * v[2], z = u[0] * v[1] - u[1] * v[0];
+        return MathF.Sqrt(x * x + y * y + z * z) / 2;
+    }
+
+    [Fact]
+    public void AfterAnEdgePointTheRoofAreaIsThatOfItsTriangles()
+    {
+        using var app = Work("Крыша", "Край");
+        app.Do("point 3 2.7 -2\nframes 2\ndown 0\nframes 1\nup 0\nframes 3");
+        string[] world = app.World();
+        float[] P(string name) => App.Vec(world.Single(l => l.StartsWith(name + "\t")), 2);
+        float[] e0 = P("aKraj0"), e1 = P("aKraj1"), e2 = P("aKraj2"), e3 = P("aKraj3"), p = P("aKraj1p4"), k0 = P("aKonek0"), k1 = P("aKonek1");
+        // the front slope now runs through the new point; the others stay
+        float area = Triangle(e0, k0, p) + Triangle(p, k0, e1) + Triangle(e1, k0, k1) + Triangle(e1, k1, e2)
+            + Triangle(e2, k1, e3) + Triangle(e3, k1, k0) + Triangle(e3, k0, e0);
+        Assert.Equal(area, RoofArea(app), 0.1f);
     }
 }

@@ -167,7 +167,7 @@ public class Pointer : MonoBehaviour
 
 
                     //----------------------------------------
-                    if (vecRotation.y <= 90 || vecRotation.y >= 270)
+                    if (vecRotation.y < 90 || vecRotation.y >= 270)
                         angle -= 180;
 
                     vecPosition = new Vector3(Main.vecBlock.x + dist * Mathf.Sin(angle * Mathf.Deg2Rad), Height(), Main.vecBlock.z + dist * Mathf.Cos(angle * Mathf.Deg2Rad));

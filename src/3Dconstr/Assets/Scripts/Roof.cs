@@ -440,7 +440,7 @@ public class Roof : MonoBehaviour
             }
         }
 
-        for (int i = 1; i < numKrajPoint[numRoof]; i++)
+        for (int i = 0; i < numKrajPoint[numRoof]; i++)
         {
             aPointNearKonek[i]++;
         }

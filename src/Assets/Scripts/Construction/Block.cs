@@ -783,6 +783,7 @@ public class Block : MonoBehaviour
     {
         Main.aBlockIs[num] = false;
         transform.localScale = Vector3.zero; // Update не сохраняет размеры удаленного блока заново
+        Calculate.aVFund[num] = 0; // объем удаленного блока фундамента не в счете
         Destroy(gameObject); //удаление блока
     }
 }
