@@ -19,9 +19,10 @@ public static class Start
         return go;
     }
 
-    static GameObject Prefab(string name, Type script)
+    static GameObject Prefab(string name, Type script, PrimitiveType type = PrimitiveType.Cube)
     {
-        GameObject go = Cube(name, 0, Vector3.zero, new Vector3(1, 1, 1));
+        GameObject go = GameObject.CreatePrimitive(type);
+        go.name = name;
         go.AddComponent(script);
         return Player.Prefab(go);
     }
@@ -46,7 +47,7 @@ public static class Start
         main.BlockWindow = Prefab("Window", typeof(DoorsWindows));
         main.BlockDoor = Prefab("Door", typeof(DoorsWindows));
         main.BlockPlate = Prefab("Plate", typeof(Plate));
-        main.BlockCommunication = Prefab("Communication", typeof(Communication));
+        main.BlockCommunication = Prefab("Communication", typeof(Communication), PrimitiveType.Cylinder);
         main.BlockCommunication.GetComponent<Communication>().textMesh = text;
         main.grid = grid;
 

@@ -208,22 +208,37 @@ public class WorkTests
         string pipe = One(app, "Communication8");
         Assert.Equal(new[] { -3f, 1.35f, 4.5f }, App.Vec(pipe, 2));
         Assert.Equal(2.5f, App.Vec(pipe, 3)[1]);
-        app.Click("Удалить").Do("point -3 1.35 4.5\nframes 2\ndown 0\nup 0\nframes 3");
+        app.Click("Удалить").Do("point -3 1.35 6.5\nframes 2\ndown 0\nup 0\nframes 3");
         Assert.Empty(app.Objects("Communication"));
     }
 
     static float RoofArea(App app) => Panel(app, "Крыша", "Материал: ", "Количество: ");
 
+    static float Triangle(float[] a, float[] b, float[] c)
+    {
+        float[] u = { b[0] - a[0], b[1] - a[1], b[2] - a[2] }, v = { c[0] - a[0], c[1] - a[1], c[2] - a[2] };
+        float x = u[1] * v[2] - u[2] * v[1], y = u[2] * v[0] - u[0] * v[2], z = u[0] * v[1] - u[1] * v[0];
+        return MathF.Sqrt(x * x + y * y + z * z) / 2;
+    }
+
+    // The area of the hipped roof's triangles where its points stand, each slope split from its eave's far end to the
+    // ridge point of its start, as the roof splits them; the front eave runs through the point given.
+    static float RoofTriangles(string[] world, string front = null)
+    {
+        float[] P(string name) => App.Vec(world.Single(l => l.StartsWith(name + "\t")), 2);
+        float[] e0 = P("aKraj0"), e1 = P("aKraj1"), e2 = P("aKraj2"), e3 = P("aKraj3"), k0 = P("aKonek0"), k1 = P("aKonek1");
+        float frontSlope = front == null ? Triangle(e0, k0, e1) : Triangle(e0, k0, P(front)) + Triangle(P(front), k0, e1);
+        return frontSlope + Triangle(e1, k0, e2) + Triangle(e2, k0, k1) + Triangle(e2, k1, e3) + Triangle(e0, k0, e3) + Triangle(e3, k0, k1);
+    }
+
     [Fact]
     public void ARidgePointDraggedUpChangesTheRoofArea()
     {
-        using var app = Work("Крыша");
-        float before = RoofArea(app);
-        app.Click("Править");
+        using var app = Work("Крыша", "Править");
         Drag(app, "3 5.7 1.208", "3 8 1.208");
-        float[] ridge = App.Vec(One(app, "aKonek0"), 2);
-        Assert.True(ridge[1] > 6, string.Join(" ", ridge));
-        Assert.True(RoofArea(app) > before + 1);
+        Assert.Equal(8f, App.Vec(One(app, "aKonek0"), 2)[1]);
+        Assert.Equal(RoofTriangles(app.World()), RoofArea(app), 0.1f); // about 145.88
+        Assert.Equal(8f, App.Vec(One(app, "aKonek0"), 2)[1]); // the click on Расчет leaves the point
     }
 
     [Fact]
@@ -236,24 +251,11 @@ public class WorkTests
         Assert.Equal(new[] { 8f, 2.7f, 4f }, App.Vec(One(app, "aKraj1p5"), 2), new Near());
     }
 
-    static float Triangle(float[] a, float[] b, float[] c)
-    {
-        float[] u = { b[0] - a[0], b[1] - a[1], b[2] - a[2] }, v = { c[0] - a[0], c[1] - a[1], c[2] - a[2] };
-        float x = u[1] * v[2] - u[2] * v[1], y = u[2] * v[0] - u[0] * v[2], z = u[0] * v[1] - u[1] * v[0];
-        return MathF.Sqrt(x * x + y * y + z * z) / 2;
-    }
-
     [Fact]
     public void AfterAnEdgePointTheRoofAreaIsThatOfItsTriangles()
     {
         using var app = Work("Крыша", "Край");
         app.Do("point 3 2.7 -2\nframes 2\ndown 0\nframes 1\nup 0\nframes 3");
-        string[] world = app.World();
-        float[] P(string name) => App.Vec(world.Single(l => l.StartsWith(name + "\t")), 2);
-        float[] e0 = P("aKraj0"), e1 = P("aKraj1"), e2 = P("aKraj2"), e3 = P("aKraj3"), p = P("aKraj1p4"), k0 = P("aKonek0"), k1 = P("aKonek1");
-        // the front slope now runs through the new point; the others stay
-        float area = Triangle(e0, k0, p) + Triangle(p, k0, e1) + Triangle(e1, k0, k1) + Triangle(e1, k1, e2)
-            + Triangle(e2, k1, e3) + Triangle(e3, k1, k0) + Triangle(e3, k0, e0);
-        Assert.Equal(area, RoofArea(app), 0.1f);
+        Assert.Equal(RoofTriangles(app.World(), "aKraj1p4"), RoofArea(app), 0.1f); // about 123.13
     }
 }

@@ -53,7 +53,7 @@ namespace UnityEngine
             GameObject go = new GameObject(type.ToString());
             go.AddComponent<MeshFilter>();
             go.AddComponent<MeshRenderer>();
-            go.AddComponent<BoxCollider>();
+            go.AddComponent<BoxCollider>().size = type == PrimitiveType.Cylinder ? new Vector3(1, 2, 1) : new Vector3(1, 1, 1);
             return go;
         }
 

@@ -36,10 +36,12 @@ namespace UnityEngine
 
     internal class BoxCollider : Collider
     {
+        internal Vector3 size = new Vector3(1, 1, 1); // the primitive's own extent: a cylinder stands 2 units tall
+
         internal override void Box(out Vector3 centre, out Quaternion rotation, out Vector3 half)
         {
             centre = transform.position; rotation = transform.rotation;
-            Vector3 s = transform.localScale;
+            Vector3 s = Vector3.Scale(transform.localScale, size);
             half = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2;
         }
 
@@ -72,6 +74,12 @@ namespace UnityEngine
             n[axis] = sign == 0 ? 1 : sign;
             normal = q * n;
             return true;
+        }
+
+        internal override void CopyTo(Component clone)
+        {
+            base.CopyTo(clone);
+            ((BoxCollider)clone).size = size;
         }
     }
 
