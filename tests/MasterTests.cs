@@ -101,6 +101,38 @@ public class MasterTests
         Assert.DoesNotContain(app.Screen(), l => l.Contains("Общая стоимость"));
     }
 
+    // Этаж1 for Брус: count, material, volume, work; the count is the walls' area over a beam's side, 6 by 0.2 м, as Calculate counts
+    static float[] Brus(App app)
+    {
+        float[][] walls = Layer(app, "Block", 11).Select(w => App.Vec(w, 3)).ToArray();
+        app.Click("Расчет").ClickLast("Этаж1");
+        string[] s = app.Screen();
+        app.ClickLast("Этаж1").Click("Закрыть");
+        float c = App.Shown(s, "количество: ");
+        float[] shown = { c, App.Shown(s, "количество: " + c + " Стоимость материала: "), App.Shown(s, "объем стен: "), App.Shown(s, "Монтаж стен: ") };
+        float n = MathF.Round(walls.Sum(w => w[0] * w[1]) / (6 * 0.2f));
+        float price(string key) => float.Parse(Prices(key)[3], CultureInfo.InvariantCulture);
+        Assert.Equal(new[] { n, n * price("wallBrus"), walls.Sum(w => w[0] * w[1] * w[2]), n * 6 * 0.2f * 0.2f * price("brickwork") }, shown, new Near());
+        return shown;
+    }
+
+    [Fact]
+    public void BrusWallsAreCostedByTheirAreaAndADeletedWallLeavesTheCount()
+    {
+        using var app = App.House();
+        app.Click("Брус 150х150 9000руб").Click("Редактировать");
+        Assert.Equal(4, Layer(app, "Block", 11).Length);
+        Brus(app);
+        app.Click("Удалить").Do("point 6.19 1 8\nframes 2\ndown 0\nup 0\nframes 3");
+        Assert.Equal(3, Layer(app, "Block", 11).Length);
+        float[] deleted = Brus(app);
+        string folder = Directory.CreateTempSubdirectory("calchome-brus").FullName, file = Path.Combine(folder, "house.che");
+        app.Click("Сохранить").Type("Сохранить", file).ClickLast("Save").Wait();
+        app.Click("Открыть").Type("Открыть проект", file).ClickLast("Открыть").Do("frames 120");
+        Assert.Equal(deleted, Brus(app));
+        Directory.Delete(folder, true);
+    }
+
     [Fact]
     public void HelpPagesGoForwardAndBackAndClose()
     {

@@ -784,6 +784,8 @@ public class Block : MonoBehaviour
         Main.aBlockIs[num] = false;
         transform.localScale = Vector3.zero; // Update не сохраняет размеры удаленного блока заново
         Calculate.aVFund[num] = 0; // объем удаленного блока фундамента не в счете
+        Calculate.aVWall[num] = 0; // объем и площадь удаленной стены не в счете
+        Calculate.aSWall[num] = 0;
         Destroy(gameObject); //удаление блока
     }
 }

@@ -434,6 +434,7 @@ public class Calculate : MonoBehaviour
                     if (Main.aBlockFloor[n4] == n3)
                     {
                         totalWallV[n3] += aVWall[n4];
+                        totalWallS[n3] += aSWall[n4];
                         if (Main.aBlockType[n4] < 20)
                         {
                             float num2 = Main.wallBrickWidth[Main.wallBrickWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
