@@ -85,6 +85,15 @@ public sealed class App : IDisposable
 
     public App Click(string text) => Do("click " + text + "\nframes 2");
 
+    // The screen with the cost panel's section open; the panel is closed after.
+    public string[] CostSection(string section)
+    {
+        Click("Расчет").ClickLast(section);
+        string[] s = Screen();
+        ClickLast(section).Click("Закрыть");
+        return s;
+    }
+
     // Clicks the last control drawn with that text.
     public App ClickLast(string text)
     {

@@ -105,9 +105,7 @@ public class MasterTests
     static float[] Brus(App app)
     {
         float[][] walls = Layer(app, "Block", 11).Select(w => App.Vec(w, 3)).ToArray();
-        app.Click("Расчет").ClickLast("Этаж1");
-        string[] s = app.Screen();
-        app.ClickLast("Этаж1").Click("Закрыть");
+        string[] s = app.CostSection("Этаж1");
         float c = App.Shown(s, "количество: ");
         float[] shown = { c, App.Shown(s, "количество: " + c + " Стоимость материала: "), App.Shown(s, "объем стен: "), App.Shown(s, "Монтаж стен: ") };
         float n = MathF.Round(walls.Sum(w => w[0] * w[1]) / (6 * 0.2f));

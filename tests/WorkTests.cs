@@ -47,14 +47,8 @@ public class WorkTests
         Assert.Equal(90f, App.Vec(wall, 4)[1]);
     }
 
-    // A number of the cost panel's section, read with the section open, then the panel closed.
-    static float Panel(App app, string section, string after, string prefix)
-    {
-        app.Click("Расчет").ClickLast(section);
-        float v = App.Shown(app.Screen(), prefix, after);
-        app.ClickLast(section).Click("Закрыть");
-        return v;
-    }
+    // A number of the cost panel's section.
+    static float Panel(App app, string section, string after, string prefix) => App.Shown(app.CostSection(section), prefix, after);
 
     static float BrickVolume(App app) => Panel(app, "Этаж1", "Работы по монтажу кирпича", "объем стен: ");
 
