@@ -290,6 +290,9 @@ public class Menu : MonoBehaviour
         WallMaterial(30, texBrus[0]);
         WallMaterial(typeWallPenobetonBegin, texPenobeton[1]);
         WallMaterial(typeWallGazoblock, texPenobeton[1]);
+        WallMaterial(typeWallKarkas, texKarkas[0]);
+        if (GUI.Toggle(new Rect(bLeft, bTop, 225, bHeight), typeWallOnly == 50, "Внутренние и внешние стены")) typeWall = typeWallOnly = 50;
+        bTop += bHeight;
 
         Main.height[floor] = Field("Высота стен, м", Main.height[floor], 0.1f);
         // толщина стены из таблиц Main
@@ -299,6 +302,11 @@ public class Menu : MonoBehaviour
             Main.wallShlakoblockWidthNum = WidthChoice(Main.sWallShlakoblockWidth, Main.wallShlakoblockWidth, Main.wallShlakoblockWidthNum);
         else if (typeWallOnly >= typeWallPenobetonBegin && typeWallOnly <= typeWallGazoblock)
             Main.wallGazoblockWidthNum = WidthChoice(Main.sWallGazoblockWidth, Main.wallGazoblockWidth, Main.wallGazoblockWidthNum);
+        else if (typeWallOnly == 50)
+        {
+            Main.wallBrickInnerWidthNum = BrickLayer("Внутренние стены", ref typeWallInner, ref typeWallInnerOnly, Main.wallBrickInnerWidthNum);
+            Main.wallBrickOuterWidthNum = BrickLayer("Внешние стены", ref typeWallOuter, ref typeWallOuterOnly, Main.wallBrickOuterWidthNum);
+        }
         else
             Main.wallWidth = Field("Толщина, м", Main.wallWidth, 0.05f);
 
@@ -341,6 +349,18 @@ public class Menu : MonoBehaviour
             if (type >= typeWallPenobetonBegin && type <= typeWallGazoblock) Main.wallWidth = Main.wallGazoblockWidth[Main.wallGazoblockWidthNum];
         }
         bTop += bHeight;
+    }
+
+    // слой стены из внутренних и внешних стен: кирпич и толщина
+    private int BrickLayer(string name, ref int type, ref int typeOnly, int widthNum)
+    {
+        GUI.Label(new Rect(bLeft, bTop, 200, bHeight), name); bTop += bHeight;
+        for (int i = 0; i < Main.numMaterialWall; i++)
+        {
+            if (GUI.Toggle(new Rect(bLeft, bTop, 225, bHeight), type == i, Price.sWall[i] + " " + Price.wall[i] + "руб")) type = typeOnly = i;
+            bTop += bHeight;
+        }
+        return WidthChoice(Main.sWallBrickWidth, Main.wallBrickWidth, widthNum);
     }
 
     private int WidthChoice(string[] sWidth, float[] width, int num)

@@ -63,8 +63,10 @@ public class MasterTests
         Assert.Equal(7, Windows(app).Length);
     }
 
-    static string[] Prices(string key) =>
-        File.ReadLines(Path.Combine(App.Root, "src", "Service", "Price.csv")).First(l => l.StartsWith(key + ";")).Split(';');
+    static string[][] PriceLines(string key) =>
+        File.ReadLines(Path.Combine(App.Root, "src", "Service", "Price.csv")).Where(l => l.StartsWith(key + ";")).Select(l => l.Split(';')).ToArray();
+    static string[] Prices(string key) => PriceLines(key)[0];
+    static string Material(string[] prices) => prices[1] + " " + prices[3] + "руб";
 
     [Fact]
     public void TheCostOfTheFoundationAndTheTotalsComeFromThePriceList()
@@ -129,6 +131,43 @@ public class MasterTests
         app.Click("Открыть").Type("Открыть проект", file).ClickLast("Открыть").Do("frames 120");
         Assert.Equal(deleted, Brus(app));
         Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void KarkasAndInnerAndOuterBrickWallsAreChosenAndCosted()
+    {
+        using var app = App.House();
+        string[] brick = app.CostSection("Этаж1");
+        app.Click(Material(Prices("wallMaterialKarkas")));
+        float[][] walls = Layer(app, "Block", 11).Select(w => App.Vec(w, 3)).ToArray();
+        float area = walls.Sum(w => w[0] * w[1]), volume = walls.Sum(w => w[0] * w[1] * w[2]);
+        float plank = area / 0.7f * 0.1f * 0.05f; // a 100×50 board every 0.7 m at 3200руб (Price.doska100x50), as Calculate counts
+        string[] karkas = app.CostSection("Этаж1");
+        Assert.Contains(karkas, l => l.EndsWith("\tКаркасный этаж"));
+        Assert.Equal(new[] { plank, plank * 3200, area, volume - plank, volume }, new[] { App.Shown(karkas, "Количество доски: "),
+            App.Shown(karkas, "Стоимость доски: "), App.Shown(karkas, "Количество доски: ", "Обшивка"), App.Shown(karkas, "Количество: "), App.Shown(karkas, "объем стен: ") }, new Near());
+        Assert.DoesNotContain(karkas, l => l.Contains("Кирпич: "));
+
+        string[][] bricks = PriceLines("wallMaterialBrick");
+        app.Click(Material(bricks[0]));
+        string[] again = app.CostSection("Этаж1");
+        Assert.Contains(again, l => l.EndsWith("\tКирпич: " + bricks[0][3] + " руб"));
+        Assert.Equal(App.Shown(brick, "количество: "), App.Shown(again, "количество: "));
+        Assert.DoesNotContain(again, l => l.Contains("Каркасный этаж"));
+
+        // the inner layer 1к of the first brick, the outer 0,5к of the second; then the outer of the third
+        app.Click("Внутренние и внешние стены");
+        string[] layers = app.CostSection("Этаж1");
+        app.ClickLast(Material(bricks[2]));
+        string[] silicate = app.CostSection("Этаж1");
+        float price(string[] b) => float.Parse(b[3], CultureInfo.InvariantCulture);
+        float inner = App.Shown(layers, "количество: ", "Внутренние стены:"), outer = App.Shown(layers, "количество: ", "Внешние стены:");
+        Assert.InRange(inner - 2 * outer, -walls.Length, walls.Length);
+        foreach (var (s, name, count, b) in new[] { (layers, "Внутренние стены:", inner, bricks[0]), (layers, "Внешние стены:", outer, bricks[1]), (silicate, "Внешние стены:", outer, bricks[2]) })
+        {
+            Assert.Equal("Материал: " + Material(b), s[Array.FindIndex(s, l => l.EndsWith("\t" + name)) + 1].Split('\t')[2]);
+            Assert.Equal(count * price(b), App.Shown(s, "количество: " + count + " Стоимость материала: ", name));
+        }
     }
 
     [Fact]

@@ -177,8 +177,8 @@ public class SaveLoadLocal : MonoBehaviour
                 if (d[i] == "wallMaterialKarkas")
                 {
 
-                    Price.sWall[Main.numMaterialWall] = d[i + 1];
-                    Price.wall[Main.numMaterialWall] = Convert.ToSingle(d[i + 3]);
+                    Price.sWall[Menu.typeWallKarkas] = d[i + 1];
+                    Price.wall[Menu.typeWallKarkas] = Convert.ToSingle(d[i + 3]);
                     Menu.texKarkas[Main.numMaterialKarkas] = new Texture2D(4, 4,
               TextureFormat.DXT1, true, false);
                     texFile = sTexPath + d[i + 4];
