@@ -67,6 +67,9 @@ public class MasterTests
         File.ReadLines(Path.Combine(App.Root, "src", "Service", "Price.csv")).Where(l => l.StartsWith(key + ";")).Select(l => l.Split(';')).ToArray();
     static string[] Prices(string key) => PriceLines(key)[0];
     static string Material(string[] prices) => prices[1] + " " + prices[3] + "руб";
+    static float MaterialPrice(string[] prices) => float.Parse(prices[3], CultureInfo.InvariantCulture);
+    // the sizes of the first floor's walls
+    static float[][] Walls(App app) => Layer(app, "Block", 11).Select(w => App.Vec(w, 3)).ToArray();
 
     [Fact]
     public void TheCostOfTheFoundationAndTheTotalsComeFromThePriceList()
@@ -106,13 +109,12 @@ public class MasterTests
     // Этаж1 for Брус: count, material, volume, work; the count is the walls' area over a beam's side, 6 by 0.2 м, as Calculate counts
     static float[] Brus(App app)
     {
-        float[][] walls = Layer(app, "Block", 11).Select(w => App.Vec(w, 3)).ToArray();
+        float[][] walls = Walls(app);
         string[] s = app.CostSection("Этаж1");
         float c = App.Shown(s, "количество: ");
         float[] shown = { c, App.Shown(s, "количество: " + c + " Стоимость материала: "), App.Shown(s, "объем стен: "), App.Shown(s, "Монтаж стен: ") };
         float n = MathF.Round(walls.Sum(w => w[0] * w[1]) / (6 * 0.2f));
-        float price(string key) => float.Parse(Prices(key)[3], CultureInfo.InvariantCulture);
-        Assert.Equal(new[] { n, n * price("wallBrus"), walls.Sum(w => w[0] * w[1] * w[2]), n * 6 * 0.2f * 0.2f * price("brickwork") }, shown, new Near());
+        Assert.Equal(new[] { n, n * MaterialPrice(Prices("wallBrus")), walls.Sum(w => w[0] * w[1] * w[2]), n * 6 * 0.2f * 0.2f * MaterialPrice(Prices("brickwork")) }, shown, new Near());
         return shown;
     }
 
@@ -139,7 +141,7 @@ public class MasterTests
         using var app = App.House();
         string[] brick = app.CostSection("Этаж1");
         app.Click(Material(Prices("wallMaterialKarkas")));
-        float[][] walls = Layer(app, "Block", 11).Select(w => App.Vec(w, 3)).ToArray();
+        float[][] walls = Walls(app);
         float area = walls.Sum(w => w[0] * w[1]), volume = walls.Sum(w => w[0] * w[1] * w[2]);
         float plank = area / 0.7f * 0.1f * 0.05f; // a 100×50 board every 0.7 m at 3200руб (Price.doska100x50), as Calculate counts
         string[] karkas = app.CostSection("Этаж1");
@@ -160,13 +162,12 @@ public class MasterTests
         string[] layers = app.CostSection("Этаж1");
         app.ClickLast(Material(bricks[2]));
         string[] silicate = app.CostSection("Этаж1");
-        float price(string[] b) => float.Parse(b[3], CultureInfo.InvariantCulture);
         float inner = App.Shown(layers, "количество: ", "Внутренние стены:"), outer = App.Shown(layers, "количество: ", "Внешние стены:");
         Assert.InRange(inner - 2 * outer, -walls.Length, walls.Length);
         foreach (var (s, name, count, b) in new[] { (layers, "Внутренние стены:", inner, bricks[0]), (layers, "Внешние стены:", outer, bricks[1]), (silicate, "Внешние стены:", outer, bricks[2]) })
         {
             Assert.Equal("Материал: " + Material(b), s[Array.FindIndex(s, l => l.EndsWith("\t" + name)) + 1].Split('\t')[2]);
-            Assert.Equal(count * price(b), App.Shown(s, "количество: " + count + " Стоимость материала: ", name));
+            Assert.Equal(count * MaterialPrice(b), App.Shown(s, "количество: " + count + " Стоимость материала: ", name));
         }
     }
 
