@@ -157,17 +157,24 @@ public class MasterTests
         Assert.Equal(App.Shown(brick, "количество: "), App.Shown(again, "количество: "));
         Assert.DoesNotContain(again, l => l.Contains("Каркасный этаж"));
 
-        // the inner layer 1к of the first brick, the outer 0,5к of the second; then the outer of the third
+        // the inner layer 1к of the first brick, the outer 0,5к of the second; then the outer of the third, then 1,5к thick;
+        // a layer's volume is the walls' area times its width in metres (Main.wallBrickWidth: 0,5к 0.125, 1к 0.25, 1,5к 0.375)
         app.Click("Внутренние и внешние стены");
         string[] layers = app.CostSection("Этаж1");
         app.ClickLast(Material(bricks[2]));
         string[] silicate = app.CostSection("Этаж1");
+        app.ClickLast("1,5к");
+        string[] thick = app.CostSection("Этаж1");
         float inner = App.Shown(layers, "количество: ", "Внутренние стены:"), outer = App.Shown(layers, "количество: ", "Внешние стены:");
         Assert.InRange(inner - 2 * outer, -walls.Length, walls.Length);
-        foreach (var (s, name, count, b) in new[] { (layers, "Внутренние стены:", inner, bricks[0]), (layers, "Внешние стены:", outer, bricks[1]), (silicate, "Внешние стены:", outer, bricks[2]) })
+        Assert.InRange(App.Shown(thick, "количество: ", "Внешние стены:") - 3 * outer, -walls.Length, walls.Length);
+        foreach (var (s, name, width, b) in new[] { (layers, "Внутренние стены:", 0.25f, bricks[0]), (layers, "Внешние стены:", 0.125f, bricks[1]),
+            (silicate, "Внешние стены:", 0.125f, bricks[2]), (thick, "Внутренние стены:", 0.25f, bricks[0]), (thick, "Внешние стены:", 0.375f, bricks[2]) })
         {
+            float count = App.Shown(s, "количество: ", name);
             Assert.Equal("Материал: " + Material(b), s[Array.FindIndex(s, l => l.EndsWith("\t" + name)) + 1].Split('\t')[2]);
             Assert.Equal(count * MaterialPrice(b), App.Shown(s, "количество: " + count + " Стоимость материала: ", name));
+            Assert.Equal(area * width, App.Shown(s, "объем стен: ", name), new Near());
         }
     }
 

@@ -509,8 +509,8 @@ public class Calculate : MonoBehaviour
                             float num11 = Main.wallBrickWidthBrick[Main.wallBrickOuterWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
                             aNWallOuterMaterial[n3] += Convert.ToInt16(num11 / ((vecBrick.z + Main.wallBrickWidthRashivka) * (vecBrick.y + Main.wallBrickWidthRashivka)));
                             aNWallInsulatorMaterial[n3] += Convert.ToInt16(Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
-                            totalWallInnerV[n3] += Main.wallBrickWidthBrick[Main.wallBrickInnerWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y);
-                            totalWallOuterV[n3] += Main.wallBrickWidthBrick[Main.wallBrickInnerWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y);
+                            totalWallInnerV[n3] += Main.wallBrickWidth[Main.wallBrickInnerWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y);
+                            totalWallOuterV[n3] += Main.wallBrickWidth[Main.wallBrickOuterWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y);
                             print("wallBrickWi: " + Main.wallBrickWidthBrick[Main.wallBrickWidthNum] + " aVecBlock: " + Main.aVecBlockScale[n4] + " vecBrick: " + vecBrick);
                             print("nWMI1: " + aNWallInnerMaterial[n3] + " tWIMat: " + totalWallInnerV[n3] + " aNWallOut: " + aNWallOuterMaterial[n3] + " aNWallInsul: " + aNWallInsulatorMaterial[n3]);
                         }
