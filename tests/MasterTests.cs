@@ -166,12 +166,12 @@ public class MasterTests
         app.ClickLast("1,5к");
         string[] thick = app.CostSection("Этаж1");
         float inner = App.Shown(layers, "количество: ", "Внутренние стены:"), outer = App.Shown(layers, "количество: ", "Внешние стены:");
+        float outerThick = App.Shown(thick, "количество: ", "Внешние стены:");
         Assert.InRange(inner - 2 * outer, -walls.Length, walls.Length);
-        Assert.InRange(App.Shown(thick, "количество: ", "Внешние стены:") - 3 * outer, -walls.Length, walls.Length);
-        foreach (var (s, name, width, b) in new[] { (layers, "Внутренние стены:", 0.25f, bricks[0]), (layers, "Внешние стены:", 0.125f, bricks[1]),
-            (silicate, "Внешние стены:", 0.125f, bricks[2]), (thick, "Внутренние стены:", 0.25f, bricks[0]), (thick, "Внешние стены:", 0.375f, bricks[2]) })
+        Assert.InRange(outerThick - 3 * outer, -walls.Length, walls.Length);
+        foreach (var (s, name, count, width, b) in new[] { (layers, "Внутренние стены:", inner, 0.25f, bricks[0]), (layers, "Внешние стены:", outer, 0.125f, bricks[1]),
+            (silicate, "Внешние стены:", outer, 0.125f, bricks[2]), (thick, "Внутренние стены:", inner, 0.25f, bricks[0]), (thick, "Внешние стены:", outerThick, 0.375f, bricks[2]) })
         {
-            float count = App.Shown(s, "количество: ", name);
             Assert.Equal("Материал: " + Material(b), s[Array.FindIndex(s, l => l.EndsWith("\t" + name)) + 1].Split('\t')[2]);
             Assert.Equal(count * MaterialPrice(b), App.Shown(s, "количество: " + count + " Стоимость материала: ", name));
             Assert.Equal(area * width, App.Shown(s, "объем стен: ", name), new Near());
