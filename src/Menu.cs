@@ -73,6 +73,9 @@ public class Menu : MonoBehaviour
     private int widthName = 120;
     private int widthTextField = 50;
     private int bWidth0 = 25;
+    private string sFieldName = ""; // поле, которое набирают, его текст и значение
+    private string sFieldText = "";
+    private float fieldValue;
 
     void Update()
     {
@@ -380,7 +383,15 @@ public class Menu : MonoBehaviour
     {
         GUI.Label(new Rect(bLeft, bTop, widthName, bHeight), name);
         float parsed;
-        if (Single.TryParse(GUI.TextField(new Rect(bLeft + widthName, bTop, widthTextField, bHeight), Convert.ToString(value)), out parsed)) value = parsed;
+        string sText = name == sFieldName && value == fieldValue ? sFieldText : Convert.ToString(value);
+        string sTyped = GUI.TextField(new Rect(bLeft + widthName, bTop, widthTextField, bHeight), sText);
+        if (sTyped != sText)
+        {
+            if (Single.TryParse(sTyped, out parsed)) value = parsed;
+            sFieldName = name;
+            sFieldText = sTyped;
+            fieldValue = value;
+        }
         if (GUI.Button(new Rect(bLeft + widthName + widthTextField, bTop, bWidth0, bHeight), "-")) value = (float)Math.Round(value - step, 3);
         if (GUI.Button(new Rect(bLeft + widthName + widthTextField + bWidth0, bTop, bWidth0, bHeight), "+")) value = (float)Math.Round(value + step, 3);
         bTop += bHeight;

@@ -27,6 +27,12 @@ public class MasterTests
     public void ALongerHouseRebuildsItsWallsAndRoof()
     {
         using var app = App.House();
+        string Typed() { string[] s = app.Screen(); return s[Array.FindIndex(s, l => l.EndsWith("\tДлина дома, м")) + 1].Split('\t')[2]; }
+        app.Type("Длина дома", "").Do("frames 3"); // typed key by key: the field keeps what is typed
+        Assert.Equal("", Typed());
+        Assert.Equal(new[] { 6f, 6f, 10f, 10f }, Layer(app, "Block", 11).Select(w => App.Vec(w, 3)[0]).Order());
+        app.Type("Длина дома", "12.").Do("frames 3");
+        Assert.Equal("12.", Typed());
         app.Type("Длина дома", "12").Do("frames 30");
         string[] walls = Layer(app, "Block", 11);
         Assert.Equal(new[] { 6f, 6f, 12f, 12f }, walls.Select(w => App.Vec(w, 3)[0]).Order());

@@ -55,6 +55,7 @@ public class OtherTests
         Assert.Equal(new[] { 0.2f, 0.4f, 0.6f, 0.8f, 1f, 1.2f }, rows, new Near());
         Assert.All(blocks, b => Assert.True(App.Vec(b, 2)[0] is > -0.3f and < 6.3f && App.Vec(b, 2)[2] is > -0.3f and < 8.3f, b));
         Assert.True(blocks.Length > 300);
+        Assert.All(blocks, b => Assert.True(App.Vec(b, 3)[0] <= 0.4f, b)); // a block cut at an opening is no longer than a whole one
         string[] openings = app.World().Where(l => l.StartsWith("DoorWindow")).ToArray();
         Assert.Equal(6, openings.Length);
         Assert.DoesNotContain(blocks, b => openings.Any(o => InOpening(b, o)));

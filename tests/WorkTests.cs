@@ -40,9 +40,11 @@ public class WorkTests
         string pointer = One(app, "Pointer");
         Assert.Equal(5.8125f, App.Vec(pointer, 2)[0], 3); // snapped to the right wall's face
         Assert.Equal(90f, App.Vec(pointer, 4)[1]);
-        Drag(app, "-3 -0.59 2", "-3 -0.59 7");
+        app.Do("point 4.3 -0.59 5\nframes 3"); // the probe rays run level at the floor's height, so a wall 1.5 m off is found
+        Assert.Equal(5.8125f, App.Vec(One(app, "Pointer"), 2)[0], 3);
+        Drag(app, "-4 -0.59 2", "-4 -0.59 7"); // more than 3 m from the walls, so not snapped
         string wall = One(app, "Block8");
-        Assert.Equal(new[] { -3f, 1.35f, 4.5f }, App.Vec(wall, 2));
+        Assert.Equal(new[] { -4f, 1.35f, 4.5f }, App.Vec(wall, 2));
         Assert.Equal(5f, App.Vec(wall, 3)[0]);
         Assert.Equal(90f, App.Vec(wall, 4)[1]);
     }
@@ -198,11 +200,11 @@ public class WorkTests
     public void APipeIsDrawnAndDeleted()
     {
         using var app = Work("Коммуникации", "2D");
-        Drag(app, "-3 -0.59 2", "-3 -0.59 7");
+        Drag(app, "-4 -0.59 2", "-4 -0.59 7"); // more than 3 m from the walls, so not snapped
         string pipe = One(app, "Communication8");
-        Assert.Equal(new[] { -3f, 1.35f, 4.5f }, App.Vec(pipe, 2));
+        Assert.Equal(new[] { -4f, 1.35f, 4.5f }, App.Vec(pipe, 2));
         Assert.Equal(2.5f, App.Vec(pipe, 3)[1]);
-        app.Click("Удалить").Do("point -3 1.35 6.5\nframes 2\ndown 0\nup 0\nframes 3");
+        app.Click("Удалить").Do("point -4 1.35 6.5\nframes 2\ndown 0\nup 0\nframes 3");
         Assert.Empty(app.Objects("Communication"));
     }
 

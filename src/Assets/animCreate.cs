@@ -167,10 +167,10 @@ public class AnimCreate : MonoBehaviour
                                     print(" AllR:" + R + " -X" + BegBlEndWall + "+Y" + EndBlEndWall + " a shBlockLength:" + shBlockLength);
                                     float qwetY0manY0m = vecElementBorder[j].y - vecShBlock.x / 2;         //откуда начиняется нижний блок
                                     float qwetY0plusY0m = vecElementBorder[j].y + vecShBlock.x/2;
-                                    if (Rpos + delta > vecElementBorder[j].x - vecShBlock.x / 2 && Rpos + delta < vecElementBorder[j].x + vecShBlock.x / 2)
+                                    if (Rpos + deltaAbs > vecElementBorder[j].x - vecShBlock.x / 2 && Rpos + deltaAbs < vecElementBorder[j].x + vecShBlock.x / 2)
                                     {
                                         xSmall = vecElementBorder[j].x - vecShBlock.x / 2;
-                                        avrg = (xSmall + (Rpos + delta)) / 2;
+                                        avrg = (xSmall + (Rpos + deltaAbs)) / 2;
                                         shBlockLength = (vecElementBorder[j].x - avrg) * 2;
                                         shBlockLength = Mathf.Round(shBlockLength * 100f) / 100f;
                                         fCreate = true;
@@ -178,7 +178,7 @@ public class AnimCreate : MonoBehaviour
                                     if (Rpos + deltaAbs > vecElementBorder[j].y - vecShBlock.x / 2 && Rpos + deltaAbs < vecElementBorder[j].y + vecShBlock.x / 2)
                                     {
                                         xSmall = vecElementBorder[j].y + vecShBlock.x / 2;
-                                        avrg = (xSmall + (Rpos + delta)) / 2;
+                                        avrg = (xSmall + (Rpos + deltaAbs)) / 2;
                                         shBlockLength = (avrg - vecElementBorder[j].y)*2;
                                         shBlockLength = Mathf.Round(shBlockLength * 100f) / 100f;
                                         fCreate = true;

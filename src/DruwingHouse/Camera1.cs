@@ -596,7 +596,7 @@ public class Camera1 : MonoBehaviour
 		Pointer.fNear = false;
 		for (int i = 0; i < 4; i++)
 		{
-			Vector3 direction = new Vector3(Mathf.Cos((float)(i * 90) * ((float)Math.PI / 180f)), origin.y, Mathf.Sin((float)(i * 90) * ((float)Math.PI / 180f)));
+			Vector3 direction = new Vector3(Mathf.Cos((float)(i * 90) * ((float)Math.PI / 180f)), 0f, Mathf.Sin((float)(i * 90) * ((float)Math.PI / 180f)));
 			if (!Physics.Raycast(origin, direction, out hitInfo, 10f, maskBlock))
 			{
 				continue;
@@ -604,7 +604,7 @@ public class Camera1 : MonoBehaviour
 			Vector3 normal = hitInfo.normal;
 			Vector3 end = new Vector3(Mathf.Cos((Pointer.vecRotation.y + 90f) * ((float)Math.PI / 180f)), origin.y, Mathf.Sin((Pointer.vecRotation.y + 90f) * ((float)Math.PI / 180f)));
 			Debug.DrawLine(end, origin, new Color(1f, 0.7f, 0.8f));
-			if (Physics.Raycast(origin, new Vector3(0f - normal.x, origin.y, 0f - normal.z), out hitInfo, 3f, maskBlock))
+			if (Physics.Raycast(origin, new Vector3(0f - normal.x, 0f, 0f - normal.z), out hitInfo, 3f, maskBlock))
 			{
 				Pointer.fNear = true;
 				print("GetKeyDown+90fLMB:" + Main.fLMB + " fLMBEnd:" + Main.fLMBEnd + " fPlate:" + Main.fPlate + " fHelp:" + Main.fHelp + " P.vecSc:" + Pointer.vecScale);

@@ -529,8 +529,6 @@ public class Main : MonoBehaviour {
                             || aNumWindow[i, j] > aNumWindowPrev[i, j]) {
                             aNumDoorPrev[i, j] = aNumDoor[i, j];
                             aNumWindowPrev[i, j] = aNumWindow[i, j];
-
-                            StartCoroutine(AddElement());
                         }
                     }
                 }
@@ -751,7 +749,7 @@ public class Main : MonoBehaviour {
             sBlockPos = "right";
             aBlockFloor[num] = numFloor;
             fLoadPart = true;
-            Instantiate(BlockWall, aVecBlock[2], transform.rotation);
+            Instantiate(BlockWall, aVecBlock[3], transform.rotation);
             while (fLoadPart == true) {
                 yield return new WaitForEndOfFrame();
             }
@@ -761,7 +759,8 @@ public class Main : MonoBehaviour {
             while (fLoadPart == true) {
                 yield return new WaitForEndOfFrame();
             }
-            Instantiate(BlockWall, aVecBlock[3], transform.rotation);
+            fLoadPart = true;
+            Instantiate(BlockWall, aVecBlock[4], transform.rotation);
             while (fLoadPart == true) {
                 yield return new WaitForEndOfFrame();
             }

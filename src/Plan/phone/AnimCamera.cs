@@ -79,6 +79,7 @@ public class AnimCamera : MonoBehaviour  {
     void MoveView()
     {
         RaycastHit hit = new RaycastHit();
+        rayMouse = Camera.main.ScreenPointToRay(Input.mousePosition);
         if (Input.GetKeyDown(KeyCode.Mouse2)) {
             if (Physics.Raycast(rayMouse, out hit, 100, Main.maskFon)) {
                 curr = hit.point;

@@ -171,7 +171,9 @@ public class Block : MonoBehaviour
         if (transform.localScale == Vector3.zero)
         {
             Main.fLMBEnd = false;
+            Main.fLoadPart = false;
             ToDestroy();  //Remove
+            return;
         }
         height = transform.localScale.y;
         vecPosition = transform.position;
@@ -328,7 +330,7 @@ public class Block : MonoBehaviour
             }
             if (transform.localScale.z > transform.localScale.x) //вертикальный размер (вниз-вверх) больше чем горизонтальный
             {
-                if (Mathf.Abs(vecLeft.z - Camera1.vecPoint.z) < cornerWidth)//точка стыка близко к левой стороне
+                if (Mathf.Abs(transform.position.z - transform.localScale.z / 2 - Camera1.vecPoint.z) < cornerWidth)//точка стыка близко к левой стороне
                 {
                     if ((vecLeft.x - Camera1.vecPoint.x) < 0) //точка стыка выше прямой pointer_new
                     {
@@ -347,7 +349,7 @@ public class Block : MonoBehaviour
                     Main.fBorder = true;
                 }
 
-                if (Mathf.Abs(vecRight.z - Camera1.vecPoint.z) < cornerWidth)//точка стыка близко к правой стороне
+                if (Mathf.Abs(transform.position.z + transform.localScale.z / 2 - Camera1.vecPoint.z) < cornerWidth)//точка стыка близко к правой стороне
                 {
                     if ((vecLeft.x - Camera1.vecPoint.x) < 0) //точка стыка выше прямой pointer_new
                     {
@@ -642,6 +644,7 @@ public class Block : MonoBehaviour
             {
                 Main.aVecBlockScale[num] = Vector3.zero; //при удалении              
                 ToDestroy();  //Remove
+                return;
             }
 
             vecPosition.y = 0;  //сбрасывание всей кладки стенового блока ВНИЗ

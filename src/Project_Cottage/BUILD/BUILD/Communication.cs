@@ -214,7 +214,7 @@ public class Communication : MonoBehaviour
             }
             if (transform.localScale.z > transform.localScale.x)
             {
-                if (Mathf.Abs(vecLeft.z - Camera1.vecPoint.z) < cornerWidth)
+                if (Mathf.Abs(transform.position.z - transform.localScale.z / 2f - Camera1.vecPoint.z) < cornerWidth)
                 {
                     if ((vecLeft.x - Camera1.vecPoint.x) < 0)
                     {
@@ -227,7 +227,7 @@ public class Communication : MonoBehaviour
                     Main.fBorder = true;
                 }
 
-                if (Mathf.Abs(vecRight.z - Camera1.vecPoint.z) < cornerWidth)
+                if (Mathf.Abs(transform.position.z + transform.localScale.z / 2f - Camera1.vecPoint.z) < cornerWidth)
                 {
                     if ((vecLeft.x - Camera1.vecPoint.x) < 0)
                     {
