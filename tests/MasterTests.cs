@@ -105,8 +105,8 @@ public class MasterTests
         Assert.Equal(gravel, App.Shown(mixed, "Щебень: " + f(15) + "руб/м3 Стоимость:"), 0);
         Assert.Equal(cement, App.Shown(mixed, "Цемент: " + f(19) + "руб/меш Стоимость:"), 0);
         Assert.Equal(v * f(7), App.Shown(mixed, "Работа: " + f(7) + "руб/м3 Стоимость:"), 0);
-        // the material total holds the whole foundation, its pouring too
-        Assert.Equal(materialReady - v * (m150 + work) + sand + gravel + cement + v * f(7), App.Shown(mixed, "Общая стоимость материалов: "), 0);
+        // the material total holds the foundation's materials, not its pouring
+        Assert.Equal(materialReady - v * m150 + sand + gravel + cement, App.Shown(mixed, "Общая стоимость материалов: "), 0);
 
         app.Click("Закрыть");
         Assert.DoesNotContain(app.Screen(), l => l.Contains("Общая стоимость"));
@@ -182,6 +182,64 @@ public class MasterTests
             Assert.Equal(count * MaterialPrice(b), App.Shown(s, "количество: " + count + " Стоимость материала: ", name));
             Assert.Equal(area * width, App.Shown(s, "объем стен: ", name), new Near());
         }
+    }
+
+    [Fact]
+    public void TheProfiFoundationCostsItsPillarsAndTheWaterproofingChosen()
+    {
+        using var app = App.House();
+        app.Click("Профи").Click("Фундамент").Click("Ростверк").Type("Высота, м", "1.5").Click("Замес").Click("Замес на цементе М400");
+        app.Click("Гидроизоляция").Click("Оклеечная").Do("frames 30");
+        string[] s = app.CostSection("Фундамент");
+        float[] pillar = App.Numbers(s.Select(l => l.Split('\t')[2]).Single(t => t.StartsWith("Диаметр")).Split(':')[1].Replace("м", "").Replace("*", ""));
+        float pillars = App.Shown(s, "Столбы: Количество- ") * MathF.PI * pillar[0] / 2 * pillar[0] / 2 * (pillar[1] - 1.5f);
+        string[] c400 = Prices("BetonС400");
+        float v = App.Shown(s, "Объем фундамента "), sandPrice = float.Parse(c400[16], CultureInfo.InvariantCulture);
+        Assert.Equal((v + pillars) * float.Parse(c400[9], CultureInfo.InvariantCulture) / 1000 * sandPrice, App.Shown(s, "Песок: " + sandPrice + "руб/м3 Стоимость:"), 0);
+        float waterproofing = App.Shown(s, "Гидроизоляция оклеечная: ");
+        Assert.Equal(App.Shown(s, "Площадь: ") * 1999, waterproofing, 0); // Price.gidroizolyatsiyaOkleechnaya
+        Assert.Equal(App.Shown(s, "Итого материалы: ") + App.Shown(s, "Работы по фундаменту: ") + App.Shown(s, "Стоимость копки котлована: ") + waterproofing,
+            App.Shown(s, "Фундамент работа + материал: "), 0);
+    }
+
+    [Fact]
+    public void EachFloorIsCostedByItsOwnWallMaterial()
+    {
+        using var app = App.House();
+        app.Click(Material(Prices("wallShlakoblok")));
+        Assert.DoesNotContain(app.CostSection("Этаж1"), l => l.Contains("Кирпич: "));
+        app.Click(Material(Prices("wallMaterialPenobeton"))).ClickAfter("Этажей", "Button", 1).Do("frames 200");
+        app.Click("Расчет").ClickLast("Этаж1").ClickLast("Этаж2");
+        string[] s = app.Screen();
+        foreach (string floor in new[] { "Этаж1", "Этаж2" })
+        {
+            float count = App.Shown(s, "количество: ", floor);
+            Assert.Equal(App.Shown(s, "объем стен: ", floor) * MaterialPrice(Prices("wallMaterialPenobeton")), App.Shown(s, "количество: " + count + " Стоимость материала: ", floor), 0);
+        }
+    }
+
+    // the total work of the house less the roof's, which follows the walls' thickness
+    static float Work(App app)
+    {
+        string[] s = app.CostSection("Крыша");
+        return App.Shown(s, "Общая стоимость работ: ") - App.Shown(s, "Стоимость Работ: ");
+    }
+
+    [Fact]
+    public void TheWorkOfInnerOuterAndInsulatingLayersIsInTheTotalAndLeavesIt()
+    {
+        using var app = App.House();
+        float brickOnly = Work(app), brickWork = App.Shown(app.CostSection("Этаж1"), "Монтаж стен: ");
+        app.Click("Внутренние и внешние стены");
+        string[] s = app.CostSection("Этаж1");
+        // the insulation: each wall's whole square metres less its windows and doors, laid at a brick's volume (0.25×0.12×0.065) at the brickwork price
+        string[] openings = app.Objects("DoorWin");
+        float Opened(string w) => App.Vec(w, 3)[0] * App.Vec(w, 3)[1] - openings.Where(o => MathF.Abs(App.Vec(w, 4)[1] % 180 == 0 ? App.Vec(o, 2)[2] - App.Vec(w, 2)[2] : App.Vec(o, 2)[0] - App.Vec(w, 2)[0]) < 0.3f)
+            .Sum(o => App.Vec(o, 3)[0] * App.Vec(o, 3)[1]);
+        float insulation = Layer(app, "Block", 11).Sum(w => MathF.Round(Opened(w))) * 0.25f * 0.12f * 0.065f * MaterialPrice(Prices("brickwork"));
+        Assert.Equal(brickOnly - brickWork + App.Shown(s, "Монтаж стен: ", "Внутренние стены:") + App.Shown(s, "Монтаж стен: ", "Внешние стены:") + insulation, Work(app), 0);
+        app.Click(Material(PriceLines("wallMaterialBrick")[0]));
+        Assert.Equal(brickOnly, Work(app), 0);
     }
 
     [Fact]

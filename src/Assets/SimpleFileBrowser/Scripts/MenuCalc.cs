@@ -136,13 +136,13 @@ public class MenuCalc : MonoBehaviour
                         GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "Заливка фундамента "+Price.betonAutoWork+"руб/м3: "+priceWork+"руб");
                         yLine+=bHeightCalc;
                         if(Calculate.totalFundGidroizolyatsiya>0f){
-                            if(typeFundamentGidroizolyatsiya==1){
+                            if(Menu.typeFundamentGidroizolyatsiya==1){
                                 GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "Гидроизоляция обмазочная: "+Calculate.totalFundGidroizolyatsiya+"руб",gsMaster);
                                 yLine+=bHeightCalc;
                                 GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "Площадь: "+ Calculate.sFund +@"м2, Цена "+Price.gidroizolyatsiyaObmazochnaya);
                                 yLine+=bHeightCalc;
                             }
-                            if(typeFundamentGidroizolyatsiya==2){
+                            if(Menu.typeFundamentGidroizolyatsiya==2){
                                 GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "Гидроизоляция оклеечная: "+Calculate.totalFundGidroizolyatsiya+"руб",gsMaster);
                                 yLine+=bHeightCalc;
                                 GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "Площадь: "+ Calculate.sFund +@"м2, Цена "+Price.gidroizolyatsiyaOkleechnaya);
@@ -236,7 +236,7 @@ public class MenuCalc : MonoBehaviour
                         if(Calculate.aNWallMaterialPenobeton[f]!=0){
                             GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "Пенобетон: "+Price.wall[Menu.typeWallPenobetonBegin]+" руб" , gsMaster);
                             yLine+=bHeightCalc;
-                            GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "количество: "+Calculate.aNWallMaterialPenobeton[f] +" Стоимость материала: "+Calculate.totalPenobetonMaterialAll+"руб");
+                            GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "количество: "+Calculate.aNWallMaterialPenobeton[f] +" Стоимость материала: "+Calculate.totalPenobetonMaterial[f]+"руб");
                             yLine+=bHeightCalc;
                             GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "Работы по монтажу стен", gsMaster);
                             yLine+=bHeightCalc;

@@ -260,6 +260,7 @@ public class Calculate : MonoBehaviour
             Main.fCalc = false;
             sFundGidroizolyatsiya = 0f;
             sFund = 0f;
+            totalFundGidroizolyatsiya = 0f;
             totalArmHaywire = 0f;
             totalKarkasInsulationAll = 0f;
             totalKarkasPlank = 0f;
@@ -310,6 +311,8 @@ public class Calculate : MonoBehaviour
                 aNWallMaterialPenobeton[i] = 0;
                 aNWallOuterMaterial[i] = 0;
                 aNWallInsulatorMaterial[i] = 0;
+                totalWallInsulatorMaterial[i] = 0f;
+                totalWallInsulatorWork[i] = 0f;
                 aSDoorWindow[i] = 0f;
                 aVDoorWindow[i] = 0f;
                 sCementnayaStyazhka[i] = 0f;
@@ -372,12 +375,12 @@ public class Calculate : MonoBehaviour
             {
                 if (Price.betonIsCement400[Main.numMaterialBetonCurr])
                 {
-                    totalFundPesokCost = vFund * Price.betonC400Pesok[Main.numMaterialBetonCurr] / 1000f * Price.betonCarPesok5;
-                    totalFundSchebenCost = vFund * Price.betonC400Scheben[Main.numMaterialBetonCurr] / 1000f * Price.betonCarScheben5;
-                    totalFundCementCost = vFund / 0.0385f * Price.betonC400Cement[Main.numMaterialBetonCurr] / 1000f * Price.cement400;
-                    totalFundPesokV = vFund * Price.betonC400Pesok[Main.numMaterialBetonCurr] / 1000f;
-                    totalFundSchebenV = vFund * Price.betonC400Scheben[Main.numMaterialBetonCurr];
-                    totalFundCementV = vFund / 0.0385f * Price.betonC400Cement[Main.numMaterialBetonCurr];
+                    totalFundPesokCost = (vFund + vFundPillar) * Price.betonC400Pesok[Main.numMaterialBetonCurr] / 1000f * Price.betonCarPesok5;
+                    totalFundSchebenCost = (vFund + vFundPillar) * Price.betonC400Scheben[Main.numMaterialBetonCurr] / 1000f * Price.betonCarScheben5;
+                    totalFundCementCost = (vFund + vFundPillar) / 0.0385f * Price.betonC400Cement[Main.numMaterialBetonCurr] / 1000f * Price.cement400;
+                    totalFundPesokV = (vFund + vFundPillar) * Price.betonC400Pesok[Main.numMaterialBetonCurr] / 1000f;
+                    totalFundSchebenV = (vFund + vFundPillar) * Price.betonC400Scheben[Main.numMaterialBetonCurr];
+                    totalFundCementV = (vFund + vFundPillar) / 0.0385f * Price.betonC400Cement[Main.numMaterialBetonCurr];
                     totalFundWorkWall = vFund * Price.betonManualWork;
                 }
                 else
@@ -426,7 +429,7 @@ public class Calculate : MonoBehaviour
             }
             aTotalPlateWork[0] = Price.montazhPlitKran + (float)aNPlate[0] * Price.montazhPlit;
             totalFundWork = totalFundWorkWall + totalFundWorkPillar;
-            totalFund = totalFundBeton + totalFundWorkPillar + totalFundWorkWall + totalFundWorkKotlovan;
+            totalFund = totalFundBeton + totalFundWorkPillar + totalFundWorkWall + totalFundWorkKotlovan + totalFundGidroizolyatsiya;
             for (int n3 = 1; n3 <= Main.numFloorMax; n3++)
             {
                 for (int n4 = 1; n4 <= Main.num; n4++)
@@ -442,16 +445,16 @@ public class Calculate : MonoBehaviour
                             totalBrickMaterial[n3] = (float)aNWallMaterialBrick[n3] * Price.wall[Menu.typeWallBrickBegin];
                             totalBrickWork[n3] += num2 * Price.aPriceWork[Menu.typeWallBrickBegin];
                             totalBrickV[n3] += num2;
-                            totalBrick[n3] += totalBrickMaterial[n3] + totalBrickWork[n3];
+                            totalBrick[n3] = totalBrickMaterial[n3] + totalBrickWork[n3];
                         }
                         if (Main.aBlockType[n4] == Menu.typeWallShlakoblock)
                         {
                             float num3 = Main.aVecBlockScale[n4].z * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
-                            aNWallMaterialBrick[n3] += Convert.ToInt16(num3 / ((vecShlakoblock.z + Main.wallBrickWidthRashivka) * (vecBrick.y + Main.wallBrickWidthRashivka)));
-                            totalBrickMaterial[n3] += (float)aNWallMaterialBrick[n3] * Price.wall[Menu.typeWallBrickBegin];
-                            totalBrickWork[n3] += num3 * Price.wall[Menu.typeWallBrickBegin];
-                            totalBrickV[n3] += num3;
-                            totalBrick[n3] += totalBrickMaterial[n3] + totalBrickWork[n3];
+                            totalShlakoblocN[n3] += Convert.ToInt16(num3 / ((vecShlakoblock.z + Main.wallBrickWidthRashivka) * (vecShlakoblock.y + Main.wallBrickWidthRashivka)));
+                            totalShlakoblockMaterial[n3] = totalShlakoblocN[n3] * Price.wall[Menu.typeWallShlakoblock];
+                            totalShlakoblockWork[n3] += num3 * Price.aPriceWork[Menu.typeWallShlakoblock];
+                            totalShlakoblockV[n3] += num3;
+                            totalShlakoblock[n3] = totalShlakoblockMaterial[n3] + totalShlakoblockWork[n3];
                         }
                         if (Main.aBlockType[n4] == 35)
                         {
@@ -459,7 +462,7 @@ public class Calculate : MonoBehaviour
                             aNWallMaterialPenobeton[n3] += Convert.ToInt16(num4 / (Main.wallPenobetonBlock[0] * Main.wallPenobetonBlock[1] * Main.wallPenobetonBlock[2]));
                             if (Price.wall[36] != 0f)
                             {
-                                totalPenobetonMaterial[n3] += (float)aNWallMaterialPenobeton[n3] * Price.wall[36];
+                                totalPenobetonMaterial[n3] = (float)aNWallMaterialPenobeton[n3] * Price.wall[36];
                             }
                             else
                             {
@@ -467,7 +470,7 @@ public class Calculate : MonoBehaviour
                             }
                             totalPenobetonWork[n3] += num4 * Price.penobetonWork;
                             totalPenobetonV[n3] += num4;
-                            totalPenobeton[n3] += totalPenobetonMaterial[n3] + totalPenobetonWork[n3];
+                            totalPenobeton[n3] = totalPenobetonMaterial[n3] + totalPenobetonWork[n3];
                             print("aNWallMaterialPenobeton: " + aNWallMaterialPenobeton[n3]);
                         }
                         if (Main.aBlockType[n4] == Menu.typeWallGazoblock)
@@ -552,12 +555,11 @@ public class Calculate : MonoBehaviour
                 if (Menu.typeWallOnly >= 30 && Menu.typeWallOnly < 35)
                 {
                     aNWallMaterial[n3] = Convert.ToInt16(totalWallS[n3] / (vecBrus.x * vecBrus.y));
-                    totalWallMaterial[n3] = ((float)aNWallMaterial[n3] - aVDoorWindow[n3]) * Price.wall[Menu.typeWallOnly];
+                    totalWallMaterial[n3] = (float)aNWallMaterial[n3] * Price.wall[Menu.typeWallOnly];
                     totalWallWork[n3] = (float)aNWallMaterial[n3] * (vecBrus.x * vecBrus.y * vecBrus.z) * Price.brickwork;
                 }
                 if (Menu.typeWall == 60)
                 {
-                    totalKarkasPlank += totalKarkasPlankWall[n3];
                     totalKarkasInsulationAll += totalKarkasInsulation[n3];
                     totalKarkasWorkAll += totalKarkasWork[n3];
                 }
@@ -571,11 +573,11 @@ public class Calculate : MonoBehaviour
                 aTotalPlateWork[n3] = Price.montazhPlitKran + (float)aNPlate[n3] * Price.montazhPlit;
                 for (int n6 = 1; n6 < Main.numPlate; n6++)
                 {
-                    if (Main.aPlateFloor[n6] == 0)
+                    if (Main.aPlateFloor[n6] == n3 - 1)
                     {
                         sCementnayaStyazhka[n3] += Main.aVecPlateScale[n6].x * Main.aVecPlateScale[n6].z;
                     }
-                    if (Main.aPlateFloor[n6] == 1)
+                    if (Main.aPlateFloor[n6] == n3)
                     {
                         sCementnayaStyazhka[n3] += Main.aVecPlateScale[n6].x * Main.aVecPlateScale[n6].z;
                     }
@@ -588,10 +590,10 @@ public class Calculate : MonoBehaviour
             for (int n7 = 1; n7 <= Main.numFloorMax; n7++)
             {
                 totalMaterial = totalMaterial + totalBrickMaterial[n7] + totalGazoblockMaterial[n7] + totalPenobetonMaterial[n7] + totalWallMaterial[n7] + totalWallInnerMaterial[n7] + totalWallInsulatorMaterial[n7] + totalWallOuterMaterial[n7] + aTotalPlateMaterial[n7];
-                totalWork = totalWork + totalWallWork[n7] + totalBrickWork[n7] + totalGazoblockWork[n7] + totalPenobetonWork[n7] + aTotalPlateWork[n7] + totalCementnayaStyazhka[n7];
+                totalWork = totalWork + totalWallWork[n7] + totalBrickWork[n7] + totalGazoblockWork[n7] + totalPenobetonWork[n7] + aTotalPlateWork[n7] + totalCementnayaStyazhka[n7] + totalWallInnerWork[n7] + totalWallOuterWork[n7] + totalWallInsulatorWork[n7];
             }
-            totalMaterial += totalFund + totalRoofMaterial;
-            totalWork += totalFundWork + totalRoofWork;
+            totalMaterial += totalFundBeton + totalFundGidroizolyatsiya + totalRoofMaterial;
+            totalWork += totalFundWork + totalFundWorkKotlovan + totalRoofWork;
             Result = "-ФУНДАМЕНТ- Цена работы заливки 1м3:" + Price.betonAutoWork;
             switch (Menu.typeFundament)
             {
@@ -621,7 +623,7 @@ public class Calculate : MonoBehaviour
             }
             Result = Result + "\n Стоимость копки фундамента " + totalFundWorkKotlovan + "руб ";
             Result = Result + "\n Всего работы по заливке фундамента: " + Convert.ToString(totalFund) + "руб";
-            Result = Result + "\n ---Монтаж плит: " + Convert.ToString(aTotalPlateWork[1]) + "руб";
+            Result = Result + "\n ---Монтаж плит: " + Convert.ToString(aTotalPlateWork[0]) + "руб";
             Result = Result + "\n Количество плит: " + Convert.ToString(aNPlate[0]);
             Result += "\n";
             Result = Result + "\n-1 ЭТАЖ- Материал:" + Menu.sTypeWall;
