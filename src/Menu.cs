@@ -292,7 +292,7 @@ public class Menu : MonoBehaviour
         WallMaterial(typeWallShlakoblock, Array.FindLast(texBlock, t => t != null)); // SaveLoadLocal кладет ее под номер материала
         WallMaterial(30, texBrus[0]);
         WallMaterial(typeWallPenobetonBegin, texPenobeton[1]);
-        WallMaterial(typeWallGazoblock, texPenobeton[1]);
+        WallMaterial(typeWallGazoblock, texPenobeton[2]);
         WallMaterial(typeWallKarkas, texKarkas[0]);
         if (GUI.Toggle(new Rect(bLeft, bTop, 225, bHeight), typeWallOnly == 50, "Внутренние и внешние стены")) typeWall = typeWallOnly = 50;
         bTop += bHeight;

@@ -208,7 +208,9 @@ public class MasterTests
         using var app = App.House();
         app.Click(Material(Prices("wallShlakoblok")));
         Assert.DoesNotContain(app.CostSection("Этаж1"), l => l.Contains("Кирпич: "));
-        app.Click(Material(Prices("wallMaterialPenobeton"))).ClickAfter("Этажей", "Button", 1).Do("frames 200");
+        app.Click(Material(Prices("wallMaterialPenobeton")));
+        Assert.All(Layer(app, "Block", 11), w => Assert.EndsWith("\tTextures/" + Prices("wallMaterialPenobeton")[4], w)); // not the gas block's texture
+        app.ClickAfter("Этажей", "Button", 1).Do("frames 200");
         app.Click("Расчет").ClickLast("Этаж1").ClickLast("Этаж2");
         string[] s = app.Screen();
         foreach (string floor in new[] { "Этаж1", "Этаж2" })

@@ -16,7 +16,7 @@ public class WorkTests
     static string One(App app, string name) => app.World().Single(l => l.StartsWith(name + "\t"));
     static float Alpha(string line) => float.Parse(line.Split('\t')[5], CultureInfo.InvariantCulture);
 
-    static void Drag(App app, string from, string to) =>
+    internal static void Drag(App app, string from, string to) =>
         app.Do($"point {from}\nframes 2\ndown 0\nframes 10\npoint {to}\nframes 10\nup 0\nframes 5");
 
     [Fact]
@@ -134,8 +134,9 @@ public class WorkTests
         app.Click("Плита").Do("point 5.5 2.81 5\nframes 2\ndown 0\nup 0\nframes 3");
         Assert.Empty(app.Objects("Plate12"));
         app.Type("Проект:", "deleted").Click("Сохранить на сайт").Wait();
-        string data = site.File_("projects", "1234", "deleted");
-        Assert.Contains("S+0,0,0;", data.Split("fB+")[7]);
+        string data = site.File_("projects", "1234", "deleted"), blocks = data.Split("fElement+")[0];
+        Assert.Equal(7, blocks.Split("fB+").Length - 1); // the deleted wall is not sent
+        Assert.DoesNotContain("S+0,0,0;", blocks);
         Assert.Equal(5, data.Split("fElement+").Length - 1);
         Assert.Contains("S+0,0,0;", data.Split("fPl+")[12]);
         Assert.DoesNotContain("S+0,0,0;", data.Split("fPl+")[11]);
@@ -251,7 +252,8 @@ public class WorkTests
     public void AfterAnEdgePointTheRoofAreaIsThatOfItsTriangles()
     {
         using var app = Work("Крыша", "Край");
-        app.Do("point 3 2.7 -2\nframes 2\ndown 0\nframes 1\nup 0\nframes 3");
-        Assert.Equal(RoofTriangles(app.World(), "aKraj1p4"), RoofArea(app), 0.1f); // about 123.13
+        // nearer the ground's origin than the ridge: the ridge points counted are only those that stand
+        app.Do("point 1 2.7 -2\nframes 2\ndown 0\nframes 1\nup 0\nframes 3");
+        Assert.Equal(RoofTriangles(app.World(), "aKraj1p4"), RoofArea(app), 0.1f);
     }
 }

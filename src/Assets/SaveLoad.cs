@@ -17,11 +17,14 @@ public class SaveLoad : MonoBehaviour
         //Блоки
         for (int n = 0; n < Main.num; n++)
         {
+            if (Main.aBlockIs[n])
+            {
                 ServerData.hbData = ServerData.hbData + "fB" + "+"+ Convert.ToString(Main.aBlockFloor[n]) + ";";
                 ServerData.hbData += "P" + "+" + Main.aVecBlock[n].x + "," + Main.aVecBlock[n].y + "," + Main.aVecBlock[n].z + ";";
                 ServerData.hbData += "R" + "+" + Main.aVecBlockRotate[n].x + "," + Main.aVecBlockRotate[n].y + "," + Main.aVecBlockRotate[n].z + ";";
                 ServerData.hbData += "S" + "+" + Main.aVecBlockScale[n].x + "," + Main.aVecBlockScale[n].y + "," + Main.aVecBlockScale[n].z + ";";
                 ServerData.hbData += "M" + "+" + Main.aBlockType[n] + ";";
+            }
         }
         floor = 1;
         for (int n = 1; n <Main.numElement; n++)
@@ -98,14 +101,14 @@ public class SaveLoad : MonoBehaviour
             sw.WriteLine("R+" + Main.aVecPlateRotate[n].x + ";" + Main.aVecPlateRotate[n].y + ";" + Main.aVecPlateRotate[n].z);
             sw.WriteLine("S+" + Main.aVecPlateScale[n].x + ";" + Main.aVecPlateScale[n].y + ";" + Main.aVecPlateScale[n].z);
         }
-        for (int n = 0; n < Roof.numRoofMax; n++)
+        for (int n = 1; n <= Roof.numRoofMax; n++)
         {
-            for (int n1 = 1; n1 < Roof.numKonekPoint[n]; n1++)
+            for (int n1 = 0; n1 < Roof.numKonekPoint[n]; n1++)
             {
                 sw.WriteLine("fRKon");
                 sw.WriteLine("P " + Roof.vecKonek[n, n1].x + ";" + Roof.vecKonek[n, n1].y + ";" + Roof.vecKonek[n, n1].z);
             }
-            for (int n2 = 1; n2 < Roof.numKrajPoint[n]; n2++)
+            for (int n2 = 0; n2 < Roof.numKrajPoint[n]; n2++)
             {
                 sw.WriteLine("fRKrj");
                 sw.WriteLine("P " + Roof.vecKraj[n, n2].x + ";" + Roof.vecKraj[n, n2].y + ";" + Roof.vecKraj[n, n2].z);
@@ -124,6 +127,9 @@ public class SaveLoad : MonoBehaviour
         char[] delimeterChars = { ';', ' ' };
         Main.num = 1;
         Main.numElement = 1;
+        Main.numPlate = 1;
+        Roof.numKonekPoint[Roof.numRoof] = 0;
+        Roof.numKrajPoint[Roof.numRoof] = 0;
         Debug.Log("LoadData ");
         try
         {
@@ -175,6 +181,42 @@ public class SaveLoad : MonoBehaviour
                     list = vxod.Split(delimeterChars);
                     Main.aElementWall[Main.numElement] = Convert.ToInt16(list[1]);
                     Main.numElement++;
+                }
+                if (list[0] == "fPl") //плиты: "fPl +этаж", затем "P+x;y;z", "R+...", "S+..."
+                {
+                    Main.aPlateFloor[Main.numPlate] = Convert.ToInt16(list[1]);
+                    vxod = sr.ReadLine();
+                    list = vxod.Split(delimeterChars);
+                    Main.aVecPlate[Main.numPlate] = new Vector3(Convert.ToSingle(list[0].Substring(2)), Convert.ToSingle(list[1]), Convert.ToSingle(list[2]));
+                    vxod = sr.ReadLine();
+                    list = vxod.Split(delimeterChars);
+                    Main.aVecPlateRotate[Main.numPlate] = new Vector3(Convert.ToSingle(list[0].Substring(2)), Convert.ToSingle(list[1]), Convert.ToSingle(list[2]));
+                    vxod = sr.ReadLine();
+                    list = vxod.Split(delimeterChars);
+                    Main.aVecPlateScale[Main.numPlate] = new Vector3(Convert.ToSingle(list[0].Substring(2)), Convert.ToSingle(list[1]), Convert.ToSingle(list[2]));
+                    Main.numPlate++;
+                }
+                if (list[0] == "fRKon") //точка конька крыши
+                {
+                    vxod = sr.ReadLine();
+                    list = vxod.Split(delimeterChars);
+                    Roof.vecKonek[Roof.numRoof, Roof.numKonekPoint[Roof.numRoof]] = new Vector3(Convert.ToSingle(list[1]), Convert.ToSingle(list[2]), Convert.ToSingle(list[3]));
+                    Roof.numKonekPoint[Roof.numRoof]++;
+                }
+                if (list[0] == "fRKrj") //точка края крыши и ее соседи
+                {
+                    int n = Roof.numKrajPoint[Roof.numRoof];
+                    vxod = sr.ReadLine();
+                    list = vxod.Split(delimeterChars);
+                    Roof.vecKraj[Roof.numRoof, n] = new Vector3(Convert.ToSingle(list[1]), Convert.ToSingle(list[2]), Convert.ToSingle(list[3]));
+                    Roof.aPointNearLess[n] = Convert.ToInt16(sr.ReadLine().Split(delimeterChars)[1]);
+                    Roof.aPointNearMore[n] = Convert.ToInt16(sr.ReadLine().Split(delimeterChars)[1]);
+                    Roof.aPointNearKonek[n] = Convert.ToInt16(sr.ReadLine().Split(delimeterChars)[1]);
+                    Roof.numKrajPoint[Roof.numRoof]++;
+                }
+                if (list[0].StartsWith("RoofM+")) //материал крыши
+                {
+                    Menu.typeMaterialRoof = Convert.ToInt16(list[0].Substring(6));
                 }
             }
             sr.Close();

@@ -95,6 +95,7 @@ namespace UnityEngine
             Vector3[] v = sharedMesh.vertices; int[] tr = sharedMesh.triangles;
             for (int i = 0; i + 2 < tr.Length; i += 3)
             {
+                if (Math.Max(tr[i], Math.Max(tr[i + 1], tr[i + 2])) >= v.Length) continue; // Unity keeps no triangle past the vertices
                 Vector3 a = World(v[tr[i]]), e1 = World(v[tr[i + 1]]) - a, e2 = World(v[tr[i + 2]]) - a;
                 Vector3 p = Vector3.Cross(ray.direction, e2);
                 float det = Vector3.Dot(e1, p);

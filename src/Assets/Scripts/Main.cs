@@ -607,6 +607,7 @@ public class Main : MonoBehaviour {
         numFloor = 1; // Floor begin for loading.
         fLoadDelete = true;
         fLoad = true;
+        Roof.fLoadRoof = true; // крыша удаляется и строится из файла (Roof.LoadRoof)
         yield return new WaitForSeconds(1f);
         yield return new WaitForEndOfFrame();
         fLoadDelete = false;

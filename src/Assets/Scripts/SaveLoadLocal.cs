@@ -225,10 +225,10 @@ public class SaveLoadLocal : MonoBehaviour
                     Price.sWall[itypeWallGazoblock] = d[i + 1];
                     Price.wall[itypeWallGazoblock] = Convert.ToSingle(d[i + 3]);
                     Price.unitsMat[itypeWallGazoblock] = d[i + 2];
-                    Menu.texPenobeton[1] = new Texture2D(4, 4,
+                    Menu.texPenobeton[2] = new Texture2D(4, 4,
               TextureFormat.DXT1, true, false);
                     texFile = sTexPath + d[i + 4];
-                    Menu.texPenobeton[1] = Resources.Load(texFile) as Texture2D;
+                    Menu.texPenobeton[2] = Resources.Load(texFile) as Texture2D;
                     Price.aPriceWork[itypeWallGazoblock] = Convert.ToSingle(d[i + 7]);
                     Price.unitsWork[itypeWallGazoblock] = d[i + 6];
 
@@ -262,10 +262,10 @@ public class SaveLoadLocal : MonoBehaviour
 
             }
             yield return new WaitForEndOfFrame();
-            Price.UpdatePrice();
-            Main.fPriceReadComplete = true;
-            Main.fReadPrice = false;
         }
+        Price.UpdatePrice();
+        Main.fPriceReadComplete = true;
+        Main.fReadPrice = false;
         yield return new WaitForEndOfFrame();
     }
 }

@@ -430,7 +430,7 @@ public class Roof : MonoBehaviour
             }
         }
         rNear = 400000;
-        for (int j = 0; j <= numKonekPoint[numRoof]; j++)
+        for (int j = 0; j < numKonekPoint[numRoof]; j++)
         {
             distance = Vector3.Distance(vecKraj[numRoof, numKrajPoint[numRoof]], vecKonek[numRoof, j]);
             if (distance < rNear)
@@ -531,7 +531,9 @@ public class Roof : MonoBehaviour
         vecKraj[numRoof, numKrajPoint[numRoof]] = vecKonek[numRoof, numKonekPoint[numRoof] - 2] + pos0;
         print("CreatePoints3 " + numKrajPoint[numRoof]);
         AddKrajPoint();
+        numKonekPoint[numRoof]--; // CalcNear4Point считает точки по последнему номеру, как при создании крыши
         CalcNear4Point();
+        numKonekPoint[numRoof]++;
         DrawLineKraj();
         yield return new WaitForEndOfFrame();
         numKrajPoint[numRoof]++;
@@ -638,6 +640,7 @@ public class Roof : MonoBehaviour
                 vecRoof = new Vector3(0, aKonek[numRoof, numMove].transform.position.y, 0);
             }
             aKonek[numRoof, numMove].transform.position = new Vector3(Mathf.Round(aKonek[numRoof, numMove].transform.position.x * round) / round, Mathf.Round(aKonek[numRoof, numMove].transform.position.y * round) / round, Mathf.Round(aKonek[numRoof, numMove].transform.position.z * round) / round);
+            vecKonek[numRoof, numMove] = aKonek[numRoof, numMove].transform.position;
             DrawLine();
         }
         if (fMoveKraj)
@@ -891,7 +894,7 @@ public class Roof : MonoBehaviour
                     Vector3 posKraj = aKraj[numRoof, i].transform.position;
                     vertices[i] = posKraj;
                     normals[i] = Vector3.up / 3;
-                    uv[i + numKonekPoint[numRoof]] = new Vector2(posKraj.x, posKraj.z);
+                    uv[i] = new Vector2(posKraj.x, posKraj.z);
                 }
             }
             for (int i = numKrajPoint[numRoof]; i < pointCount; i++)
@@ -901,7 +904,7 @@ public class Roof : MonoBehaviour
                 tLook.position = vertices[i];
                 tLook.LookAt(new Vector3(Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
                 normals[i] = Vector3.up / 3;
-                uv[i - numKrajPoint[numRoof]] = new Vector2(posKonek.x, posKonek.z);
+                uv[i] = new Vector2(posKonek.x, posKonek.z);
             }
             int numTriangle = 0;
             roofArea = 0;

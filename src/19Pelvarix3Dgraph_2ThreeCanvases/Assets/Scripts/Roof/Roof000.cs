@@ -372,7 +372,7 @@ public class Roof000 : MonoBehaviour
 		}
 		
 		rNear = 400000;
-		for( int m = 0;m <= numKonekPoint[numRoof];m++)
+		for( int m = 0;m < numKonekPoint[numRoof];m++)
 		{
 			distance = Vector3.Distance( vecKraj[numRoof, numKrajPoint[numRoof]], vecKonek[numRoof, m]);
 			if( distance < rNear)
@@ -382,7 +382,7 @@ public class Roof000 : MonoBehaviour
 			}
 		}
 		
-		for( int n = 1;n < numKrajPoint[numRoof];n++)aPointNearKonek[n]++;
+		for( int n = 0;n < numKrajPoint[numRoof];n++)aPointNearKonek[n]++;
 		
 		if( Menu.sMenutype != "menuMaster")
 		{
@@ -460,7 +460,9 @@ public class Roof000 : MonoBehaviour
 		print("CreatePoints3 "+ numKrajPoint[numRoof]);
 		AddKrajPoint();
 		
+		numKonekPoint[numRoof]--; // CalcNear4Point считает точки по последнему номеру, как при создании крыши
 		CalcNear4Point();
+		numKonekPoint[numRoof]++;
 		DrawLineKraj();
 		yield return new WaitForEndOfFrame();
 		numKrajPoint[numRoof]++;
@@ -563,6 +565,7 @@ public class Roof000 : MonoBehaviour
 				vecRoof = new Vector3( 0, aKonek[numRoof, numMove].transform.position.y, 0);
 			}
 			aKonek[numRoof, numMove].transform.position = new Vector3( Mathf.Round( aKonek[numRoof, numMove].transform.position.x * round) / round, Mathf.Round( aKonek[numRoof, numMove].transform.position.y * round) / round, Mathf.Round( aKonek[numRoof, numMove].transform.position.z * round) / round);
+			vecKonek[numRoof, numMove] = aKonek[numRoof, numMove].transform.position;
 			DrawLine();
 		}
 		if( fMoveKraj == true)
@@ -796,7 +799,7 @@ public class Roof000 : MonoBehaviour
 					vertices[i] = aKraj[numRoof, i].transform.position;
 					Vector3.Normalize( normals[i]);
 					normals[i] = Vector3.up / 3;
-					UVs[i + numKonekPoint[numRoof]] = new Vector2( aKraj[numRoof, i].transform.position.x, aKraj[numRoof, i].transform.position.z);
+					UVs[i] = new Vector2( aKraj[numRoof, i].transform.position.x, aKraj[numRoof, i].transform.position.z);
 				}
 			}
 			for( int i = numKrajPoint[numRoof];i < numKrajPoint[numRoof] + numKonekPoint[numRoof];i++)
@@ -806,7 +809,7 @@ public class Roof000 : MonoBehaviour
 				transform.LookAt( new Vector3( Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
 				normals[i] = Vector3.up / 3;
 				Vector3.Normalize( normals[i]);
-				UVs[i - numKrajPoint[numRoof]] = new Vector2( aKonek[numRoof, i - numKrajPoint[numRoof]].transform.position.x, aKonek[numRoof, i - numKrajPoint[numRoof]].transform.position.z);
+				UVs[i] = new Vector2( aKonek[numRoof, i - numKrajPoint[numRoof]].transform.position.x, aKonek[numRoof, i - numKrajPoint[numRoof]].transform.position.z);
 			}
 			int t = 0;
 			roofArea = 0;
@@ -987,6 +990,7 @@ public class Roof000 : MonoBehaviour
 		Vector3 forward = transform.forward;
 		line[numRoof, 1] = GameObject.CreatePrimitive( PrimitiveType.Cube);
 		line[numRoof, 1].layer = Main.layerRoofLine;
+		line[numRoof, 0] = line[numRoof, 1]; // конек читают как линию 0 (Vertical)
 		Vector3 dir = ( vecKonek[numRoof, 1] - vecKonek[numRoof, 0]).normalized; // direction
 		float direc = Vector3.Dot(dir, transform.forward); // direction
 		line[numRoof, 1].transform.eulerAngles = new Vector3(90,0,0);
