@@ -287,23 +287,23 @@ public class Calculate : MonoBehaviour
             totalPenobetonVAll = 0f;
             totalMaterial = 0f;
             totalWork = 0f;
-            for (int l = 0; l < 40; l++)
+            for (int i = 0; i < 40; i++)
             {
-                totalArmatura[l] = 0f;
+                totalArmatura[i] = 0f;
             }
             for (int i = 0; i <= 10; i++)
             {
                 aNPlate[i] = 0;
                 aNWallMaterial[i] = 0;
                 aNWallInnerMaterial[i] = 0;
-                for (int i2 = 0; i2 < 8; i2++)
+                for (int w = 0; w < 8; w++)
                 {
-                    for (int j = 0; j < 4; j++)
+                    for (int len = 0; len < 4; len++)
                     {
-                        for (int k2 = 0; k2 < 4; k2++)
+                        for (int h = 0; h < 4; h++)
                         {
-                            aNWallMaterialGazoblock[i, i2, j, k2] = 0f;
-                            aNWallMaterialGazoblockAll[i2, j, k2] = 0f;
+                            aNWallMaterialGazoblock[i, w, len, h] = 0f;
+                            aNWallMaterialGazoblockAll[w, len, h] = 0f;
                         }
                     }
                 }
@@ -350,20 +350,20 @@ public class Calculate : MonoBehaviour
             }
             vFund = 0f;
             vFundPillar = 0f;
-            for (int m = 0; m < Main.num; m++)
+            for (int i = 0; i < Main.num; i++)
             {
-                vFund += aVFund[m];
-                if (Main.aBlockFloor[m] == 0)
+                vFund += aVFund[i];
+                if (Main.aBlockFloor[i] == 0)
                 {
-                    totalArmatura[armDGor] += (Main.aVecBlock[m].z + Main.aVecBlock[m].x - 0f) * armNumRow * armNumInRow;
-                    totalArmatura[armDVert] += Math.Abs((Mathf.Round(Main.aVecBlock[m].z / armStep + 1f) * armNumInRow) * (Main.aVecBlock[m].y - 0f));
-                    totalArmatura[armDGorBond] += Mathf.Round(Main.aVecBlock[m].z / armStep + 1f) * armNumRow * (Main.aVecBlock[m].x - 0f);
-                    totalArmHaywire += Mathf.Round(Main.aVecBlock[m].z / armStep + 1f) * armNumInRow * armNumRow * 0.4f;
+                    totalArmatura[armDGor] += (Main.aVecBlock[i].z + Main.aVecBlock[i].x - 0f) * armNumRow * armNumInRow;
+                    totalArmatura[armDVert] += Math.Abs((Mathf.Round(Main.aVecBlock[i].z / armStep + 1f) * armNumInRow) * (Main.aVecBlock[i].y - 0f));
+                    totalArmatura[armDGorBond] += Mathf.Round(Main.aVecBlock[i].z / armStep + 1f) * armNumRow * (Main.aVecBlock[i].x - 0f);
+                    totalArmHaywire += Mathf.Round(Main.aVecBlock[i].z / armStep + 1f) * armNumInRow * armNumRow * 0.4f;
                 }
             }
             if (Menu.typeFundament == 1)
             {
-                vFundPillar += Main.numFundPillarMax * 3.1415927f * Main.blockFundDiam / 2f * Main.blockFundDiam / 2f * (Main.blockFundPillarHeight - Main.height[0]);
+                vFundPillar += Main.numFundPillarMax * Mathf.PI * Main.blockFundDiam / 2f * Main.blockFundDiam / 2f * (Main.blockFundPillarHeight - Main.height[0]);
             }
             if (!Menu.fBetonManual)
             {
@@ -407,9 +407,9 @@ public class Calculate : MonoBehaviour
             }
             if (Menu.typeFundamentGidroizolyatsiyaIs)
             {
-                for (int n = 0; n < Main.num; n++)
+                for (int i = 0; i < Main.num; i++)
                 {
-                    sFund += aS2Fund[n];
+                    sFund += aS2Fund[i];
                 }
                 if (Menu.typeFundamentGidroizolyatsiya == 1)
                 {
@@ -420,177 +420,177 @@ public class Calculate : MonoBehaviour
                     totalFundGidroizolyatsiya = sFund * Price.gidroizolyatsiyaOkleechnaya;
                 }
             }
-            for (int n2 = 1; n2 < Main.numPlate; n2++)
+            for (int i = 1; i < Main.numPlate; i++)
             {
-                if (Main.aPlateFloor[n2] == 0)
+                if (Main.aPlateFloor[i] == 0)
                 {
                     aNPlate[0]++;
                 }
             }
-            aTotalPlateWork[0] = Price.montazhPlitKran + (float)aNPlate[0] * Price.montazhPlit;
+            aTotalPlateWork[0] = Price.montazhPlitKran + aNPlate[0] * Price.montazhPlit;
             totalFundWork = totalFundWorkWall + totalFundWorkPillar;
             totalFund = totalFundBeton + totalFundWorkPillar + totalFundWorkWall + totalFundWorkKotlovan + totalFundGidroizolyatsiya;
-            for (int n3 = 1; n3 <= Main.numFloorMax; n3++)
+            for (int f = 1; f <= Main.numFloorMax; f++)
             {
-                for (int n4 = 1; n4 <= Main.num; n4++)
+                for (int numBlock = 1; numBlock <= Main.num; numBlock++)
                 {
-                    if (Main.aBlockFloor[n4] == n3)
+                    if (Main.aBlockFloor[numBlock] == f)
                     {
-                        totalWallV[n3] += aVWall[n4];
-                        totalWallS[n3] += aSWall[n4];
-                        if (Main.aBlockType[n4] < 20)
+                        totalWallV[f] += aVWall[numBlock];
+                        totalWallS[f] += aSWall[numBlock];
+                        if (Main.aBlockType[numBlock] < Menu.typeWallShlakoblock)
                         {
-                            float num2 = Main.wallBrickWidth[Main.wallBrickWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
-                            aNWallMaterialBrick[n3] += Convert.ToInt16(num2 / ((vecBrick.z + Main.wallBrickWidthRashivka) * (vecBrick.y + Main.wallBrickWidthRashivka)));
-                            totalBrickMaterial[n3] = (float)aNWallMaterialBrick[n3] * Price.wall[Menu.typeWallBrickBegin];
-                            totalBrickWork[n3] += num2 * Price.aPriceWork[Menu.typeWallBrickBegin];
-                            totalBrickV[n3] += num2;
-                            totalBrick[n3] = totalBrickMaterial[n3] + totalBrickWork[n3];
+                            float v = Main.wallBrickWidth[Main.wallBrickWidthNum] * (Main.aVecBlockScale[numBlock].x * Main.aVecBlockScale[numBlock].y - DoorWindowS(numBlock));
+                            aNWallMaterialBrick[f] += Convert.ToInt16(v / ((vecBrick.z + Main.wallBrickWidthRashivka) * (vecBrick.y + Main.wallBrickWidthRashivka)));
+                            totalBrickMaterial[f] = aNWallMaterialBrick[f] * Price.wall[Menu.typeWallBrickBegin];
+                            totalBrickWork[f] += v * Price.aPriceWork[Menu.typeWallBrickBegin];
+                            totalBrickV[f] += v;
+                            totalBrick[f] = totalBrickMaterial[f] + totalBrickWork[f];
                         }
-                        if (Main.aBlockType[n4] == Menu.typeWallShlakoblock)
+                        if (Main.aBlockType[numBlock] == Menu.typeWallShlakoblock)
                         {
-                            float num3 = Main.aVecBlockScale[n4].z * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
-                            totalShlakoblocN[n3] += Convert.ToInt16(num3 / ((vecShlakoblock.z + Main.wallBrickWidthRashivka) * (vecShlakoblock.y + Main.wallBrickWidthRashivka)));
-                            totalShlakoblockMaterial[n3] = totalShlakoblocN[n3] * Price.wall[Menu.typeWallShlakoblock];
-                            totalShlakoblockWork[n3] += num3 * Price.aPriceWork[Menu.typeWallShlakoblock];
-                            totalShlakoblockV[n3] += num3;
-                            totalShlakoblock[n3] = totalShlakoblockMaterial[n3] + totalShlakoblockWork[n3];
+                            float v = Main.aVecBlockScale[numBlock].z * (Main.aVecBlockScale[numBlock].x * Main.aVecBlockScale[numBlock].y - DoorWindowS(numBlock));
+                            totalShlakoblocN[f] += Convert.ToInt16(v / ((vecShlakoblock.z + Main.wallBrickWidthRashivka) * (vecShlakoblock.y + Main.wallBrickWidthRashivka)));
+                            totalShlakoblockMaterial[f] = totalShlakoblocN[f] * Price.wall[Menu.typeWallShlakoblock];
+                            totalShlakoblockWork[f] += v * Price.aPriceWork[Menu.typeWallShlakoblock];
+                            totalShlakoblockV[f] += v;
+                            totalShlakoblock[f] = totalShlakoblockMaterial[f] + totalShlakoblockWork[f];
                         }
-                        if (Main.aBlockType[n4] == 35)
+                        if (Main.aBlockType[numBlock] == Menu.typeWallPenobetonBegin)
                         {
-                            float num4 = Main.aVecBlockScale[n4].z * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
-                            aNWallMaterialPenobeton[n3] += Convert.ToInt16(num4 / (Main.wallPenobetonBlock[0] * Main.wallPenobetonBlock[1] * Main.wallPenobetonBlock[2]));
+                            float v = Main.aVecBlockScale[numBlock].z * (Main.aVecBlockScale[numBlock].x * Main.aVecBlockScale[numBlock].y - DoorWindowS(numBlock));
+                            aNWallMaterialPenobeton[f] += Convert.ToInt16(v / (Main.wallPenobetonBlock[0] * Main.wallPenobetonBlock[1] * Main.wallPenobetonBlock[2]));
                             if (Price.wall[36] != 0f)
                             {
-                                totalPenobetonMaterial[n3] = (float)aNWallMaterialPenobeton[n3] * Price.wall[36];
+                                totalPenobetonMaterial[f] = aNWallMaterialPenobeton[f] * Price.wall[36];
                             }
                             else
                             {
-                                totalPenobetonMaterial[n3] += num4 * Price.wall[Menu.typeWallPenobetonBegin];
+                                totalPenobetonMaterial[f] += v * Price.wall[Menu.typeWallPenobetonBegin];
                             }
-                            totalPenobetonWork[n3] += num4 * Price.penobetonWork;
-                            totalPenobetonV[n3] += num4;
-                            totalPenobeton[n3] = totalPenobetonMaterial[n3] + totalPenobetonWork[n3];
-                            print("aNWallMaterialPenobeton: " + aNWallMaterialPenobeton[n3]);
+                            totalPenobetonWork[f] += v * Price.penobetonWork;
+                            totalPenobetonV[f] += v;
+                            totalPenobeton[f] = totalPenobetonMaterial[f] + totalPenobetonWork[f];
+                            print("aNWallMaterialPenobeton: " + aNWallMaterialPenobeton[f]);
                         }
-                        if (Main.aBlockType[n4] == Menu.typeWallGazoblock)
+                        if (Main.aBlockType[numBlock] == Menu.typeWallGazoblock)
                         {
-                            print("numBlock:" + n4);
-                            float num5 = Main.aVecBlockScale[n4].z * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
-                            for (int num6 = 0; num6 < Main.wallGazoblockWidth.Length; num6++)
+                            print("numBlock:" + numBlock);
+                            float v = Main.aVecBlockScale[numBlock].z * (Main.aVecBlockScale[numBlock].x * Main.aVecBlockScale[numBlock].y - DoorWindowS(numBlock));
+                            for (int w = 0; w < Main.wallGazoblockWidth.Length; w++)
                             {
-                                for (int num7 = 0; num7 < Main.GazoblockLenght.Length; num7++)
+                                for (int len = 0; len < Main.GazoblockLenght.Length; len++)
                                 {
-                                    for (int num8 = 0; num8 < Main.GazoblockHeight.Length; num8++)
+                                    for (int h = 0; h < Main.GazoblockHeight.Length; h++)
                                     {
-                                        if (Main.aBlockTypeGazoblockLenght[n4] == Main.GazoblockLenght[num7] && Main.aBlockTypeGazoblockWidth[n4] == Main.wallGazoblockWidth[num6] && Main.aBlockTypeGazoblockHeight[n4] == Main.GazoblockHeight[num8])
+                                        if (Main.aBlockTypeGazoblockLenght[numBlock] == Main.GazoblockLenght[len] && Main.aBlockTypeGazoblockWidth[numBlock] == Main.wallGazoblockWidth[w] && Main.aBlockTypeGazoblockHeight[numBlock] == Main.GazoblockHeight[h])
                                         {
-                                            aNWallMaterialGazoblock[n3, num6, num7, num8] += num5;
-                                            aNWallMaterialGazoblockAll[num6, num7, num8] += num5;
-                                            totalGazoblock[n3] += num5 * (Price.wall[Menu.typeWallGazoblock] + Price.aPriceWork[Menu.typeWallGazoblock]);
-                                            totalGazoblockMaterial[n3] += num5 * Price.wall[Menu.typeWallGazoblock];
-                                            totalGazoblockWork[n3] += num5 * Price.aPriceWork[Menu.typeWallGazoblock];
-                                            totalGazoblockV[n3] += num5;
+                                            aNWallMaterialGazoblock[f, w, len, h] += v;
+                                            aNWallMaterialGazoblockAll[w, len, h] += v;
+                                            totalGazoblock[f] += v * (Price.wall[Menu.typeWallGazoblock] + Price.aPriceWork[Menu.typeWallGazoblock]);
+                                            totalGazoblockMaterial[f] += v * Price.wall[Menu.typeWallGazoblock];
+                                            totalGazoblockWork[f] += v * Price.aPriceWork[Menu.typeWallGazoblock];
+                                            totalGazoblockV[f] += v;
                                             print("Price.wall[numBlock]:" + Price.wall[Menu.typeWallGazoblock] + " Price.aPriceWork[numBlock]:" + Price.aPriceWork[Menu.typeWallGazoblock]);
-                                            print("numBlock:" + n4 + " len:" + num7 + " w=" + num6 + " h:" + num8 + "V" + num5 + " totalGazoblock[f]:" + totalGazoblock[n3]);
+                                            print("numBlock:" + numBlock + " len:" + len + " w=" + w + " h:" + h + "V" + v + " totalGazoblock[f]:" + totalGazoblock[f]);
                                         }
                                     }
                                 }
                             }
-                            print("totalGazoblockMaterial: " + totalGazoblockMaterial[n3]);
+                            print("totalGazoblockMaterial: " + totalGazoblockMaterial[f]);
                         }
-                        if (Main.aBlockType[n4] == 60)
+                        if (Main.aBlockType[numBlock] == Menu.typeWallKarkas)
                         {
-                            totalKarkasInsulation[n3] += Main.aVecBlockScale[n4].y * Main.aVecBlockScale[n4].x;
-                            totalKarkasPlankWall[n3] += Main.aVecBlockScale[n4].x * (1f / karkasPlankWallStep) * Main.aVecBlockScale[n4].y;
-                            totalKarkasWork[n3] += 0f;
+                            totalKarkasInsulation[f] += Main.aVecBlockScale[numBlock].y * Main.aVecBlockScale[numBlock].x;
+                            totalKarkasPlankWall[f] += Main.aVecBlockScale[numBlock].x * (1f / karkasPlankWallStep) * Main.aVecBlockScale[numBlock].y;
+                            totalKarkasWork[f] += 0f;
                         }
-                        if (Main.aBlockType[n4] == 50)
+                        if (Main.aBlockType[numBlock] == 50)
                         {
-                            float num10 = Main.wallBrickWidthBrick[Main.wallBrickInnerWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
-                            aNWallInnerMaterial[n3] += Convert.ToInt16(num10 / ((vecBrick.z + Main.wallBrickWidthRashivka) * (vecBrick.y + Main.wallBrickWidthRashivka)));
-                            float num11 = Main.wallBrickWidthBrick[Main.wallBrickOuterWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
-                            aNWallOuterMaterial[n3] += Convert.ToInt16(num11 / ((vecBrick.z + Main.wallBrickWidthRashivka) * (vecBrick.y + Main.wallBrickWidthRashivka)));
-                            aNWallInsulatorMaterial[n3] += Convert.ToInt16(Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y - DoorWindowS(n4));
-                            totalWallInnerV[n3] += Main.wallBrickWidth[Main.wallBrickInnerWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y);
-                            totalWallOuterV[n3] += Main.wallBrickWidth[Main.wallBrickOuterWidthNum] * (Main.aVecBlockScale[n4].x * Main.aVecBlockScale[n4].y);
-                            print("wallBrickWi: " + Main.wallBrickWidthBrick[Main.wallBrickWidthNum] + " aVecBlock: " + Main.aVecBlockScale[n4] + " vecBrick: " + vecBrick);
-                            print("nWMI1: " + aNWallInnerMaterial[n3] + " tWIMat: " + totalWallInnerV[n3] + " aNWallOut: " + aNWallOuterMaterial[n3] + " aNWallInsul: " + aNWallInsulatorMaterial[n3]);
+                            float sInner = Main.wallBrickWidthBrick[Main.wallBrickInnerWidthNum] * (Main.aVecBlockScale[numBlock].x * Main.aVecBlockScale[numBlock].y - DoorWindowS(numBlock));
+                            aNWallInnerMaterial[f] += Convert.ToInt16(sInner / ((vecBrick.z + Main.wallBrickWidthRashivka) * (vecBrick.y + Main.wallBrickWidthRashivka)));
+                            float sOuter = Main.wallBrickWidthBrick[Main.wallBrickOuterWidthNum] * (Main.aVecBlockScale[numBlock].x * Main.aVecBlockScale[numBlock].y - DoorWindowS(numBlock));
+                            aNWallOuterMaterial[f] += Convert.ToInt16(sOuter / ((vecBrick.z + Main.wallBrickWidthRashivka) * (vecBrick.y + Main.wallBrickWidthRashivka)));
+                            aNWallInsulatorMaterial[f] += Convert.ToInt16(Main.aVecBlockScale[numBlock].x * Main.aVecBlockScale[numBlock].y - DoorWindowS(numBlock));
+                            totalWallInnerV[f] += Main.wallBrickWidth[Main.wallBrickInnerWidthNum] * (Main.aVecBlockScale[numBlock].x * Main.aVecBlockScale[numBlock].y);
+                            totalWallOuterV[f] += Main.wallBrickWidth[Main.wallBrickOuterWidthNum] * (Main.aVecBlockScale[numBlock].x * Main.aVecBlockScale[numBlock].y);
+                            print("wallBrickWi: " + Main.wallBrickWidthBrick[Main.wallBrickWidthNum] + " aVecBlock: " + Main.aVecBlockScale[numBlock] + " vecBrick: " + vecBrick);
+                            print("nWMI1: " + aNWallInnerMaterial[f] + " tWIMat: " + totalWallInnerV[f] + " aNWallOut: " + aNWallOuterMaterial[f] + " aNWallInsul: " + aNWallInsulatorMaterial[f]);
                         }
                     }
                 }
-                print("FLOOR:" + n3 + " totalW allS: " + totalWallS[n3] + " aSDoor Window " + aSDoorWindow[n3]);
-                totalWallV[n3] -= aVDoorWindow[n3];
-                totalWallS[n3] -= aSDoorWindow[n3];
-                if (aNWallInnerMaterial[n3] != 0)
+                print("FLOOR:" + f + " totalW allS: " + totalWallS[f] + " aSDoor Window " + aSDoorWindow[f]);
+                totalWallV[f] -= aVDoorWindow[f];
+                totalWallS[f] -= aSDoorWindow[f];
+                if (aNWallInnerMaterial[f] != 0)
                 {
-                    totalWallInnerMaterial[n3] = (float)aNWallInnerMaterial[n3] * Price.wall[Menu.typeWallInnerOnly];
-                    totalWallInnerWork[n3] = (float)aNWallInnerMaterial[n3] * (vecBrick.x * vecBrick.y * vecBrick.z) * Price.brickwork;
-                    totalWallOuterMaterial[n3] = (float)aNWallOuterMaterial[n3] * Price.wall[Menu.typeWallOuterOnly];
-                    totalWallOuterWork[n3] = (float)aNWallOuterMaterial[n3] * (vecBrick.x * vecBrick.y * vecBrick.z) * Price.brickwork;
+                    totalWallInnerMaterial[f] = aNWallInnerMaterial[f] * Price.wall[Menu.typeWallInnerOnly];
+                    totalWallInnerWork[f] = aNWallInnerMaterial[f] * (vecBrick.x * vecBrick.y * vecBrick.z) * Price.brickwork;
+                    totalWallOuterMaterial[f] = aNWallOuterMaterial[f] * Price.wall[Menu.typeWallOuterOnly];
+                    totalWallOuterWork[f] = aNWallOuterMaterial[f] * (vecBrick.x * vecBrick.y * vecBrick.z) * Price.brickwork;
                 }
-                if (aNWallInsulatorMaterial[n3] != 0)
+                if (aNWallInsulatorMaterial[f] != 0)
                 {
-                    totalWallInsulatorMaterial[n3] = (float)aNWallInsulatorMaterial[n3] * Price.insulate[Menu.typeWallInsulate];
-                    totalWallInsulatorWork[n3] = (float)aNWallInsulatorMaterial[n3] * (vecBrick.x * vecBrick.y * vecBrick.z) * Price.brickwork;
+                    totalWallInsulatorMaterial[f] = aNWallInsulatorMaterial[f] * Price.insulate[Menu.typeWallInsulate];
+                    totalWallInsulatorWork[f] = aNWallInsulatorMaterial[f] * (vecBrick.x * vecBrick.y * vecBrick.z) * Price.brickwork;
                 }
-                totalGazoblockAll += totalGazoblock[n3];
-                totalGazoblockMaterialAll += totalGazoblockMaterial[n3];
-                totalGazoblockWorkAll += totalGazoblockWork[n3];
-                totalGazoblockVAll += totalGazoblockV[n3];
-                totalPenobetonAll += totalPenobeton[n3];
-                totalPenobetonMaterialAll += totalPenobetonMaterial[n3];
-                totalPenobetonWorkAll += totalPenobetonWork[n3];
-                totalPenobetonVAll += totalPenobetonV[n3];
-                totalKarkasPlankWall[n3] = totalKarkasPlankWall[n3] * doskaHeigh / 1000f * doskaWidth / 1000f;
-                totalKarkasPlankWallCost[n3] = totalKarkasPlankWall[n3] * Price.doska100x50;
-                totalKarkasPlank += Mathf.Round(totalKarkasPlankWall[n3] * 100f) / 100f;
-                totalKarkasPlankCost += Mathf.Round(totalKarkasPlankWallCost[n3]);
-                if (Menu.typeWallOnly >= 20 && Menu.typeWallOnly < 30)
+                totalGazoblockAll += totalGazoblock[f];
+                totalGazoblockMaterialAll += totalGazoblockMaterial[f];
+                totalGazoblockWorkAll += totalGazoblockWork[f];
+                totalGazoblockVAll += totalGazoblockV[f];
+                totalPenobetonAll += totalPenobeton[f];
+                totalPenobetonMaterialAll += totalPenobetonMaterial[f];
+                totalPenobetonWorkAll += totalPenobetonWork[f];
+                totalPenobetonVAll += totalPenobetonV[f];
+                totalKarkasPlankWall[f] = totalKarkasPlankWall[f] * doskaHeigh / 1000f * doskaWidth / 1000f;
+                totalKarkasPlankWallCost[f] = totalKarkasPlankWall[f] * Price.doska100x50;
+                totalKarkasPlank += Mathf.Round(totalKarkasPlankWall[f] * 100f) / 100f;
+                totalKarkasPlankCost += Mathf.Round(totalKarkasPlankWallCost[f]);
+                if (Menu.typeWallOnly >= Menu.typeWallShlakoblock && Menu.typeWallOnly < 30)
                 {
-                    aNWallMaterial[n3] = Convert.ToInt16(Main.wallShlakoblockWidthShlakoblock[Main.wallShlakoblockWidthNum]) * Convert.ToInt16(totalWallS[n3] / (vecShlakoblock.x * vecShlakoblock.y));
-                    totalWallMaterial[n3] = (float)aNWallMaterial[n3] * Price.wall[Menu.typeWallOnly];
-                    totalWallWork[n3] = (float)aNWallMaterial[n3] * (vecShlakoblock.x * vecShlakoblock.y * vecShlakoblock.z) * Price.brickwork;
+                    aNWallMaterial[f] = Convert.ToInt16(Main.wallShlakoblockWidthShlakoblock[Main.wallShlakoblockWidthNum]) * Convert.ToInt16(totalWallS[f] / (vecShlakoblock.x * vecShlakoblock.y));
+                    totalWallMaterial[f] = aNWallMaterial[f] * Price.wall[Menu.typeWallOnly];
+                    totalWallWork[f] = aNWallMaterial[f] * (vecShlakoblock.x * vecShlakoblock.y * vecShlakoblock.z) * Price.brickwork;
                 }
                 if (Menu.typeWallOnly >= 30 && Menu.typeWallOnly < 35)
                 {
-                    aNWallMaterial[n3] = Convert.ToInt16(totalWallS[n3] / (vecBrus.x * vecBrus.y));
-                    totalWallMaterial[n3] = (float)aNWallMaterial[n3] * Price.wall[Menu.typeWallOnly];
-                    totalWallWork[n3] = (float)aNWallMaterial[n3] * (vecBrus.x * vecBrus.y * vecBrus.z) * Price.brickwork;
+                    aNWallMaterial[f] = Convert.ToInt16(totalWallS[f] / (vecBrus.x * vecBrus.y));
+                    totalWallMaterial[f] = aNWallMaterial[f] * Price.wall[Menu.typeWallOnly];
+                    totalWallWork[f] = aNWallMaterial[f] * (vecBrus.x * vecBrus.y * vecBrus.z) * Price.brickwork;
                 }
-                if (Menu.typeWall == 60)
+                if (Menu.typeWall == Menu.typeWallKarkas)
                 {
-                    totalKarkasInsulationAll += totalKarkasInsulation[n3];
-                    totalKarkasWorkAll += totalKarkasWork[n3];
+                    totalKarkasInsulationAll += totalKarkasInsulation[f];
+                    totalKarkasWorkAll += totalKarkasWork[f];
                 }
-                for (int n5 = 1; n5 < Main.numPlate; n5++)
+                for (int i = 1; i < Main.numPlate; i++)
                 {
-                    if (Main.aPlateFloor[n5] == n3)
+                    if (Main.aPlateFloor[i] == f)
                     {
-                        aNPlate[n3]++;
+                        aNPlate[f]++;
                     }
                 }
-                aTotalPlateWork[n3] = Price.montazhPlitKran + (float)aNPlate[n3] * Price.montazhPlit;
-                for (int n6 = 1; n6 < Main.numPlate; n6++)
+                aTotalPlateWork[f] = Price.montazhPlitKran + aNPlate[f] * Price.montazhPlit;
+                for (int i = 1; i < Main.numPlate; i++)
                 {
-                    if (Main.aPlateFloor[n6] == n3 - 1)
+                    if (Main.aPlateFloor[i] == f - 1)
                     {
-                        sCementnayaStyazhka[n3] += Main.aVecPlateScale[n6].x * Main.aVecPlateScale[n6].z;
+                        sCementnayaStyazhka[f] += Main.aVecPlateScale[i].x * Main.aVecPlateScale[i].z;
                     }
-                    if (Main.aPlateFloor[n6] == n3)
+                    if (Main.aPlateFloor[i] == f)
                     {
-                        sCementnayaStyazhka[n3] += Main.aVecPlateScale[n6].x * Main.aVecPlateScale[n6].z;
+                        sCementnayaStyazhka[f] += Main.aVecPlateScale[i].x * Main.aVecPlateScale[i].z;
                     }
                 }
-                totalCementnayaStyazhka[n3] = sCementnayaStyazhka[n3] * Price.cementnayaStyazhka;
+                totalCementnayaStyazhka[f] = sCementnayaStyazhka[f] * Price.cementnayaStyazhka;
             }
             totalRoofMaterial = Roof.roofArea * Price.roof[Menu.typeMaterialRoof];
             totalRoofWork = Roof.roofArea * Price.krovelnyeRaboty;
             totalRoof = totalRoofMaterial + totalRoofWork;
-            for (int n7 = 1; n7 <= Main.numFloorMax; n7++)
+            for (int f = 1; f <= Main.numFloorMax; f++)
             {
-                totalMaterial = totalMaterial + totalBrickMaterial[n7] + totalGazoblockMaterial[n7] + totalPenobetonMaterial[n7] + totalWallMaterial[n7] + totalWallInnerMaterial[n7] + totalWallInsulatorMaterial[n7] + totalWallOuterMaterial[n7] + aTotalPlateMaterial[n7];
-                totalWork = totalWork + totalWallWork[n7] + totalBrickWork[n7] + totalGazoblockWork[n7] + totalPenobetonWork[n7] + aTotalPlateWork[n7] + totalCementnayaStyazhka[n7] + totalWallInnerWork[n7] + totalWallOuterWork[n7] + totalWallInsulatorWork[n7];
+                totalMaterial = totalMaterial + totalBrickMaterial[f] + totalGazoblockMaterial[f] + totalPenobetonMaterial[f] + totalWallMaterial[f] + totalWallInnerMaterial[f] + totalWallInsulatorMaterial[f] + totalWallOuterMaterial[f] + aTotalPlateMaterial[f];
+                totalWork = totalWork + totalWallWork[f] + totalBrickWork[f] + totalGazoblockWork[f] + totalPenobetonWork[f] + aTotalPlateWork[f] + totalCementnayaStyazhka[f] + totalWallInnerWork[f] + totalWallOuterWork[f] + totalWallInsulatorWork[f];
             }
             totalMaterial += totalFundBeton + totalFundGidroizolyatsiya + totalRoofMaterial;
             totalWork += totalFundWork + totalFundWorkKotlovan + totalRoofWork;
@@ -669,23 +669,23 @@ public class Calculate : MonoBehaviour
         float a = Vector3.Distance(p1, p2);
         float b = Vector3.Distance(p2, p3);
         float c = Vector3.Distance(p3, p1);
-        float p4 = 0.5f * (a + b + c);
-        return Mathf.Sqrt(p4 * (p4 - a) * (p4 - b) * (p4 - c));
+        float p = 0.5f * (a + b + c);
+        return Mathf.Sqrt(p * (p - a) * (p - b) * (p - c));
     }
 
     public float Area()
     {
         Vector3 p = Vector3.zero;
-        Vector3[] p2 = new Vector3[3]
+        Vector3[] aVecPoint = new Vector3[3]
         {
             new Vector3(1f, 0f, 0f),
             new Vector3(0f, 1f, 0f),
             new Vector3(0f, 0f, 0f)
         };
-        int num = p2.Length - 1;
-        for (int i = 0; i < p2.Length; num = i++)
+        int j = aVecPoint.Length - 1;
+        for (int i = 0; i < aVecPoint.Length; j = i++)
         {
-            p += Vector3.Cross(p2[i], p2[num]);
+            p += Vector3.Cross(aVecPoint[i], aVecPoint[j]);
         }
         p *= 0.5f;
         print(p);

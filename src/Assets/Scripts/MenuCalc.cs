@@ -180,7 +180,7 @@ public class MenuCalc : MonoBehaviour
                     }
                     yLine+=bHeightCalc;
                     if(aFCalcFloor[f]){
-                        if(!(Menu.typeWall==60) || !(Calculate.aNWallMaterial[f]==0 && Calculate.aNWallInnerMaterial[f]==0)){
+                        if(!(Menu.typeWall==Menu.typeWallKarkas) || !(Calculate.aNWallMaterial[f]==0 && Calculate.aNWallInnerMaterial[f]==0)){
                             if(Calculate.aNWallMaterial[f]!=0){
                                 GUI.Label(new Rect(menuRightParagraph,yLine,menuRightWidth,bHeightCalc), "Материал:"+Menu.sTypeWall+" "+Price.wall[Menu.typeWallOnly] +"руб");
                                 yLine+=bHeightCalc;
