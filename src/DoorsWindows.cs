@@ -83,9 +83,9 @@ public class DoorsWindows : MonoBehaviour
 		{
 			if (Main.fLoad)
 			{
-				base.transform.position = Main.aVecElement[num];
-				base.transform.localScale = Main.aVecElementScale[num];
-				base.transform.eulerAngles = Main.aVecElementRotate[num];
+				transform.position = Main.aVecElement[num];
+				transform.localScale = Main.aVecElementScale[num];
+				transform.eulerAngles = Main.aVecElementRotate[num];
 				floor = Main.aElementFloor[num];
 				if (Main.aElementType[num] >= 100 && Main.aElementType[num] < 200)
 				{
@@ -99,10 +99,10 @@ public class DoorsWindows : MonoBehaviour
 			else
 			{
 				floor = Main.numFloor;
-				base.transform.position = new Vector3(Pointer.vecPosition.x, Height(), Pointer.vecPosition.z);
-				base.transform.localScale = Main.aVecElementScale[num];
+				transform.position = new Vector3(Pointer.vecPosition.x, Height(), Pointer.vecPosition.z);
+				transform.localScale = Main.aVecElementScale[num];
 				Main.aVecElementRotate[num] = Main.vecElementRotate;
-				base.transform.eulerAngles = Main.vecElementRotate;
+				transform.eulerAngles = Main.vecElementRotate;
 				SaveData();
 				Main.aElementFloor[num] = floor;
 			}
@@ -149,44 +149,44 @@ public class DoorsWindows : MonoBehaviour
 				SaveData();
 			}
 		}
-		up = base.transform.position.y + base.transform.localScale.y / 2f;
-		bottom = base.transform.position.y - base.transform.localScale.y / 2f;
+		up = transform.position.y + transform.localScale.y / 2f;
+		bottom = transform.position.y - transform.localScale.y / 2f;
 		Main.vecParent = Main.vecBlock;
-		base.name = "DoorWin" + Convert.ToString(num);
+		name = "DoorWin" + Convert.ToString(num);
 		if (floor == 0)
 		{
-			base.gameObject.layer = Main.layerDoorWindow0;
+			gameObject.layer = Main.layerDoorWindow0;
 		}
 		if (floor == 1)
 		{
-			base.gameObject.layer = Main.layerDoorWindow1;
+			gameObject.layer = Main.layerDoorWindow1;
 		}
 		if (floor == 2)
 		{
-			base.gameObject.layer = Main.layerDoorWindow2;
+			gameObject.layer = Main.layerDoorWindow2;
 		}
 		if (floor == 3)
 		{
-			base.gameObject.layer = Main.layerDoorWindow3;
+			gameObject.layer = Main.layerDoorWindow3;
 		}
 		if (floor == 4)
 		{
-			base.gameObject.layer = Main.layerDoorWindow4;
+			gameObject.layer = Main.layerDoorWindow4;
 		}
 		SaveData();
 		if (numAddBuilding > 0 && Main.fAddBuildingMove)
 		{
-			base.transform.position = Main.aVecBlock[num] + Main.aVecBuilding0[numAddBuilding];
+			transform.position = Main.aVecBlock[num] + Main.aVecBuilding0[numAddBuilding];
 		}
 		Main.fLMBEnd = false;
 		f3DPrev = Main.f3D;
 		if (f3DPrev)
 		{
-			base.transform.position = Main.aVecElement[num];
+			transform.position = Main.aVecElement[num];
 		}
 		else
 		{
-			base.transform.position = new Vector3(Main.aVecElement[num].x, Height(), Main.aVecElement[num].z);
+			transform.position = new Vector3(Main.aVecElement[num].x, Height(), Main.aVecElement[num].z);
 		}
 		Main.fLoadPart = false;
 	}
@@ -196,7 +196,7 @@ public class DoorsWindows : MonoBehaviour
 		if (parent == "-")
 		{
 			parent = col.name;
-			vecParentD = col.transform.position - base.transform.position;
+			vecParentD = col.transform.position - transform.position;
 			for (int i = 0; i < Main.num; i++)
 			{
 				if (parent == Main.aBlockName[i])
@@ -207,7 +207,7 @@ public class DoorsWindows : MonoBehaviour
 		}
 		if (Main.operation == "mod" && Menu.typeWall >= 100 && Menu.typeWall < 200)
 		{
-			vecParentD = col.transform.position - base.transform.position;
+			vecParentD = col.transform.position - transform.position;
 			print("M od vecParentD " + vecParentD);
 		}
 	}
@@ -222,36 +222,36 @@ public class DoorsWindows : MonoBehaviour
 		{
 			if (Input.mousePosition.x > Camera1.mouseBorderLeft && Input.mousePosition.y < Camera1.mouseBorderUp)
 			{
-				if (Input.GetKeyDown(KeyCode.Mouse0) && base.name == Camera1.nameBlock)
+				if (Input.GetKeyDown(KeyCode.Mouse0) && name == Camera1.nameBlock)
 				{
 					Main.numElementCurr = num;
-					Main.nameModify = base.name;
+					Main.nameModify = name;
 				}
-				if (Input.GetKey(KeyCode.Mouse0) && base.name == Main.nameModify)
+				if (Input.GetKey(KeyCode.Mouse0) && name == Main.nameModify)
 				{
-					base.transform.localScale = new Vector3(Mathf.Abs(base.transform.localScale.x), Mathf.Abs(base.transform.localScale.y), Mathf.Abs(base.transform.localScale.z));
+					transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x), Mathf.Abs(transform.localScale.y), Mathf.Abs(transform.localScale.z));
 				}
 			}
-			if (!Input.GetKey(KeyCode.Mouse0) && base.name == Main.nameModify)
+			if (!Input.GetKey(KeyCode.Mouse0) && name == Main.nameModify)
 			{
-				base.transform.position = Main.aVecElement[num];
-				base.transform.localScale = Main.aVecElementScale[num];
-				base.transform.eulerAngles = Main.aVecElementRotate[num];
+				transform.position = Main.aVecElement[num];
+				transform.localScale = Main.aVecElementScale[num];
+				transform.eulerAngles = Main.aVecElementRotate[num];
 			}
 		}
-		if (Main.operation == "del" && Camera1.nameBlock == base.name && Input.GetKeyDown(KeyCode.Mouse0))
+		if (Main.operation == "del" && Camera1.nameBlock == name && Input.GetKeyDown(KeyCode.Mouse0))
 		{
 			print("Del Input.GetKeyDownWin");
 			fDestroy = true;
 			Main.aVecElementScale[num] = Vector3.zero;
 			Main.aElementParent[num] = 0;
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		if (floor == Main.numFloor)
 		{
 			if (Main.operation != "show")
 			{
-				if (base.name == Camera1.nameBlock && Input.GetKeyDown(KeyCode.Mouse0))
+				if (name == Camera1.nameBlock && Input.GetKeyDown(KeyCode.Mouse0))
 				{
 					vecMouse0 = Input.mousePosition;
 					vecModBegin = Camera1.vecPoint;
@@ -270,31 +270,31 @@ public class DoorsWindows : MonoBehaviour
 				{
 					if (Menu.typeMod == 0)
 					{
-						base.transform.localScale = new Vector3(base.transform.localScale.x + (Input.mousePosition.x - vecMouse0.x) * kMouse, base.transform.localScale.y + (Input.mousePosition.y - vecMouse0.y) * kMouse, base.transform.localScale.z);
+						transform.localScale = new Vector3(transform.localScale.x + (Input.mousePosition.x - vecMouse0.x) * kMouse, transform.localScale.y + (Input.mousePosition.y - vecMouse0.y) * kMouse, transform.localScale.z);
 						vecMouse0 = Input.mousePosition;
 					}
 					if (Menu.typeMod == 1)
 					{
-						float angle = (base.transform.eulerAngles.y + 90f) * ((float)Math.PI / 180f);
+						float angle = (transform.eulerAngles.y + 90f) * Mathf.Deg2Rad;
 						if (Main.f3D)
 						{
 							height0 -= (Input.mousePosition.y - vecMouse0.y) * kMouse;
-							base.transform.position = new Vector3(base.transform.position.x + (Input.mousePosition.x - vecMouse0.x) * kMouse * Mathf.Sin(angle), base.transform.position.y + (Input.mousePosition.y - vecMouse0.y) * kMouse, base.transform.position.z + (Input.mousePosition.x - vecMouse0.x) * kMouse * Mathf.Cos(angle));
+							transform.position = new Vector3(transform.position.x + (Input.mousePosition.x - vecMouse0.x) * kMouse * Mathf.Sin(angle), transform.position.y + (Input.mousePosition.y - vecMouse0.y) * kMouse, transform.position.z + (Input.mousePosition.x - vecMouse0.x) * kMouse * Mathf.Cos(angle));
 						}
 						else
 						{
-							base.transform.position = new Vector3(base.transform.position.x + (Input.mousePosition.x - vecMouse0.x) * kMouse * Mathf.Sin(angle), Height(), base.transform.position.z + (Input.mousePosition.y - vecMouse0.y) * kMouse * Mathf.Cos(angle));
+							transform.position = new Vector3(transform.position.x + (Input.mousePosition.x - vecMouse0.x) * kMouse * Mathf.Sin(angle), Height(), transform.position.z + (Input.mousePosition.y - vecMouse0.y) * kMouse * Mathf.Cos(angle));
 						}
 						vecMouse0 = Input.mousePosition;
 					}
 					if (Main.typeCursor == "vert")
 					{
-						base.transform.localScale = new Vector3(base.transform.localScale.x, base.transform.localScale.y + (Input.mousePosition.y - vecMouse0.y) * kMouse, base.transform.localScale.z);
+						transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y + (Input.mousePosition.y - vecMouse0.y) * kMouse, transform.localScale.z);
 						vecMouse0 = Input.mousePosition;
 					}
 					if (Main.typeCursor == "hor")
 					{
-						base.transform.localScale = new Vector3(base.transform.localScale.x + (Input.mousePosition.x - vecMouse0.x) * kMouse, base.transform.localScale.y, base.transform.localScale.z);
+						transform.localScale = new Vector3(transform.localScale.x + (Input.mousePosition.x - vecMouse0.x) * kMouse, transform.localScale.y, transform.localScale.z);
 						vecMouse0 = Input.mousePosition;
 					}
 					SaveData();
@@ -305,11 +305,11 @@ public class DoorsWindows : MonoBehaviour
 		{
 			print("fElementLoadDelete " + num);
 			Main.aVecElementScale[num] = Vector3.zero;
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		if (Menu.sMenutype == "menuMaster")
 		{
-			if (houseLenght != Main.houseLenght || houseWidth != Main.houseWidth || width != Main.wallWidth || base.transform.localScale.x != Main.windowWidth / 1000f || base.transform.localScale.x != Main.windowHeight / 1000f)
+			if (houseLenght != Main.houseLenght || houseWidth != Main.houseWidth || width != Main.wallWidth || transform.localScale.x != Main.windowWidth / 1000f || transform.localScale.x != Main.windowHeight / 1000f)
 			{
 				houseLenght = Main.houseLenght;
 				houseWidth = Main.houseWidth;
@@ -338,11 +338,11 @@ public class DoorsWindows : MonoBehaviour
 			f3DPrev = Main.f3D;
 			if (f3DPrev)
 			{
-				base.transform.position = Main.aVecElement[num];
+				transform.position = Main.aVecElement[num];
 			}
 			else
 			{
-				base.transform.position = new Vector3(Main.aVecElement[num].x, Height(), Main.aVecElement[num].z);
+				transform.position = new Vector3(Main.aVecElement[num].x, Height(), Main.aVecElement[num].z);
 			}
 		}
 		ColoringTexturing();
@@ -353,7 +353,7 @@ public class DoorsWindows : MonoBehaviour
 		if (floor == Main.numFloor)
 		{
 			GetComponent<Renderer>().material.SetColor("_Color", new Color(1f, 1f, 1f, 1f));
-			if (Camera1.nameBlock == base.name)
+			if (Camera1.nameBlock == name)
 			{
 				if (Main.operation == "add")
 				{
@@ -389,65 +389,65 @@ public class DoorsWindows : MonoBehaviour
 		}
 		if (elementOnWall == 1)
 		{
-			kChunk = (Main.houseWidth - ((float)Main.aNumDoor[floor, elementOnWall] * Main.doorWidth / 1000f + (float)Main.aNumWindow[floor, elementOnWall] * Main.windowWidth / 1000f + Main.wallWidth * 1f)) / (float)(Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall] + 1);
-			float x = Main.wallWidth + kChunk * (float)numMaster + Main.windowWidth / 1000f * (float)numMaster - Main.windowWidth / 2000f;
+			kChunk = (Main.houseWidth - (Main.aNumDoor[floor, elementOnWall] * Main.doorWidth / 1000f + Main.aNumWindow[floor, elementOnWall] * Main.windowWidth / 1000f + Main.wallWidth * 1f)) / (Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall] + 1);
+			float x = Main.wallWidth + kChunk * numMaster + Main.windowWidth / 1000f * numMaster - Main.windowWidth / 2000f;
 			if (numMaster <= Main.aNumWindow[floor, elementOnWall] / 2)
 			{
-				x = Main.wallWidth / 2f + kChunk * (float)numMaster + Main.windowWidth / 1000f * (float)numMaster - Main.windowWidth / 2000f;
+				x = Main.wallWidth / 2f + kChunk * numMaster + Main.windowWidth / 1000f * numMaster - Main.windowWidth / 2000f;
 			}
 			if (numMaster > Main.aNumWindow[floor, elementOnWall] / 2)
 			{
-				x = Main.wallWidth / 2f + kChunk * (float)(numMaster + Main.aNumDoor[floor, elementOnWall]) + Main.windowWidth / 1000f * (float)numMaster - Main.windowWidth / 2000f + Main.doorWidth / 1000f * (float)Main.aNumDoor[floor, elementOnWall];
+				x = Main.wallWidth / 2f + kChunk * (numMaster + Main.aNumDoor[floor, elementOnWall]) + Main.windowWidth / 1000f * numMaster - Main.windowWidth / 2000f + Main.doorWidth / 1000f * Main.aNumDoor[floor, elementOnWall];
 			}
-			base.transform.eulerAngles = new Vector3(0f, 0f, 0f);
-			base.transform.position = new Vector3(x, Height() + Main.height[floor] / 10f, 0f);
+			transform.eulerAngles = new Vector3(0f, 0f, 0f);
+			transform.position = new Vector3(x, Height() + Main.height[floor] / 10f, 0f);
 		}
 		if (elementOnWall == 2)
 		{
-			kChunk = (Main.houseWidth - ((float)Main.aNumDoor[floor, elementOnWall] * Main.doorWidth / 1000f + (float)Main.aNumWindow[floor, elementOnWall] * Main.windowWidth / 1000f + Main.wallWidth * 1f)) / (float)(Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall] + 1);
+			kChunk = (Main.houseWidth - (Main.aNumDoor[floor, elementOnWall] * Main.doorWidth / 1000f + Main.aNumWindow[floor, elementOnWall] * Main.windowWidth / 1000f + Main.wallWidth * 1f)) / (Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall] + 1);
 			float x = 1f;
 			if (numMaster <= Main.aNumWindow[floor, elementOnWall] / 2)
 			{
-				x = Main.wallWidth / 2f + kChunk * (float)numMaster + Main.windowWidth / 1000f * (float)numMaster - Main.windowWidth / 2000f;
+				x = Main.wallWidth / 2f + kChunk * numMaster + Main.windowWidth / 1000f * numMaster - Main.windowWidth / 2000f;
 			}
 			if (numMaster > Main.aNumWindow[floor, elementOnWall] / 2)
 			{
-				x = Main.wallWidth / 2f + kChunk * (float)(numMaster + Main.aNumDoor[floor, elementOnWall]) + Main.windowWidth / 1000f * (float)numMaster - Main.windowWidth / 2000f + Main.doorWidth / 1000f * (float)Main.aNumDoor[floor, elementOnWall];
+				x = Main.wallWidth / 2f + kChunk * (numMaster + Main.aNumDoor[floor, elementOnWall]) + Main.windowWidth / 1000f * numMaster - Main.windowWidth / 2000f + Main.doorWidth / 1000f * Main.aNumDoor[floor, elementOnWall];
 			}
-			base.transform.eulerAngles = new Vector3(0f, 180f, 0f);
-			base.transform.position = new Vector3(x, Height() + Main.height[floor] / 10f, Main.houseLenght);
+			transform.eulerAngles = new Vector3(0f, 180f, 0f);
+			transform.position = new Vector3(x, Height() + Main.height[floor] / 10f, Main.houseLenght);
 		}
 		if (elementOnWall == 3)
 		{
-			kChunk = (Main.houseLenght - ((float)Main.aNumDoor[floor, elementOnWall] * Main.doorWidth / 1000f + (float)Main.aNumWindow[floor, elementOnWall] * Main.windowWidth / 1000f + Main.wallWidth * 1f)) / (float)(Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall] + 1);
+			kChunk = (Main.houseLenght - (Main.aNumDoor[floor, elementOnWall] * Main.doorWidth / 1000f + Main.aNumWindow[floor, elementOnWall] * Main.windowWidth / 1000f + Main.wallWidth * 1f)) / (Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall] + 1);
 			float z = 1f;
 			if (numMaster <= Main.aNumWindow[floor, elementOnWall] / 2)
 			{
-				z = Main.wallWidth / 2f + kChunk * (float)numMaster + Main.windowWidth / 1000f * (float)numMaster - Main.windowWidth / 2000f;
+				z = Main.wallWidth / 2f + kChunk * numMaster + Main.windowWidth / 1000f * numMaster - Main.windowWidth / 2000f;
 			}
 			if (numMaster > Main.aNumWindow[floor, elementOnWall] / 2)
 			{
-				z = Main.wallWidth / 2f + kChunk * (float)(numMaster + Main.aNumDoor[floor, elementOnWall]) + Main.windowWidth / 1000f * (float)numMaster - Main.windowWidth / 2000f + Main.doorWidth / 1000f * (float)Main.aNumDoor[floor, elementOnWall];
+				z = Main.wallWidth / 2f + kChunk * (numMaster + Main.aNumDoor[floor, elementOnWall]) + Main.windowWidth / 1000f * numMaster - Main.windowWidth / 2000f + Main.doorWidth / 1000f * Main.aNumDoor[floor, elementOnWall];
 			}
-			base.transform.eulerAngles = new Vector3(0f, 90f, 0f);
-			base.transform.position = new Vector3(Main.houseWidth, Height() + Main.height[floor] / 10f, z);
+			transform.eulerAngles = new Vector3(0f, 90f, 0f);
+			transform.position = new Vector3(Main.houseWidth, Height() + Main.height[floor] / 10f, z);
 		}
 		if (elementOnWall == 4)
 		{
-			kChunk = (Main.houseLenght - ((float)Main.aNumDoor[floor, elementOnWall] * Main.doorWidth / 1000f + (float)Main.aNumWindow[floor, elementOnWall] * Main.windowWidth / 1000f + Main.wallWidth * 1f)) / (float)(Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall] + 1);
+			kChunk = (Main.houseLenght - (Main.aNumDoor[floor, elementOnWall] * Main.doorWidth / 1000f + Main.aNumWindow[floor, elementOnWall] * Main.windowWidth / 1000f + Main.wallWidth * 1f)) / (Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall] + 1);
 			float z = 1f;
 			if (numMaster <= Main.aNumWindow[floor, elementOnWall] / 2)
 			{
-				z = Main.wallWidth / 2f + kChunk * (float)numMaster + Main.windowWidth / 1000f * (float)numMaster - Main.windowWidth / 2000f;
+				z = Main.wallWidth / 2f + kChunk * numMaster + Main.windowWidth / 1000f * numMaster - Main.windowWidth / 2000f;
 			}
 			if (numMaster > Main.aNumWindow[floor, elementOnWall] / 2)
 			{
-				z = Main.wallWidth / 2f + kChunk * (float)(numMaster + Main.aNumDoor[floor, elementOnWall]) + Main.windowWidth / 1000f * (float)numMaster - Main.windowWidth / 2000f + Main.doorWidth / 1000f * (float)Main.aNumDoor[floor, elementOnWall];
+				z = Main.wallWidth / 2f + kChunk * (numMaster + Main.aNumDoor[floor, elementOnWall]) + Main.windowWidth / 1000f * numMaster - Main.windowWidth / 2000f + Main.doorWidth / 1000f * Main.aNumDoor[floor, elementOnWall];
 			}
-			base.transform.eulerAngles = new Vector3(0f, -90f, 0f);
-			base.transform.position = new Vector3(0f, Height() + Main.height[floor] / 10f, z);
+			transform.eulerAngles = new Vector3(0f, -90f, 0f);
+			transform.position = new Vector3(0f, Height() + Main.height[floor] / 10f, z);
 		}
-		base.transform.localScale = new Vector3(Main.windowWidth / 1000f, Main.windowHeight / 1000f, Main.wallWidth + 0.1f);
+		transform.localScale = new Vector3(Main.windowWidth / 1000f, Main.windowHeight / 1000f, Main.wallWidth + 0.1f);
 		SaveData();
 	}
 
@@ -463,40 +463,40 @@ public class DoorsWindows : MonoBehaviour
 		if (elementOnWall == 1)
 		{
 			kChunk = Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall];
-			z = Main.houseWidth / (kChunk + 1f) * (float)(Main.aNumWindow[floor, elementOnWall] / 2 + numMaster);
-			base.transform.eulerAngles = new Vector3(0f, 0f, 0f);
-			base.transform.position = new Vector3(z, Height() - Main.height[floor] / 10f, 0f);
+			z = Main.houseWidth / (kChunk + 1f) * (Main.aNumWindow[floor, elementOnWall] / 2 + numMaster);
+			transform.eulerAngles = new Vector3(0f, 0f, 0f);
+			transform.position = new Vector3(z, Height() - Main.height[floor] / 10f, 0f);
 		}
 		if (elementOnWall == 2)
 		{
 			kChunk = Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall];
-			z = Main.houseWidth / (kChunk + 1f) * (float)(Main.aNumWindow[floor, elementOnWall] / 2 + numMaster);
-			base.transform.eulerAngles = new Vector3(0f, 180f, 0f);
-			base.transform.position = new Vector3(z, Height() - Main.height[floor] / 10f, Main.houseLenght);
+			z = Main.houseWidth / (kChunk + 1f) * (Main.aNumWindow[floor, elementOnWall] / 2 + numMaster);
+			transform.eulerAngles = new Vector3(0f, 180f, 0f);
+			transform.position = new Vector3(z, Height() - Main.height[floor] / 10f, Main.houseLenght);
 		}
 		if (elementOnWall == 3)
 		{
 			kChunk = Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall];
-			z = Main.houseLenght / (kChunk + 1f) * (float)(Main.aNumWindow[floor, elementOnWall] / 2 + numMaster);
-			base.transform.eulerAngles = new Vector3(0f, 90f, 0f);
-			base.transform.position = new Vector3(Main.houseWidth, Height() - Main.height[floor] / 10f, z);
+			z = Main.houseLenght / (kChunk + 1f) * (Main.aNumWindow[floor, elementOnWall] / 2 + numMaster);
+			transform.eulerAngles = new Vector3(0f, 90f, 0f);
+			transform.position = new Vector3(Main.houseWidth, Height() - Main.height[floor] / 10f, z);
 		}
 		if (elementOnWall == 4)
 		{
 			kChunk = Main.aNumDoor[floor, elementOnWall] + Main.aNumWindow[floor, elementOnWall];
-			z = Main.houseLenght / (kChunk + 1f) * (float)(Main.aNumWindow[floor, elementOnWall] / 2 + numMaster);
-			base.transform.eulerAngles = new Vector3(0f, -90f, 0f);
-			base.transform.position = new Vector3(0f, Height() - Main.height[floor] / 10f, z);
+			z = Main.houseLenght / (kChunk + 1f) * (Main.aNumWindow[floor, elementOnWall] / 2 + numMaster);
+			transform.eulerAngles = new Vector3(0f, -90f, 0f);
+			transform.position = new Vector3(0f, Height() - Main.height[floor] / 10f, z);
 		}
-		base.transform.localScale = new Vector3(Main.doorWidth / 1000f, Main.doorHeight / 1000f, Main.wallWidth + 0.1f);
+		transform.localScale = new Vector3(Main.doorWidth / 1000f, Main.doorHeight / 1000f, Main.wallWidth + 0.1f);
 		SaveData();
 	}
 
 	private void ResizeAddBuilding()
 	{
-		base.transform.position = Main.aVecElement[num];
-		base.transform.localScale = Main.aVecElementScale[num];
-		base.transform.eulerAngles = Main.aVecElementRotate[num];
+		transform.position = Main.aVecElement[num];
+		transform.localScale = Main.aVecElementScale[num];
+		transform.eulerAngles = Main.aVecElementRotate[num];
 	}
 
 	private void needDestroy()
@@ -509,7 +509,7 @@ public class DoorsWindows : MonoBehaviour
 				fDestroy = true;
 				Main.aVecElementScale[num] = Vector3.zero;
 				print("scale " + num + ": " + Main.aNumWindow[floor, elementOnWall]);
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 			if (elementOnWall == 2 && numMaster > Main.aNumWindow[floor, elementOnWall])
 			{
@@ -517,7 +517,7 @@ public class DoorsWindows : MonoBehaviour
 				fDestroy = true;
 				Main.aVecElementScale[num] = Vector3.zero;
 				print("scale " + num + ": " + Main.aVecElementScale[num]);
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 			if (elementOnWall == 3 && numMaster > Main.aNumWindow[floor, elementOnWall])
 			{
@@ -525,7 +525,7 @@ public class DoorsWindows : MonoBehaviour
 				fDestroy = true;
 				Main.aVecElementScale[num] = Vector3.zero;
 				print("Destroy W right scale " + num + ": " + Main.aVecElementScale[num]);
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 			if (elementOnWall == 4 && numMaster > Main.aNumWindow[floor, elementOnWall])
 			{
@@ -533,7 +533,7 @@ public class DoorsWindows : MonoBehaviour
 				fDestroy = true;
 				Main.aVecElementScale[num] = Vector3.zero;
 				print("Dest roy W left scale " + num + ": " + Main.aVecElementScale[num]);
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 		if (sType == "door")
@@ -544,7 +544,7 @@ public class DoorsWindows : MonoBehaviour
 				fDestroy = true;
 				Main.aVecElementScale[num] = Vector3.zero;
 				print("Dest roy front " + numMaster + " aNumDo: " + Main.aNumDoor[floor, elementOnWall]);
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 			if (elementOnWall == 2 && numMaster > Main.aNumDoor[floor, elementOnWall])
 			{
@@ -552,7 +552,7 @@ public class DoorsWindows : MonoBehaviour
 				fDestroy = true;
 				Main.aVecElementScale[num] = Vector3.zero;
 				print("Des troy rear scale " + num + ": " + Main.aVecElementScale[num]);
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 			if (elementOnWall == 3 && numMaster > Main.aNumDoor[floor, elementOnWall])
 			{
@@ -560,7 +560,7 @@ public class DoorsWindows : MonoBehaviour
 				fDestroy = true;
 				print("Destroy Right scale " + num + ": " + Main.aVecElementScale[num]);
 				Main.aVecElementScale[num] = Vector3.zero;
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 			if (elementOnWall == 4 && numMaster > Main.aNumDoor[floor, elementOnWall])
 			{
@@ -568,7 +568,7 @@ public class DoorsWindows : MonoBehaviour
 				fDestroy = true;
 				print("Dest roy L num " + num + " numMaster: " + numMaster + " aNumDo " + Main.aNumDoor[floor, elementOnWall]);
 				Main.aVecElementScale[num] = Vector3.zero;
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}
@@ -691,9 +691,9 @@ public class DoorsWindows : MonoBehaviour
 	{
 		if (!fDestroy)
 		{
-			Main.aVecElement[num] = new Vector3(base.transform.position.x, Height(), base.transform.position.z);
-			Main.aVecElementScale[num] = base.transform.localScale;
-			Main.aVecElementRotate[num] = base.transform.eulerAngles;
+			Main.aVecElement[num] = new Vector3(transform.position.x, Height(), transform.position.z);
+			Main.aVecElementScale[num] = transform.localScale;
+			Main.aVecElementRotate[num] = transform.eulerAngles;
 			if (sType == "window")
 			{
 				Main.aElementType[num] = 100;
@@ -724,16 +724,16 @@ public class DoorsWindows : MonoBehaviour
 				{
 					f3DBegin = true;
 					f2DBegin = false;
-					base.transform.position = new Vector3(base.transform.position.x, height3D, base.transform.position.z);
-					Main.aVecElement[num] = base.transform.position;
+					transform.position = new Vector3(transform.position.x, height3D, transform.position.z);
+					Main.aVecElement[num] = transform.position;
 				}
-				height3D = base.transform.position.y;
+				height3D = transform.position.y;
 			}
 			else if (!f2DBegin)
 			{
 				f2DBegin = true;
 				f3DBegin = false;
-				height3D = base.transform.position.y;
+				height3D = transform.position.y;
 			}
 			for (int j = 1; j <= floor; j++)
 			{

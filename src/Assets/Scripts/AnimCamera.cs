@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class AnimCamera : MonoBehaviour  {
     public static float cameraAngleX = 3f;
@@ -67,7 +66,7 @@ public class AnimCamera : MonoBehaviour  {
         float yFinish = Screen.height;
         xStart = Menu.menuLeftWidth;
         yStart = Menu.menuTopHeight;
-        float xMax = (Convert.ToSingle(xFinish - xStart) / xFinish);
+        float xMax = (xFinish - xStart) / xFinish;
         float yMax = (yFinish - yStart) / yFinish;
         GetComponent<Camera>().orthographic = false;
         ChangeXYZ0();

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -109,7 +108,7 @@ public class Camera1 : MonoBehaviour
 	private void Start()
 	{
 		rotationDamp = 1.1f;
-		mouseBorderUp = UnityEngine.Screen.height - 80;
+		mouseBorderUp = Screen.height - 80;
 		cameraAngleX = 13f;
 		cameraAngleY = 320f;
 		cameraAngleZ = -4.38f;
@@ -122,13 +121,13 @@ public class Camera1 : MonoBehaviour
 		float viewHeight = 0f;
 		float leftWidth = 0f;
 		float topHeight = 0f;
-		float screenWidth = UnityEngine.Screen.width;
-		float screenHeight = UnityEngine.Screen.height;
+		float screenWidth = Screen.width;
+		float screenHeight = Screen.height;
 		if (Menu.sMenutype == "menuMaster")
 		{
 			leftWidth = Menu.menuMasterLeftWidth;
 			topHeight = Menu.menuMasterTopHeight;
-			viewWidth = Convert.ToSingle(screenWidth - leftWidth) / screenWidth;
+			viewWidth = (screenWidth - leftWidth) / screenWidth;
 			viewHeight = (screenHeight - topHeight) / screenHeight;
 			GetComponent<Camera>().rect = new Rect(1f - viewWidth, 0f, viewWidth, viewHeight);
 		}
@@ -136,20 +135,20 @@ public class Camera1 : MonoBehaviour
 		{
 			leftWidth = Menu.menuLeftWidth;
 			topHeight = Menu.menuTopHeight;
-			viewWidth = Convert.ToSingle(screenWidth - leftWidth) / screenWidth;
+			viewWidth = (screenWidth - leftWidth) / screenWidth;
 			viewHeight = (screenHeight - topHeight) / screenHeight;
 			GetComponent<Camera>().rect = new Rect(1f - viewWidth, 0f, viewWidth, viewHeight);
 		}
 		if (!Main.f3D)
 		{
-			if (Mathf.Abs(base.transform.position.x - cameraX0) > 0.1f && Mathf.Abs(base.transform.position.z - cameraZ0) > 0.1f)
+			if (Mathf.Abs(transform.position.x - cameraX0) > 0.1f && Mathf.Abs(transform.position.z - cameraZ0) > 0.1f)
 			{
-				base.transform.position = Vector3.Slerp(base.transform.position, new Vector3(cameraX0, cameraY, cameraZ0), 40f);
+				transform.position = Vector3.Slerp(transform.position, new Vector3(cameraX0, cameraY, cameraZ0), 40f);
 			}
 			else
 			{
-				base.transform.position = new Vector3(cameraX0, cameraY, cameraZ0);
-				base.transform.eulerAngles = new Vector3(90f, -90f, 0f);
+				transform.position = new Vector3(cameraX0, cameraY, cameraZ0);
+				transform.eulerAngles = new Vector3(90f, -90f, 0f);
 			}
 			GetComponent<Camera>().orthographicSize -= cameraRK / 5f * GetComponent<Camera>().orthographicSize * Input.GetAxis("Mouse ScrollWheel");
 			if (GetComponent<Camera>().orthographicSize > 48f)
@@ -173,7 +172,7 @@ public class Camera1 : MonoBehaviour
 		}
 		MoveView();
 		rayMouse = Camera.main.ScreenPointToRay(Input.mousePosition);
-		vecPoint = base.transform.TransformDirection(Vector3.forward);
+		vecPoint = transform.TransformDirection(Vector3.forward);
 		RaycastChoice();
 		if (Main.numFloor < 10)
 		{
@@ -310,7 +309,7 @@ public class Camera1 : MonoBehaviour
 
 	private void RaycastBlock()
 	{
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		if (Physics.Raycast(rayMouse, out hitInfo, 100f, maskBlock))
 		{
 			fHitBlock = true;
@@ -334,7 +333,7 @@ public class Camera1 : MonoBehaviour
 
 	private void RaycastFon(int MaskLayerFon)
 	{
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		if (Physics.Raycast(rayMouse, out hitInfo, 100f, MaskLayerFon))
 		{
 			vecPoint = hitInfo.point;
@@ -359,7 +358,7 @@ public class Camera1 : MonoBehaviour
 
 	private void MoveView()
 	{
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		if (Input.GetKeyDown(KeyCode.Mouse2) && Physics.Raycast(rayMouse, out hitInfo, 100f, Main.maskFon))
 		{
 			curr = hitInfo.point;
@@ -408,21 +407,21 @@ public class Camera1 : MonoBehaviour
 		mousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 		if (Input.GetKey(KeyCode.Mouse1))
 		{
-			if (mousePos.x < boardMin * (float)UnityEngine.Screen.width)
+			if (mousePos.x < boardMin * Screen.width)
 			{
-				cameraDAnglY = (mousePos.x - boardMin * (float)UnityEngine.Screen.width) * Time.deltaTime;
+				cameraDAnglY = (mousePos.x - boardMin * Screen.width) * Time.deltaTime;
 			}
-			if (mousePos.x > boardMax * (float)UnityEngine.Screen.width)
+			if (mousePos.x > boardMax * Screen.width)
 			{
-				cameraDAnglY = (mousePos.x - boardMax * (float)UnityEngine.Screen.width) * Time.deltaTime;
+				cameraDAnglY = (mousePos.x - boardMax * Screen.width) * Time.deltaTime;
 			}
-			if (mousePos.y < boardMin * (float)UnityEngine.Screen.height && cameraAngleX > 3f)
+			if (mousePos.y < boardMin * Screen.height && cameraAngleX > 3f)
 			{
-				cameraDAnglX = (mousePos.y - boardMin * (float)UnityEngine.Screen.height) * Time.deltaTime;
+				cameraDAnglX = (mousePos.y - boardMin * Screen.height) * Time.deltaTime;
 			}
-			if (mousePos.y > boardMax * (float)UnityEngine.Screen.height && cameraAngleX < 86f)
+			if (mousePos.y > boardMax * Screen.height && cameraAngleX < 86f)
 			{
-				cameraDAnglX = (mousePos.y - boardMax * (float)UnityEngine.Screen.height) * Time.deltaTime;
+				cameraDAnglX = (mousePos.y - boardMax * Screen.height) * Time.deltaTime;
 			}
 		}
 		cameraAngleX += cameraDAnglX * dAngle;
@@ -443,14 +442,14 @@ public class Camera1 : MonoBehaviour
 		{
 			cameraAngleY -= 360f;
 		}
-		base.transform.eulerAngles = new Vector3(cameraAngleX, cameraAngleY, cameraAngleZ);
-		deg2radX = base.transform.eulerAngles.x * ((float)Math.PI / 180f);
-		deg2radY = base.transform.eulerAngles.y * ((float)Math.PI / 180f);
+		transform.eulerAngles = new Vector3(cameraAngleX, cameraAngleY, cameraAngleZ);
+		deg2radX = transform.eulerAngles.x * Mathf.Deg2Rad;
+		deg2radY = transform.eulerAngles.y * Mathf.Deg2Rad;
 		cameraX = cameraX0 + cameraR * Mathf.Cos(deg2radX) * Mathf.Cos(deg2radY);
 		cameraY = cameraY0 + cameraR * Mathf.Sin(deg2radX);
 		cameraZ = cameraZ0 + cameraR * Mathf.Cos(deg2radX) * Mathf.Sin(deg2radY);
-		base.transform.position = new Vector3(cameraX, cameraY, cameraZ);
-		base.transform.LookAt(vecLookAt);
+		transform.position = new Vector3(cameraX, cameraY, cameraZ);
+		transform.LookAt(vecLookAt);
 		if (Mathf.Abs(cameraDAnglY) > 0.1)
 		{
 			cameraDAnglY /= rotationDamp;
@@ -478,7 +477,7 @@ public class Camera1 : MonoBehaviour
 			{
 				if (Menu.typeWall < 100 || (Menu.typeWall >= 400 && Menu.typeWall < 450))
 				{
-					if ((double)Pointer.vecScale.x > 0.1)
+					if (Pointer.vecScale.x > 0.1)
 					{
 						if (Menu.typeWall < 100)
 						{
@@ -534,7 +533,7 @@ public class Camera1 : MonoBehaviour
 		{
 			return;
 		}
-		if (Main.operation == "add" && !Main.fLMB && !Main.fLMBEnd && !Main.fPlate && !Main.fHelp && Menu.mWallBrickChoice == 0 && Menu.mWallChoice == 0 && Input.mousePosition.x > (float)mouseBorderLeft && Input.mousePosition.y < (float)(UnityEngine.Screen.height - Menu.menuTopHeight) && Main.numFloor < 10)
+		if (Main.operation == "add" && !Main.fLMB && !Main.fLMBEnd && !Main.fPlate && !Main.fHelp && Menu.mWallBrickChoice == 0 && Menu.mWallChoice == 0 && Input.mousePosition.x > mouseBorderLeft && Input.mousePosition.y < Screen.height - Menu.menuTopHeight && Main.numFloor < 10)
 		{
 			if (Menu.typeWall < 100 || (Menu.typeWall >= 400 && Menu.typeWall < 440))
 			{
@@ -592,19 +591,19 @@ public class Camera1 : MonoBehaviour
 	private void Snap()
 	{
 		Vector3 origin = new Vector3(vecPoint.x, Height(), vecPoint.z);
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		Pointer.fNear = false;
 		for (int i = 0; i < 4; i++)
 		{
-			Vector3 direction = new Vector3(Mathf.Cos((float)(i * 90) * ((float)Math.PI / 180f)), 0f, Mathf.Sin((float)(i * 90) * ((float)Math.PI / 180f)));
+			Vector3 direction = new Vector3(Mathf.Cos(i * 90 * Mathf.Deg2Rad), 0f, Mathf.Sin(i * 90 * Mathf.Deg2Rad));
 			if (!Physics.Raycast(origin, direction, out hitInfo, 10f, maskBlock))
 			{
 				continue;
 			}
 			Vector3 normal = hitInfo.normal;
-			Vector3 end = new Vector3(Mathf.Cos((Pointer.vecRotation.y + 90f) * ((float)Math.PI / 180f)), origin.y, Mathf.Sin((Pointer.vecRotation.y + 90f) * ((float)Math.PI / 180f)));
+			Vector3 end = new Vector3(Mathf.Cos((Pointer.vecRotation.y + 90f) * Mathf.Deg2Rad), origin.y, Mathf.Sin((Pointer.vecRotation.y + 90f) * Mathf.Deg2Rad));
 			Debug.DrawLine(end, origin, new Color(1f, 0.7f, 0.8f));
-			if (Physics.Raycast(origin, new Vector3(0f - normal.x, 0f, 0f - normal.z), out hitInfo, 3f, maskBlock))
+			if (Physics.Raycast(origin, new Vector3(-normal.x, 0f, -normal.z), out hitInfo, 3f, maskBlock))
 			{
 				Pointer.fNear = true;
 				print("GetKeyDown+90fLMB:" + Main.fLMB + " fLMBEnd:" + Main.fLMBEnd + " fPlate:" + Main.fPlate + " fHelp:" + Main.fHelp + " P.vecSc:" + Pointer.vecScale);
