@@ -552,7 +552,7 @@ public class Calculate : MonoBehaviour
                     totalWallMaterial[f] = aNWallMaterial[f] * Price.wall[Menu.typeWallOnly];
                     totalWallWork[f] = aNWallMaterial[f] * (vecShlakoblock.x * vecShlakoblock.y * vecShlakoblock.z) * Price.brickwork;
                 }
-                if (Menu.typeWallOnly >= 30 && Menu.typeWallOnly < 35)
+                if (Menu.typeWallOnly >= 30 && Menu.typeWallOnly < Menu.typeWallPenobetonBegin)
                 {
                     aNWallMaterial[f] = Convert.ToInt16(totalWallS[f] / (vecBrus.x * vecBrus.y));
                     totalWallMaterial[f] = aNWallMaterial[f] * Price.wall[Menu.typeWallOnly];

@@ -88,7 +88,7 @@ public class SaveLoadLocal : MonoBehaviour
                     Price.nbetonAuto++;
                     Main.numMaterial++;
                     Price.betonAuto[Price.nbetonAuto] = Convert.ToSingle(d[i + 3]);
-                    Price.betonAutoName[Price.nbetonAuto] = Convert.ToString(d[i + 1]);
+                    Price.betonAutoName[Price.nbetonAuto] = d[i + 1];
                     Price.betonAutoWork = Convert.ToSingle(d[i + 7]);
                 }
                 if (d[i] == "Beton150")
@@ -96,7 +96,7 @@ public class SaveLoadLocal : MonoBehaviour
                     Price.nbetonAuto++;
                     Main.numMaterial++;
                     Price.betonAuto[Price.nbetonAuto] = Convert.ToSingle(d[i + 3]);
-                    Price.betonAutoName[Price.nbetonAuto] = Convert.ToString(d[i + 1]);
+                    Price.betonAutoName[Price.nbetonAuto] = d[i + 1];
                     Price.betonAutoWork = Convert.ToSingle(d[i + 7]);
                 }
                 if (d[i] == "Beton200")
@@ -104,7 +104,7 @@ public class SaveLoadLocal : MonoBehaviour
                     Price.nbetonAuto++;
                     Main.numMaterial++;
                     Price.betonAuto[Price.nbetonAuto] = Convert.ToSingle(d[i + 3]);
-                    Price.betonAutoName[Price.nbetonAuto] = Convert.ToString(d[i + 1]);
+                    Price.betonAutoName[Price.nbetonAuto] = d[i + 1];
                     Price.betonAutoWork = Convert.ToSingle(d[i + 7]);
                 }
                 if (d[i] == "Beton250")
@@ -112,7 +112,7 @@ public class SaveLoadLocal : MonoBehaviour
                     Price.nbetonAuto++;
                     Main.numMaterial++;
                     Price.betonAuto[Price.nbetonAuto] = Convert.ToSingle(d[i + 3]);
-                    Price.betonAutoName[Price.nbetonAuto] = Convert.ToString(d[i + 1]);
+                    Price.betonAutoName[Price.nbetonAuto] = d[i + 1];
                     Price.betonAutoWork = Convert.ToSingle(d[i + 7]);
                 }
                 if (d[i] == "Beton300")
@@ -120,7 +120,7 @@ public class SaveLoadLocal : MonoBehaviour
                     Price.nbetonAuto++;
                     Main.numMaterial++;
                     Price.betonAuto[Price.nbetonAuto] = Convert.ToSingle(d[i + 3]);
-                    Price.betonAutoName[Price.nbetonAuto] = Convert.ToString(d[i + 1]);
+                    Price.betonAutoName[Price.nbetonAuto] = d[i + 1];
                     Price.betonAutoWork = Convert.ToSingle(d[i + 7]);
                 }
                 if (d[i] == "BetonС400")
@@ -128,7 +128,7 @@ public class SaveLoadLocal : MonoBehaviour
                     print("BetonС400");
                     Price.nbetonManual++;
                     Main.numMaterial++;
-                    Price.betonManualName[Price.nbetonManual] = Convert.ToString(d[i + 1]);
+                    Price.betonManualName[Price.nbetonManual] = d[i + 1];
                     Price.betonManualWork = Convert.ToSingle(d[i + 7]);
                     Price.betonC400Scheben[Price.nbetonManual] = Convert.ToSingle(d[i + 8]);
                     Price.betonC400Pesok[Price.nbetonManual] = Convert.ToSingle(d[i + 9]);
@@ -146,7 +146,7 @@ public class SaveLoadLocal : MonoBehaviour
                     print("BetonС500");
                     Price.nbetonManual++;
                     Main.numMaterial++;
-                    Price.betonManualName[Price.nbetonManual] = Convert.ToString(d[i + 1]);
+                    Price.betonManualName[Price.nbetonManual] = d[i + 1];
                     Price.betonManualWork = Convert.ToSingle(d[i + 7]);
                     Price.betonC500Scheben[Price.nbetonManual] = Convert.ToSingle(d[i + 8]);
                     Price.betonC500Pesok[Price.nbetonManual] = Convert.ToSingle(d[i + 9]);
@@ -188,14 +188,14 @@ public class SaveLoadLocal : MonoBehaviour
                 }
                 if (d[i] == "wallShlakoblok")
                 {
-                    Price.wall[20] = Convert.ToSingle(d[i + 3]);
-                    Price.sWall[20] = d[i + 1];
-                    Price.unitsMat[20] = d[i + 2];
+                    Price.wall[Menu.typeWallShlakoblock] = Convert.ToSingle(d[i + 3]);
+                    Price.sWall[Menu.typeWallShlakoblock] = d[i + 1];
+                    Price.unitsMat[Menu.typeWallShlakoblock] = d[i + 2];
 
                     texFile = sTexPath + d[i + 4];
                     Menu.texBlock[Main.numMaterial] = Resources.Load(texFile) as Texture2D;
-                    Price.aPriceWork[20] = Convert.ToSingle(d[i + 7]);
-                    Price.unitsWork[20] = d[i + 6];
+                    Price.aPriceWork[Menu.typeWallShlakoblock] = Convert.ToSingle(d[i + 7]);
+                    Price.unitsWork[Menu.typeWallShlakoblock] = d[i + 6];
                     Main.numMaterial++;
 
                 }
@@ -220,31 +220,29 @@ public class SaveLoadLocal : MonoBehaviour
                 if (d[i] == "wallMaterialGazoblock")
                 {
 
-                    int itypeWallGazoblock = Menu.typeWallGazoblock;
-
-                    Price.sWall[itypeWallGazoblock] = d[i + 1];
-                    Price.wall[itypeWallGazoblock] = Convert.ToSingle(d[i + 3]);
-                    Price.unitsMat[itypeWallGazoblock] = d[i + 2];
+                    Price.sWall[Menu.typeWallGazoblock] = d[i + 1];
+                    Price.wall[Menu.typeWallGazoblock] = Convert.ToSingle(d[i + 3]);
+                    Price.unitsMat[Menu.typeWallGazoblock] = d[i + 2];
                     Menu.texPenobeton[2] = new Texture2D(4, 4,
               TextureFormat.DXT1, true, false);
                     texFile = sTexPath + d[i + 4];
                     Menu.texPenobeton[2] = Resources.Load(texFile) as Texture2D;
-                    Price.aPriceWork[itypeWallGazoblock] = Convert.ToSingle(d[i + 7]);
-                    Price.unitsWork[itypeWallGazoblock] = d[i + 6];
+                    Price.aPriceWork[Menu.typeWallGazoblock] = Convert.ToSingle(d[i + 7]);
+                    Price.unitsWork[Menu.typeWallGazoblock] = d[i + 6];
 
                 }
                 if (d[i] == "wallMaterialPenobeton")
                 {
 
-                    Price.sWall[35] = d[i + 1];
-                    Price.wall[35] = Convert.ToSingle(d[i + 3]);
-                    Price.unitsMat[35] = d[i + 2];
+                    Price.sWall[Menu.typeWallPenobetonBegin] = d[i + 1];
+                    Price.wall[Menu.typeWallPenobetonBegin] = Convert.ToSingle(d[i + 3]);
+                    Price.unitsMat[Menu.typeWallPenobetonBegin] = d[i + 2];
                     Menu.texPenobeton[1] = new Texture2D(4, 4,
               TextureFormat.DXT1, true, false);
                     texFile = sTexPath + d[i + 4];
                     Menu.texPenobeton[1] = Resources.Load(texFile) as Texture2D;
-                    Price.aPriceWork[35] = Convert.ToSingle(d[i + 7]);
-                    Price.unitsWork[35] = d[i + 6];
+                    Price.aPriceWork[Menu.typeWallPenobetonBegin] = Convert.ToSingle(d[i + 7]);
+                    Price.unitsWork[Menu.typeWallPenobetonBegin] = d[i + 6];
 
                 }
                 if (d[i] == "roofMaterial")
