@@ -165,8 +165,8 @@ public class AnimCreate : MonoBehaviour
                                     float BegBlEndWall = vecElementBorder[j].x - vecShBlock.x / 2;  // начало блока -конец стены
                                     float EndBlEndWall = vecElementBorder[j].y + vecShBlock.x / 2;  // конец  блока -конец стены
                                     print(" AllR:" + R + " -X" + BegBlEndWall + "+Y" + EndBlEndWall + " a shBlockLength:" + shBlockLength);
-                                    float qwetY0manY0m = vecElementBorder[j].y - vecShBlock.x / 2;         //откуда начиняется нижний блок
-                                    float qwetY0plusY0m = vecElementBorder[j].y + vecShBlock.x/2;
+                                    float rightEdgeMin = vecElementBorder[j].y - vecShBlock.x / 2;         //откуда начиняется нижний блок
+                                    float rightEdgeMax = vecElementBorder[j].y + vecShBlock.x/2;
                                     if (Rpos + deltaAbs > vecElementBorder[j].x - vecShBlock.x / 2 && Rpos + deltaAbs < vecElementBorder[j].x + vecShBlock.x / 2)
                                     {
                                         xSmall = vecElementBorder[j].x - vecShBlock.x / 2;
@@ -182,7 +182,7 @@ public class AnimCreate : MonoBehaviour
                                         shBlockLength = (avrg - vecElementBorder[j].y)*2;
                                         shBlockLength = Mathf.Round(shBlockLength * 100f) / 100f;
                                         fCreate = true;
-                                        print(R + " YR+d:" + delta + " avrg:" + avrg + " shBlockLength:" + shBlockLength + "--qwetY " + qwetY0manY0m + " ++Y " + qwetY0plusY0m);
+                                        print(R + " YR+d:" + delta + " avrg:" + avrg + " shBlockLength:" + shBlockLength + "--Y " + rightEdgeMin + " ++Y " + rightEdgeMax);
                                     }
                                     fSmall = true;
                                 }
@@ -196,11 +196,11 @@ public class AnimCreate : MonoBehaviour
                             FindBorder(1000, Begin.x + (delta + nInLine + xSmall1) * vecShBlock.x * Mathf.Cos(aAngleRad[i]), Begin.z + (delta + nInLine + xSmall1) * vecShBlock.x * Mathf.Sin(aAngleRad[i]), aAngleRad[i]);
                             if (R >= vecShBlock.x/2)
                             {
-                            GameObject g = Instantiate(gShBlock, new Vector3(Begin.x + (delta  + nInLine + xSmall1) * vecShBlock.x  * Mathf.Cos(aAngleRad[i]), y + 1f, Begin.z + (delta  + nInLine + xSmall1) * vecShBlock.x * Mathf.Sin(aAngleRad[i])), transform.rotation);
+                            Instantiate(gShBlock, new Vector3(Begin.x + (delta  + nInLine + xSmall1) * vecShBlock.x  * Mathf.Cos(aAngleRad[i]), y + 1f, Begin.z + (delta  + nInLine + xSmall1) * vecShBlock.x * Mathf.Sin(aAngleRad[i])), transform.rotation);
                             }
                             else
                             {
-                            GameObject m = Instantiate(gShBlock, new Vector3(Begin.x + (delta + nInLine + xSmall1) * vecShBlock.x * Mathf.Cos(aAngleRad[i]), y + 1f, Begin.z + (delta + nInLine + xSmall1) * vecShBlock.x * Mathf.Sin(aAngleRad[i])), transform.rotation);
+                            Instantiate(gShBlock, new Vector3(Begin.x + (delta + nInLine + xSmall1) * vecShBlock.x * Mathf.Cos(aAngleRad[i]), y + 1f, Begin.z + (delta + nInLine + xSmall1) * vecShBlock.x * Mathf.Sin(aAngleRad[i])), transform.rotation);
                             }
                             yield return new WaitForSeconds(0.01f);
                         }
@@ -229,11 +229,11 @@ public class AnimCreate : MonoBehaviour
     {
         veclineDiff[i] = veclineEnd[i] - veclineBegin[i];
         aAngleGrad[i] = Vector3.Angle(Vector3.forward, new Vector3(veclineDiff[i].x, 0, veclineDiff[i].z));   // аггл для стен
-        Vector3 Qwerprov = veclineEnd[i] - veclineBegin[i];
-        Qwerprov = Qwerprov.normalized;
+        Vector3 vecDirect = veclineEnd[i] - veclineBegin[i];
+        vecDirect = vecDirect.normalized;
         //  Рассчитать угол для стен
-        aAngleGrad[i] = Vector3.Angle(Vector3.forward, new Vector3(Qwerprov.x, 0, Qwerprov.z))-90;
-        if (Qwerprov.x <= 0) aAngleGrad[i] += 180f;
+        aAngleGrad[i] = Vector3.Angle(Vector3.forward, new Vector3(vecDirect.x, 0, vecDirect.z))-90;
+        if (vecDirect.x <= 0) aAngleGrad[i] += 180f;
         aAngleGrad[i] = Mathf.Round(aAngleGrad[i] * 10) / 10;
         aAngleRad[i] = aAngleGrad[i] * Mathf.Deg2Rad;
     }

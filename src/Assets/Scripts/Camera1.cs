@@ -71,7 +71,7 @@ public class Camera1 : MonoBehaviour
 
 	private float h;
 
-	private int temp1;
+	private int cntMouseUp;
 
 	public static bool fDelayBusy = false;
 
@@ -472,7 +472,7 @@ public class Camera1 : MonoBehaviour
 	{
 		if (Input.GetKeyUp(KeyCode.Mouse0))
 		{
-			temp1++;
+			cntMouseUp++;
 			if (Main.operation == "add" && !Main.fPlate)
 			{
 				if (Menu.typeWall < 100 || (Menu.typeWall >= 400 && Menu.typeWall < 450))

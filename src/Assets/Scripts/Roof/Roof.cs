@@ -721,32 +721,29 @@ public class Roof : MonoBehaviour
     void Vertical()
     {
         //start Tilt Horisontal roof
-        Transform tFB = GetComponent<Transform>();
-        Transform tTB = GetComponent<Transform>();
+        Transform tLine0 = GetComponent<Transform>();
+        Transform tLine1 = GetComponent<Transform>();
         bool firstLine = false;
 
         int lineK0 = 10, lineK1 = 10;
-        float FB = 123, TB = 123;
+        float lineRotate0 = 123, lineRotate1 = 123;
         float angle1 = 560, angle2 = 720;
-        string s = "";
 
         if (Menu.typeRoof == 1)
         {
             firstLine = true;
-            tFB.position = line[numRoof, 0].transform.position;
+            tLine0.position = line[numRoof, 0].transform.position;
             angle1 = AngleFrom0To90(angle1);
             angle2 = angle1 + 2;
-            FB = vecLineRotateKonek[numRoof, 0].y;
-            Vector3 vF = tFB.eulerAngles;
-            s += "KonFB ";
+            lineRotate0 = vecLineRotateKonek[numRoof, 0].y;
             if (angle1 < angle2)
             {
-                vecRoofAng = new Vector3(0, FB, 90);
+                vecRoofAng = new Vector3(0, lineRotate0, 90);
                 vecRoof = new Vector3(line[numRoof, 0].transform.position.x, 0, line[numRoof, 0].transform.position.z);
             }
             else
             {
-                vecRoofAng = new Vector3(0, TB, 90);
+                vecRoofAng = new Vector3(0, lineRotate1, 90);
                 vecRoof = new Vector3(line[numRoof, 0].transform.position.x, 0, line[numRoof, 0].transform.position.z);
             }
         }
@@ -761,24 +758,20 @@ public class Roof : MonoBehaviour
                     {
                         lineK0 = i;
                         firstLine = true;
-                        tFB.position = lineKraj[numRoof, i].transform.position;
-                        tFB.LookAt(new Vector3(Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
-                        angle1 = tFB.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
+                        tLine0.position = lineKraj[numRoof, i].transform.position;
+                        tLine0.LookAt(new Vector3(Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
+                        angle1 = tLine0.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
                         angle1 = AngleFrom0To90(angle1);
-                        FB = vecLineRotateKraj[numRoof, i].y;
-                        Vector3 vF = tFB.eulerAngles;
-                        s += "KFB ";
+                        lineRotate0 = vecLineRotateKraj[numRoof, i].y;
                     }
                     else
                     {
                         lineK1 = i;
-                        tTB.position = lineKraj[numRoof, i].transform.position;
-                        tTB.LookAt(new Vector3(Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
-                        angle2 = tTB.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
+                        tLine1.position = lineKraj[numRoof, i].transform.position;
+                        tLine1.LookAt(new Vector3(Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
+                        angle2 = tLine1.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
                         angle2 = AngleFrom0To90(angle2);
-                        TB = vecLineRotateKraj[numRoof, i].y;
-                        Vector3 vT = tTB.eulerAngles;
-                        s += "KTB ";
+                        lineRotate1 = vecLineRotateKraj[numRoof, i].y;
                     }
                 }
                 if (lineKrajEnd[numRoof, i] == numMove)
@@ -786,44 +779,40 @@ public class Roof : MonoBehaviour
                     if (!firstLine)
                     {
                         lineK0 = i;
-                        tFB.position = lineKraj[numRoof, i].transform.position;
-                        tFB.LookAt(new Vector3(Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
-                        angle1 = tFB.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
+                        tLine0.position = lineKraj[numRoof, i].transform.position;
+                        tLine0.LookAt(new Vector3(Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
+                        angle1 = tLine0.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
                         angle1 = AngleFrom0To90(angle1);
-                        FB = vecLineRotateKraj[numRoof, i].y;
-                        Vector3 vF = tFB.eulerAngles;
+                        lineRotate0 = vecLineRotateKraj[numRoof, i].y;
                         firstLine = true;
-                        s += "KFE ";
                     }
                     else
                     {
                         lineK1 = i;
-                        tTB.position = lineKraj[numRoof, i].transform.position;
-                        tTB.LookAt(new Vector3(Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
-                        angle2 = tTB.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
+                        tLine1.position = lineKraj[numRoof, i].transform.position;
+                        tLine1.LookAt(new Vector3(Camera1.cameraX, Camera1.cameraY, Camera1.cameraZ));
+                        angle2 = tLine1.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
                         angle2 = AngleFrom0To90(angle2);
-                        TB = vecLineRotateKraj[numRoof, i].y;
-                        Vector3 vT = tTB.eulerAngles;
-                        s += "KTE ";
+                        lineRotate1 = vecLineRotateKraj[numRoof, i].y;
                     }
                 }
             }
-            if (FB > 180)
+            if (lineRotate0 > 180)
             {
-                FB = FB - 180;
+                lineRotate0 = lineRotate0 - 180;
             }
-            if (TB > 180)
+            if (lineRotate1 > 180)
             {
-                TB = TB - 180;
+                lineRotate1 = lineRotate1 - 180;
             }
             if (angle1 < angle2)
             {
-                vecRoofAng = new Vector3(0, FB, 90);
+                vecRoofAng = new Vector3(0, lineRotate0, 90);
                 vecRoof = new Vector3(lineKraj[numRoof, lineK0].transform.position.x, 0, lineKraj[numRoof, lineK0].transform.position.z);
             }
             else
             {
-                vecRoofAng = new Vector3(0, TB, 90);
+                vecRoofAng = new Vector3(0, lineRotate1, 90);
                 vecRoof = new Vector3(lineKraj[numRoof, lineK1].transform.position.x, 0, lineKraj[numRoof, lineK1].transform.position.z);
             }
         }

@@ -657,7 +657,6 @@ public class Roof000 : MonoBehaviour
 			b1 = AngleFrom0To90( b1);
 			b2 = b1 + 2;
 			a1 = vecLineRotateKonek[numRoof, 0].y;
-			Vector3 localAngle1 = rf.eulerAngles;
 			sMessage = sMessage + "KonFB ";
 			if( b1 < b2)
 			{
@@ -685,7 +684,6 @@ public class Roof000 : MonoBehaviour
 						b1 = rf.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
 						b1 = AngleFrom0To90( b1);
 						a1 = vecLineRotateKraj[numRoof, i].y;
-						Vector3 localAngle1 = rf.eulerAngles;
 						sMessage = sMessage + "KFB ";
 					}
 					else
@@ -696,7 +694,6 @@ public class Roof000 : MonoBehaviour
 						b2 = rb.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
 						b2 = AngleFrom0To90( b2);
 						a2 = vecLineRotateKraj[numRoof, i].y;
-						Vector3 localAngle1 = rb.eulerAngles;
 						sMessage = sMessage + "KTB ";
 					}
 				}
@@ -710,7 +707,6 @@ public class Roof000 : MonoBehaviour
 						b1 = rf.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
 						b1 = AngleFrom0To90( b1);
 						a1 = vecLineRotateKraj[numRoof, i].y;
-						Vector3 localAngle1 = rf.eulerAngles;
 						f = true;
 						sMessage = sMessage + "KFE ";
 					}
@@ -722,7 +718,6 @@ public class Roof000 : MonoBehaviour
 						b2 = rb.eulerAngles.y - vecLineRotateKraj[numRoof, i].y - 90;
 						b2 = AngleFrom0To90( b2);
 						a2 = vecLineRotateKraj[numRoof, i].y;
-						Vector3 localAngle1 = rb.eulerAngles;
 						sMessage = sMessage + "KTE ";
 					}
 				}
