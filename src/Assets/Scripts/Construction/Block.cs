@@ -547,10 +547,10 @@ public class Block : MonoBehaviour
         RaycastHit hit;
         hit = new RaycastHit();
         //цикл по всей длине блока - перебор всех точек на длине
-        for (int i = 00; i < transform.localScale.x; i = i + 4 / 4)
+        for (int i = 0; i < transform.localScale.x; i++)
         {
             // если луч (из верхней точки стенового блока) пересекается с текущим его блоком
-            if (Physics.Raycast(new Vector3(transform.position.x - transform.localScale.x / 2 + i * (transform.localScale.x / transform.localScale.x),
+            if (Physics.Raycast(new Vector3(transform.position.x - transform.localScale.x / 2 + i,
             transform.position.y + height / 2,
             transform.position.z), Vector3.up, out hit, 100))
             {
