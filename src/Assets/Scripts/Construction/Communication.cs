@@ -49,7 +49,7 @@ public class Communication : MonoBehaviour
         num = Main.num;
         Main.num++;
         diametr = Main.otoleniePipe[Main.otoplenieArrNum];
-        diametrScale = System.Convert.ToSingle(Main.otoleniePipe[Main.otoplenieArrNum]) / 100f;
+        diametrScale = Main.otoleniePipe[Main.otoplenieArrNum] / 100f;
 
         floor = Main.numFloor;
 
