@@ -11,12 +11,12 @@ public class Reklama : MonoBehaviour
     //====================================================
     // Переменные класса
     //====================================================
-    int n = 1;
+    int numBanner = 1;
 
     int height = 50;
     int width = 198;
     int posY;
-    int p = 1;
+    int cntCycle = 1;
 
     public GUIStyle gsNone;
     public Texture2D texBannerAutomate;
@@ -54,7 +54,7 @@ public class Reklama : MonoBehaviour
         {
             //--------------------------------
             // клик по баннеру
-            if (GUI.Button(new Rect(Menu.menuMasterLeftWidth, posY, 198, 50), " ", gsNone))
+            if (GUI.Button(new Rect(Menu.menuMasterLeftWidth, posY, width, height), " ", gsNone))
             {
                 Application.OpenURL("http://banner-shop.example/");
             }
@@ -62,7 +62,7 @@ public class Reklama : MonoBehaviour
 
             //-------------------------------
             // виды баннеров
-            switch (n)
+            switch (numBanner)
             {
                 case 1: GUI.DrawTexture(new Rect(Menu.menuMasterLeftWidth, posY, width, height), texBannerAutomate); break;
                 case 2: GUI.DrawTexture(new Rect(Menu.menuMasterLeftWidth, posY, width, height), texBannerShkaf); break;
@@ -73,12 +73,12 @@ public class Reklama : MonoBehaviour
 
             //------------------------------------
             // обработчик подвижности баннеров
-            if (p > 4 && p < 6)
+            if (cntCycle > 4 && cntCycle < 6)
             {
-                p = 6;
+                cntCycle = 6;
                 StartCoroutine("posYmove");
             }
-            else if (p < 5) // после 4 циклов баннер уходит вниз (posYmove)
+            else if (cntCycle < 5) // после 4 циклов баннер уходит вниз (posYmove)
                 posY = Screen.height - height;
         }
     }//OnGUI
@@ -94,14 +94,14 @@ public class Reklama : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(2);
-            n = 1;
+            numBanner = 1;
             yield return new WaitForSeconds(2);
-            n = 2;
+            numBanner = 2;
             yield return new WaitForSeconds(2);
-            n = 3;
+            numBanner = 3;
             yield return new WaitForSeconds(2);
-            n = 4;
-            p++;
+            numBanner = 4;
+            cntCycle++;
         }
     }//IEnumerator ChangeBanner()
     //................
