@@ -32,12 +32,10 @@ public class MenuCalc : MonoBehaviour
     public static int menuRightWidth=350;
     private int menuTownWidth=300;
     private bool typeFundamentGidroizolyatsiyaIs;
-    private int typeFundamentGidroizolyatsiya=1;
     
  	private void Start()
  	{
         fCalcFundament=Menu.fCalcFundament;
-        typeFundamentGidroizolyatsiya=Menu.typeFundamentGidroizolyatsiya;
     }
     
     
